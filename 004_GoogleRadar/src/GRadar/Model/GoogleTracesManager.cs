@@ -1,0 +1,389 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using AbDefault;
+using AntiBrowserSpyLibrary.Browser;
+using AntiBrowserSpyLibrary.Models;
+using AntiBrowserSpyLibrary.Utils;
+using AntiBrowserSpyLibrary.Utils.Delegates;
+using AntiBrowserSpyLibrary.Manager;
+using AntiBrowserSpyLibrary.Manager.Static;
+
+namespace GRadar.Model
+{
+    public class GoogleTracesManager
+    {
+        private static bool _checkingForTraces = false;
+        private static bool _checkPerformedOnceOrMore = false;
+        private static readonly List<Tuple<GoogleType, GoogleCleaningType>> _checkGoogleStatusList = new List<Tuple<GoogleType, GoogleCleaningType>>();
+        private static readonly List<Tuple<BrowserType, BrowserCleaningType>> _checkBrowserStatusList = new List<Tuple<BrowserType, BrowserCleaningType>>();
+        private readonly Dictionary<GoogleType, List<GoogleCleaningType>> _supportedGoogleProducts;
+        private readonly Dictionary<BrowserType, List<BrowserCleaningType>> _supportedBrowser;
+        private DateTime _checkStartTime;
+        private static bool _deletingInProgress = false;
+
+        public event BooleanDelegate CheckFinished;
+
+        public event BooleanDelegate CleanFinished;
+
+        private readonly object _syncLock = new object();
+
+        private readonly object _syncLock2 = new object();
+
+        private readonly object _syncLock3 = new object();
+
+        public GoogleTracesManager(Dictionary<GoogleType, List<GoogleCleaningType>> supportedGoogleProducts, Dictionary<BrowserType, List<BrowserCleaningType>> supportedBrowser)
+        {
+            _supportedGoogleProducts = supportedGoogleProducts;
+            _supportedBrowser = supportedBrowser;
+        }
+
+        public void PerformCheck()
+        {
+            // Both status lists are static, so they are shared by every instance; clearing them
+            // here drops the results of every earlier check.
+            _checkGoogleStatusList.Clear();
+            _checkBrowserStatusList.Clear();
+
+            foreach (KeyValuePair<GoogleType, List<GoogleCleaningType>> googleProduct in _supportedGoogleProducts)
+            {
+                ThreadPool.QueueUserWorkItem(e =>
+                {
+                    try
+                    {
+                        List<GoogleCleaningType> googleCleaningOptions = new List<GoogleCleaningType>();
+                        foreach (var googleCleaningType in googleProduct.Value)
+                        {
+                            CheckCleaningOption(googleCleaningType, ref googleCleaningOptions);
+                        }
+                        // A product is checked only if at least one of its cleaning types passed
+                        // the preference filter; otherwise its installation is never queried.
+                        if (googleCleaningOptions.Count == 0)
+                        {
+                            return;
+                        }
+                        CheckGoogleFeature(googleProduct.Key, googleCleaningOptions);
+                    }
+                    catch (Exception ex)
+                    {
+                        AbDefault.AbstractApplication.Log?.Error($"Error while checking {googleProduct.Key}", ex);
+                    }
+                });
+            }
+
+            foreach (KeyValuePair<BrowserType, List<BrowserCleaningType>> browser in _supportedBrowser)
+            {
+                ThreadPool.QueueUserWorkItem(e =>
+                {
+                    try
+                    {
+                        List<BrowserCleaningType> browserCleaningOptions = new List<BrowserCleaningType>();
+                        foreach (BrowserCleaningType browserCleaningType in browser.Value)
+                        {
+                            CheckCleaningOption(browserCleaningType, ref browserCleaningOptions);
+                        }
+                        if (browserCleaningOptions.Count == 0)
+                        {
+                            return;
+                        }
+                        // GlobalCookies is not a real browser. It stands for cookies across all
+                        // installed browsers that are not running, so it needs its own check.
+                        if (browser.Key == BrowserType.GlobalCookies)
+                        {
+                            CheckGlobalCookies(browserCleaningOptions);
+                        }
+                        else
+                        {
+                            CheckBrowserFeature(browser.Key, browserCleaningOptions);
+                        }
+                    }
+                    catch (Exception ex)
+                    {
+                        AbDefault.AbstractApplication.Log?.Error($"Error while checking {browser.Key}", ex);
+                    }
+                });
+            }
+            // Fixed pause that gives the queued per-product and per-browser checks time to fill
+            // the status lists before they are read; nothing waits on the work items themselves,
+            // so a check still running after three seconds is not counted in this pass.
+            Thread.Sleep(3000);
+            CheckIfCleanIsSuccessful();
+            // The extra two-second wait happens only on the first call. After that, each check
+            // returns right after the three-second pause.
+            if (_checkPerformedOnceOrMore) return;
+            Thread.Sleep(2000);
+            _checkPerformedOnceOrMore = true;
+        }
+
+        private void CheckIfCleanIsSuccessful()
+        {
+            // Only a clean started by CleanData can finish here; with no clean pending this method
+            // does nothing.
+            if (!_deletingInProgress) return;
+            var diff = DateTime.Now - _checkStartTime;
+            // While cleaning runs, leftover entries keep the clean counted as unfinished for up to
+            // 60 seconds after CleanData started. After that, CleanFinished is raised even if
+            // entries remain. For example, a check at 45 seconds with one entry left returns
+            // early, and a check at 61 seconds raises the event.
+            if (_checkGoogleStatusList.Count > 0 && diff.TotalSeconds <= 60) return;
+            if (_checkBrowserStatusList.Count > 0 && diff.TotalSeconds <= 60) return;
+            _deletingInProgress = false;
+            CleanFinished?.Invoke(this, false);
+        }
+
+        public void CheckGoogleTracesExist()
+        {
+            // A static flag under an instance lock: a call that arrives while a check is running
+            // returns at once without raising CheckFinished.
+            lock (_syncLock3)
+            {
+                if (_checkingForTraces) return;
+                _checkingForTraces = true;
+            }
+            AbDefault.AbstractApplication.Log?.Info("CheckForTraces");
+            PerformCheck();
+            bool tracesExist;
+            lock (_syncLock)
+            {
+                tracesExist = _checkGoogleStatusList.Count > 0 || _checkBrowserStatusList.Count > 0;
+            }
+
+            // The check result is not reported while a clean is pending, so listeners do not get a
+            // traces flag that a running clean is about to change.
+            if (CheckFinished != null && !_deletingInProgress)
+            {
+                CheckFinished(this, tracesExist);
+            }
+
+            lock (_syncLock3)
+            {
+                _checkingForTraces = false;
+            }
+        }
+
+        private static void CheckGoogleFeature(GoogleType googleType, IEnumerable<GoogleCleaningType> types)
+        {
+            if (!InstallManager.IsGoogleProductInstalled(googleType, false)) return;
+            AbDefault.AbstractApplication.Log?.Info("Is installed: " + googleType);
+            foreach (var googleCleaningType in types)
+            {
+                AbDefault.AbstractApplication.Log?.Info("Start checking GoogeCleaningType: " + googleCleaningType);
+                var valueTuple = new Tuple<GoogleType, GoogleCleaningType>(googleType, googleCleaningType);
+                if (CleaningManager.CheckCleaningOption(googleType, googleCleaningType) == CleaningResult.TracesExist)
+                {
+                    // Contains on Tuple compares by value, so the same product and cleaning type
+                    // pair is listed once even across repeated checks.
+                    if (!_checkGoogleStatusList.Contains(valueTuple))
+                    {
+                        AbDefault.AbstractApplication.Log?.Info("Found traces for " + googleType + " " + googleCleaningType);
+                        _checkGoogleStatusList.Add(valueTuple);
+                    }
+                }
+            }
+        }
+
+        private static void CheckBrowserFeature(BrowserType browserType, IEnumerable<BrowserCleaningType> types)
+        {
+            // A running browser is skipped so that its profiles are not read while in use. Its
+            // traces are then not reported in this pass.
+            if (InstallManager.IsBrowserActive(browserType, true)) return;
+            AbDefault.AbstractApplication.Log?.Info("Is installed and not active: " + browserType);
+            List<BrowserProfile> browserProfiles = StaticBrowserProperties.GetBrowserProfiles(browserType, false);
+            foreach (BrowserCleaningType browserCleaningType in types)
+            {
+                AbDefault.AbstractApplication.Log?.Info("Start checking BrowserCleaningType: " + browserCleaningType);
+                // NotInstalled is the starting value and stays so unless some profile reports
+                // TracesExist. The first such profile is enough, and the rest are not checked.
+                CleaningResult cleaningResult = CleaningResult.NotInstalled;
+                foreach (BrowserProfile browserProfile in browserProfiles)
+                {
+                    CleaningResult cleaningResult2 = CleaningManager.CheckCleaningOption(browserProfile, browserCleaningType);
+                    if (cleaningResult2 == CleaningResult.TracesExist)
+                    {
+                        cleaningResult = cleaningResult2;
+                        break;
+                    }
+                }
+
+                if (cleaningResult == CleaningResult.TracesExist)
+                {
+                    var valueTuple = new Tuple<BrowserType, BrowserCleaningType>(browserType, browserCleaningType);
+                    if (!_checkBrowserStatusList.Contains(valueTuple))
+                    {
+                        AbDefault.AbstractApplication.Log?.Info("Found traces for " + browserType + " " + browserCleaningType);
+                        _checkBrowserStatusList.Add(valueTuple);
+                    }
+                }
+            }
+        }
+
+        private static void CheckGlobalCookies(IEnumerable<BrowserCleaningType> types)
+        {
+            var browserProfiles = new List<BrowserProfile>();
+            // Collects the profiles of every installed browser that is not running, so one cookie
+            // check covers all of them.
+            foreach (var browserEntity in App.LibraryManager.EntityManager.Browser.Where(x => x.IsInstalled && !x.IsActive))
+            {
+                browserProfiles.AddRange(browserEntity.Profiles);
+            }
+            foreach (var browserCleaningType in types)
+            {
+                AbDefault.AbstractApplication.Log?.Info("Start checking cookies: " + browserCleaningType);
+                var cleaningResult = CleaningResult.NotInstalled;
+                foreach (var browserProfile in browserProfiles)
+                {
+                    try
+                    {
+                        // For Internet Explorer profiles the two HistoryCookies cleaning types are
+                        // skipped; other types are still checked for that profile.
+                        if (browserProfile.BrowserType == BrowserType.InternetExplorer)
+                        {
+                            if (browserCleaningType == BrowserCleaningType.HistoryCookiesTraces ||
+                                browserCleaningType == BrowserCleaningType.HistoryCookiesAll)
+                            {
+                                continue;
+                            }
+                        }
+                        var cleaningResult2 = CleaningManager.CheckCleaningOption(browserProfile, browserCleaningType);
+                        if (cleaningResult2 == CleaningResult.TracesExist)
+                        {
+                            cleaningResult = cleaningResult2;
+                            break;
+                        }
+                    }
+                    catch (Exception ex)
+                    {
+                        AbDefault.AbstractApplication.Log?.Warn($"Error while checking {browserCleaningType} for Browser '{browserProfile.BrowserType}'", ex);
+
+                    }
+                }
+
+                // The result only moves away from NotInstalled when some profile reported
+                // TracesExist, so only found traces add a GlobalCookies entry.
+                if (cleaningResult != CleaningResult.NotInstalled)
+                {
+                    var valueTuple = new Tuple<BrowserType, BrowserCleaningType>(BrowserType.GlobalCookies, browserCleaningType);
+                    if (!_checkBrowserStatusList.Contains(valueTuple))
+                    {
+                        AbDefault.AbstractApplication.Log?.Info("Found traces for " + browserCleaningType);
+                        _checkBrowserStatusList.Add(valueTuple);
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Starts a background clean of every pair found by the last check and marks deleting as
+        /// pending. Completion is reported later through CleanFinished, raised from
+        /// CheckIfCleanIsSuccessful.
+        /// </summary>
+        public void CleanData()
+        {
+            lock (_syncLock2)
+            {
+                _deletingInProgress = true;
+                _checkStartTime = DateTime.Now;
+                var finishedBrowserList = new List<Tuple<BrowserType, BrowserCleaningType>>();
+                var finishedGoogleList = new List<Tuple<GoogleType, GoogleCleaningType>>();
+
+                try
+                {
+                    // Cleaning runs on a pool thread; the lock only covers queuing it and the
+                    // four-second pause below, not the clean itself.
+                    ThreadPool.QueueUserWorkItem(e =>
+                    {
+                        try
+                        {
+                            // GlobalCookies profiles are gathered again at clean time, so the
+                            // browsers cleaned are the ones installed and not running now, not at
+                            // check time.
+                            foreach (var browserTraceTypes in _checkBrowserStatusList)
+                            {
+                                List<BrowserProfile> browserProfiles = new List<BrowserProfile>();
+                                if (browserTraceTypes.Item1 == BrowserType.GlobalCookies)
+                                {
+                                    foreach (var browserEntity in App.LibraryManager.EntityManager.Browser.Where(x => x.IsInstalled && !x.IsActive))
+                                    {
+                                        browserProfiles.AddRange(browserEntity.Profiles);
+                                    }
+                                }
+                                else
+                                {
+                                    browserProfiles = StaticBrowserProperties.GetBrowserProfiles(browserTraceTypes.Item1, false);
+                                }
+                                foreach (BrowserProfile browserProfile in browserProfiles)
+                                {
+                                    if (CleaningManager.CleanOption(browserProfile, browserTraceTypes.Item2, true))
+                                    {
+                                        // A pair is added once for each profile that cleaned well,
+                                        // so it can appear several times; removing it later still
+                                        // takes out only its single entry.
+                                        finishedBrowserList.Add(browserTraceTypes);
+                                    }
+                                    else
+                                    {
+                                        AbDefault.AbstractApplication.Log?.Info("Could not delete traces for " + browserTraceTypes.Item1 + " " + browserTraceTypes.Item2);
+                                    }
+                                }
+                            }
+
+                            foreach (var googleTraceTypes in _checkGoogleStatusList)
+                            {
+                                if (CleaningManager.CleanOption(googleTraceTypes.Item1, googleTraceTypes.Item2, true))
+                                {
+                                    finishedGoogleList.Add(googleTraceTypes);
+                                }
+                                else
+                                {
+                                    AbDefault.AbstractApplication.Log?.Info("Could not delete traces for " + googleTraceTypes.Item1 + " " + googleTraceTypes.Item2);
+                                }
+                            }
+
+                            // Cleaned pairs are removed only after both loops finish, so the lists
+                            // are not changed while they are being enumerated. Pairs that failed
+                            // stay listed and hold the clean open for up to 60 seconds.
+                            foreach (var finshedItem in finishedBrowserList)
+                            {
+                                _checkBrowserStatusList.Remove(finshedItem);
+                            }
+                            foreach (var finshedItem in finishedGoogleList)
+                            {
+                                _checkGoogleStatusList.Remove(finshedItem);
+                            }
+                        }
+                        catch (Exception ex)
+                        {
+                            AbDefault.AbstractApplication.Log?.Error("#1", ex);
+                        }
+                    });
+                    // Keeps the caller blocked for four seconds so the background clean has a head
+                    // start before the caller goes on.
+                    Thread.Sleep(4000);
+                }
+                catch (Exception ex)
+                {
+                    AbDefault.AbstractApplication.Log?.Error("#2", ex);
+                }
+            }
+        }
+        /// <summary>
+        /// Keeps a cleaning type only when its preferred cleaning state is NotInstalled; other
+        /// types are left out of the check.
+        /// </summary>
+        private void CheckCleaningOption(BrowserCleaningType browserCleaningType, ref List<BrowserCleaningType> list)
+        {
+            if (SuggestionManager.GetPreferredCleaningState(browserCleaningType) == CleaningResult.NotInstalled)
+            {
+                list.Add(browserCleaningType);
+            }
+        }
+        private void CheckCleaningOption(GoogleCleaningType googleCleaningType, ref List<GoogleCleaningType> list)
+        {
+            if (SuggestionManager.GetPreferredCleaningState(googleCleaningType) == CleaningResult.NotInstalled)
+            {
+                list.Add(googleCleaningType);
+            }
+        }
+    }
+}

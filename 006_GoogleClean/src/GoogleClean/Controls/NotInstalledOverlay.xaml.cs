@@ -1,0 +1,44 @@
+using System.Windows;
+using System.Windows.Controls;
+
+namespace GoogleClean.Controls
+{
+    /// <summary>
+    /// Interaction logic for NotInstalledOverlay.xaml
+    /// </summary>
+    public partial class NotInstalledOverlay : UserControl
+    {
+        public NotInstalledOverlay()
+        {
+            InitializeComponent();
+        }
+
+        #region -- Message
+
+        public static readonly DependencyProperty MessageProperty = DependencyProperty.Register(nameof(Message), typeof(string), typeof(NotInstalledOverlay), new UIPropertyMetadata(MessageCallback));
+        /// <summary>
+        /// Null, empty or whitespace messages are ignored. The text block keeps its previous text
+        /// (or its XAML default) rather than being blanked.
+        /// </summary>
+        private static void MessageCallback(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            var x = (string)e.NewValue;
+            if (!string.IsNullOrWhiteSpace(x))
+            {
+                ((NotInstalledOverlay)d).MessageTextBlock.Text = x;
+            }
+        }
+
+        [System.ComponentModel.Browsable(true)]
+        [System.ComponentModel.Category("Common")]
+        public string Message
+        {
+            get => (string)GetValue(MessageProperty);
+            set => SetValue(MessageProperty, value);
+        }
+
+        #endregion
+
+
+    }
+}

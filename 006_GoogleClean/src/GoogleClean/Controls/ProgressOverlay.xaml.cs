@@ -1,0 +1,43 @@
+using AbSettings;
+using System.Windows;
+using System.Windows.Controls;
+
+namespace GoogleClean.Controls
+{
+    /// <summary>
+    /// Interaction logic for ProgressOverlay.xaml
+    /// </summary>
+    public partial class ProgressOverlay : UserControl
+    {
+        public ProgressOverlay()
+        {
+            InitializeComponent();
+        }
+
+        #region -- Container Title --
+
+        public static readonly DependencyProperty ContainerTitleProperty = DependencyProperty.Register(nameof(ContainerTitle), typeof(string), typeof(ProgressOverlay), new UIPropertyMetadata(ContainerTitleCallback));
+        /// <summary>
+        /// A non-blank value is treated as a language key and translated before it is shown. A
+        /// blank value keeps the previous title.
+        /// </summary>
+        private static void ContainerTitleCallback(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            var x = (string)e.NewValue;
+            if (!string.IsNullOrWhiteSpace(x))
+            {
+                ((ProgressOverlay)d).Title.Title = AbSettings.G.Language.GetEntry(x);
+            }
+        }
+
+        [System.ComponentModel.Browsable(true)]
+        [System.ComponentModel.Category("Common")]
+        public string ContainerTitle
+        {
+            get => (string)GetValue(ContainerTitleProperty);
+            set => SetValue(ContainerTitleProperty, value);
+        }
+
+        #endregion
+    }
+}
