@@ -146,7 +146,7 @@ namespace TorroVia.Chromium.Models
         {
             return new ChromiumProfile(
                 name,
-                    Path.Combine(GetDefaultProfilesPath(), name),
+                    Path.Combine(ProfilesPath, name),
                     _browserType,
                 lastUsedProfile.Equals(name),
                     log,
@@ -295,7 +295,7 @@ namespace TorroVia.Chromium.Models
                     return false;
                 }
 
-                var userDataPath = GetDefaultProfilesPath();
+                var userDataPath = ProfilesPath;
                 if (!Directory.Exists(userDataPath))
                 {
                     _log?.Info($"No {_browserType} installation found: No User Data dir found [{userDataPath}]");
@@ -462,7 +462,7 @@ namespace TorroVia.Chromium.Models
         /// A new file object is created on every call, so each caller sees the content as it is on
         /// disk at that time.
         /// </summary>
-        public ISettingFile GetLocalStateFile() => new ChromiumSettingFile(Path.Combine(GetDefaultProfilesPath() ?? "", _localStateFileName), _log);
+        public ISettingFile GetLocalStateFile() => new ChromiumSettingFile(Path.Combine(ProfilesPath ?? "", _localStateFileName), _log);
 
         #endregion
 

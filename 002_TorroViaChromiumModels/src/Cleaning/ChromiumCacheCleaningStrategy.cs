@@ -20,19 +20,19 @@ namespace TorroVia.Chromium.Models.Cleaning
 
         private static readonly FolderStrategy[] _profileFolders = new FolderStrategy[]
         {
-            new FolderStrategy("Cache", FolderStrategyType.Delete),
-            new FolderStrategy("File System", FolderStrategyType.Delete),
-            new FolderStrategy("GPUCache", FolderStrategyType.Delete),
-            new FolderStrategy("Media Cache", FolderStrategyType.Delete),
-            new FolderStrategy("Service Worker", FolderStrategyType.Delete),
-            new FolderStrategy("Storage", FolderStrategyType.Delete),
-            new FolderStrategy("Thumbnails", FolderStrategyType.Delete),
+            new FolderStrategy("Cache", FolderStrategyType.DeleteFolderAndContent),
+            new FolderStrategy("File System", FolderStrategyType.DeleteFolderAndContent),
+            new FolderStrategy("GPUCache", FolderStrategyType.DeleteFolderAndContent),
+            new FolderStrategy("Media Cache", FolderStrategyType.DeleteFolderAndContent),
+            new FolderStrategy("Service Worker", FolderStrategyType.DeleteFolderAndContent),
+            new FolderStrategy("Storage", FolderStrategyType.DeleteFolderAndContent),
+            new FolderStrategy("Thumbnails", FolderStrategyType.DeleteFolderAndContent),
         };
 
         private static readonly FolderStrategy[] _browserFolders = new FolderStrategy[]
         {
-            new FolderStrategy(@"ShaderCache\GPUCache", FolderStrategyType.Delete),
-            new FolderStrategy(@"System Profile\Cache", FolderStrategyType.Delete),
+            new FolderStrategy(@"ShaderCache\GPUCache", FolderStrategyType.DeleteFolderAndContent),
+            new FolderStrategy(@"System Profile\Cache", FolderStrategyType.DeleteFolderAndContent),
         };
 
 
@@ -47,6 +47,14 @@ namespace TorroVia.Chromium.Models.Cleaning
             // null here.
             cleaningStrategies.Add(new BrowserFileCleaningStrategy(_browser, CleaningDataType, _browserFiles, (_browser as ChromiumBrowserBase).ProfilesPath, _log));
             cleaningStrategies.Add(new BrowserFolderCleaningStrategy(_browser, CleaningDataType, _browserFolders, (_browser as ChromiumBrowserBase).ProfilesPath, _log));
+        }
+
+        /// <summary>
+        /// Cache entries are files and folders, not rows, so there is no column to list.
+        /// </summary>
+        public override IEnumerable<string> GetToBeDeletedEntries(string columnName)
+        {
+            throw new System.NotImplementedException();
         }
     }
 }

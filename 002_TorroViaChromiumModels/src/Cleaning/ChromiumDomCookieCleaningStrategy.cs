@@ -11,11 +11,11 @@ namespace TorroVia.Chromium.Models.Cleaning
     {
         private static readonly FolderStrategy[] _folders = new FolderStrategy[]
         {
-            new FolderStrategy("Local Storage", FolderStrategyType.Delete),
+            new FolderStrategy("Local Storage", FolderStrategyType.DeleteFolderAndContent),
         };
 
 
         public ChromiumDomCookieCleaningStrategy(ChromiumBrowserBase browser, ICytaLin log)
-            : base(browser, CleaningDataType.DomStorage, _folders, log) { }
+            : base(browser, CleaningDataType.DomCookie, _folders, log) { }
     }
 }

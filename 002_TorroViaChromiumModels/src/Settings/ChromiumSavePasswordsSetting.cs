@@ -22,19 +22,19 @@ namespace TorroVia.Chromium.Models.Settings
         /// This one accepts any IBrowser, while the others require a ChromiumBrowserBase.
         /// </summary>
         public ChromiumPaymentInfoCheckSetting(IBrowser browser, ICytaLin log, ISetting parentSetting)
-            : base(browser, parentSetting, log, SettingType.MakePayments, "payments.can_make_payment_enabled", true) { }
+            : base(browser, parentSetting, log, SettingType.PaymentInfoCheck, "payments.can_make_payment_enabled", true) { }
     }
 
     public class ChromiumAutoFillPaymentInfoSetting : BoolSettingBase
     {
         public ChromiumAutoFillPaymentInfoSetting(ChromiumBrowserBase browser, ICytaLin log, ISetting parentSetting)
-            : base(browser, parentSetting, log, SettingType.CreditCards, "autofill.credit_card_enabled", true) { }
+            : base(browser, parentSetting, log, SettingType.AutoFillPaymentInfo, "autofill.credit_card_enabled", true) { }
     }
 
     public class ChromiumAutoFillAddressesSetting : BoolSettingBase
     {
         public ChromiumAutoFillAddressesSetting(ChromiumBrowserBase browser, ICytaLin log, ISetting parentSetting)
-            : base(browser, parentSetting, log, SettingType.Addresses, "autofill.profile_enabled", true) { }
+            : base(browser, parentSetting, log, SettingType.AutoFillAddresses, "autofill.profile_enabled", true) { }
     }
 
     public class ChromiumDoNotTrackSetting : BoolSettingBase
@@ -43,6 +43,6 @@ namespace TorroVia.Chromium.Models.Settings
         /// Do-not-track defaults to off, unlike the other settings here.
         /// </summary>
         public ChromiumDoNotTrackSetting(ChromiumBrowserBase browser, ICytaLin log, ISetting parentSetting)
-            : base(browser, parentSetting, log, SettingType.DNT, "enable_do_not_track", false) { }
+            : base(browser, parentSetting, log, SettingType.DoNotTrack, "enable_do_not_track", false) { }
     }
 }

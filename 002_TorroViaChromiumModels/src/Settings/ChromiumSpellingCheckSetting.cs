@@ -10,11 +10,11 @@ namespace TorroVia.Chromium.Models.Settings
     public class ChromiumSpellingCheckSetting : BoolSettingBase
     {
         /// <summary>
-        /// Binds SettingType.SpellCheckEnabled to the dotted preference key
+        /// Binds SettingType.SpellingCheck to the dotted preference key
         /// spellcheck.use_spelling_service and passes false as the final base argument.
         /// </summary>
         public ChromiumSpellingCheckSetting(ChromiumBrowserBase browser, IAbLog log, ISetting parentSetting)
-            : base(browser, parentSetting, log, SettingType.SpellCheckEnabled, "spellcheck.use_spelling_service", false)
+            : base(browser, parentSetting, log, SettingType.SpellingCheck, "spellcheck.use_spelling_service", false)
         {
         }
     }

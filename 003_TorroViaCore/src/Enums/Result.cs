@@ -7,6 +7,7 @@ namespace TorroVia.Core.Enums
     {
         Successful,
         BrowserActive,
-        Failed
+        Failed,
+        Undetermined
     }
 }

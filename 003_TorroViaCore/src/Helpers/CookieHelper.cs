@@ -57,9 +57,10 @@ namespace TorroVia.Core.Helpers
                 // escaped.
                 var excludedDomainPatterns = excludedDomains.Select(domain => @"\b(?<!-)" + domain.Replace(".", @"\.") + "$");
                 var excludeRegex = string.Join("|", excludedDomainPatterns);
-                // Double quotes are doubled to fit inside the SQL string literal. The clause
-                // relies on the REGEXP function being bound on the connection.
-                return $"{hostColumnName} NOT REGEXP \"{excludeRegex.Replace("\"", "\"\"")}\"";
+                // Single quotes are doubled to fit inside the SQL string literal; SQLite reads a
+                // double-quoted text as a column name. The clause relies on the REGEXP function
+                // being bound on the connection.
+                return $"{hostColumnName} NOT REGEXP '{excludeRegex.Replace("'", "''")}'";
             }
 
             return null;

@@ -8,8 +8,8 @@ namespace TorroVia.Core.Helpers
     public static class EncodingHelper
     {
         /// <summary>
-        /// Returns null when the file cannot be opened or read, and ASCII when none of the byte
-        /// order marks below are found.
+        /// Returns null when the file cannot be opened or read, and UTF-8 without a byte order mark
+        /// when none of the byte order marks below are found, as Chrome writes its files.
         /// </summary>
         public static Encoding GetEncoding(string filename)
         {
@@ -51,7 +51,7 @@ namespace TorroVia.Core.Helpers
                 return null;
             }
 
-            return Encoding.ASCII;
+            return new UTF8Encoding(false);
         }
     }
 }

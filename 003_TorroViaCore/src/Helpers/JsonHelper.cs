@@ -20,14 +20,14 @@ namespace TorroVia.Core.Helpers
 		private static readonly Regex _pathOrArrayRegex = new(@"(""[^""]*""(\[[^\]]*\])?|[^\.\[\]]+(\[[^\]]*\])?|\[[^\]]*\])", RegexOptions.Compiled);
 
 		/// <summary>
-		/// Returns the input text unchanged when the path cannot be reached or the text fails to
-		/// parse; on success the whole file is serialized again.
+		/// Returns null when the path cannot be reached or the text fails to parse, so nothing is
+		/// written back; on success the whole file is serialized again.
 		/// </summary>
 		public static string SetValueInJson<T>(string json, string settingPath, T newValue)
 		{
 			if (string.IsNullOrWhiteSpace(json) || string.IsNullOrWhiteSpace(settingPath))
 			{
-				return json;
+				return null;
 			}
 
 			try
@@ -44,7 +44,7 @@ namespace TorroVia.Core.Helpers
 			{
 			}
 
-			return json;
+			return null;
 		}
 
 		public static T? GetValuefromJson<T>(string json, string settingPath) where T : struct
@@ -228,12 +228,12 @@ namespace TorroVia.Core.Helpers
 					{
 						if (arrayProp.ValueKind == JsonValueKind.Array)
 						{
-						
+							var found = false;
 							foreach (var item in arrayProp.EnumerateArray())
 							{
 								// A "*" step returns the whole array as soon as it has at least
-								// one item, so later steps are not applied; an empty array falls
-								// through with current left unchanged.
+								// one item, so later steps are not applied; an empty array
+								// matches nothing.
 								if (searchAny && arrayProp.ValueKind == JsonValueKind.Array)
 								{
 									return arrayProp;
@@ -244,9 +244,12 @@ namespace TorroVia.Core.Helpers
 								    field.GetString() == searchValue)
 								{
 									current = item;
+									found = true;
 									break;
 								}
 							}
+
+							if (!found) return null;
 						}
 						else if (arrayProp.ValueKind == JsonValueKind.Object)
 						{
@@ -288,28 +291,35 @@ namespace TorroVia.Core.Helpers
 						}
 						else return null;
 					}
+					else return null;
 				}
 				else if (stringSearchMatch.Success)
 				{
 					string label = stringSearchMatch.Groups[1].Value;
 					string searchValue = stringSearchMatch.Groups[2].Value;
 					
-					// If no string in the array equals the value, or the label is absent, current
-					// stays where it was and the walk goes on from there.
+					// If no string in the array equals the value, or the label is absent, nothing
+					// matches.
 					if (current.TryGetProperty(label, out var arrayProp))
 					{
 						if (arrayProp.ValueKind == JsonValueKind.Array)
 						{
+							var found = false;
 							foreach (var item in arrayProp.EnumerateArray())
 							{
 								if (item.ValueKind == JsonValueKind.String && item.GetString() == searchValue)
 								{
 									current = item;
+									found = true;
 									break;
 								}
 							}
+
+							if (!found) return null;
 						}
+						else return null;
 					}
+					else return null;
 				}
 				else
 				{

@@ -4,6 +4,7 @@ using System.IO;
 using AbLog.Commons.Interfaces;
 using System.Data.SQLite;
 using System.Linq;
+using TorroVia.Core.Interfaces;
 
 namespace TorroVia.Core.Helpers
 {

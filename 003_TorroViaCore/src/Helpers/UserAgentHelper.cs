@@ -27,7 +27,7 @@ namespace TorroVia.Core.Helpers
             // The random suffix is seeded only from the current millisecond, so calls in the same
             // millisecond produce the same suffix.
             string randomString = new Random(DateTimeProvider.Now.Millisecond).Next(1000, int.MaxValue).ToString();
-            return string.Format("Mozilla/5.0 ({0}rv:{1}) Gecko/{2} Firefox/{3} {4} {5}", osVersion, version, buildId, version, AnonymizedTag, randomString);
+            return string.Format("Mozilla/5.0 ({0}; rv:{1}) Gecko/{2} Firefox/{3} {4} {5}", osVersion, version, buildId, version, AnonymizedTag, randomString);
         }
 
         // For more information about Chrome User Agent string generation

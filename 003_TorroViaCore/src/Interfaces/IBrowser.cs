@@ -11,6 +11,8 @@ namespace TorroVia.Core.Interfaces
     {
         BrowserType BrowserType { get; }
 
+        BrowserType GetBrowserType();
+
         ICookieInformationProvider CookieProvider { get; }
 
         string BrowserDownloadUrl { get; }

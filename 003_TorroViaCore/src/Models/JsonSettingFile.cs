@@ -175,7 +175,7 @@ namespace TorroVia.Core.Models
                 // since construction are kept.
                 var newContent = JsonHelper.SetValueInJson(LoadContent(), settingName, value);
 
-                return WriteNewContentToSettingFile(newContent);
+                return newContent != null && WriteNewContentToSettingFile(newContent);
             }
             catch (Exception e)
             {
@@ -196,7 +196,7 @@ namespace TorroVia.Core.Models
             {
                 var newContent = JsonHelper.SetValueInJson(LoadContent(), settingName, value);
 
-                return WriteNewContentToSettingFile(newContent);
+                return newContent != null && WriteNewContentToSettingFile(newContent);
             }
             catch (Exception e)
             {
@@ -216,7 +216,7 @@ namespace TorroVia.Core.Models
             try
             {
                 var newContent = JsonHelper.SetValueInJson(LoadContent(), settingName, value);
-                return WriteNewContentToSettingFile(newContent);
+                return newContent != null && WriteNewContentToSettingFile(newContent);
             }
             catch (Exception e)
             {

@@ -44,7 +44,7 @@ public sealed class CookieStatisticsService {
     foreach(var provider in _cookieStatisticsProviders) {
       if(browserType == provider.BrowserType) {
         try {
-          var hosts = CookieHelper.GetDomainsFromHosts(provider.GetToBeDeletedCookies());
+          var hosts = CookieHelper.GetDomainsFromHosts(provider.GetToBeDeletedCookies(), distinctResults: false);
           var dictDomains = OrganizeDeletionCountByDomain(hosts);
           var dictDates = OrganizeDeletionCountByDate(hosts);
           UpdateCookieDeletionCountByDomain(provider.BrowserType, dictDomains);

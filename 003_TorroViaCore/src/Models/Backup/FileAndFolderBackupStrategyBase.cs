@@ -51,10 +51,9 @@ namespace TorroVia.Core.Models.Backup
 
                     foreach (var file in Directory.GetFiles(directoryPath, "*", SearchOption.AllDirectories))
                     {
-                        // Only the file name is kept, not the subfolder path. For example,
-                        // "Dir/a/x.js" becomes "Dir/x.js", so nested files are resolved against
-                        // the top folder and name clashes merge.
-                        files.Add(Path.Combine(folder, new FileInfo(file).Name));
+                        // The path below the profile folder is kept, so "Dir/a/x.js" is restored
+                        // to "Dir/a/x.js" again.
+                        files.Add(Path.GetRelativePath(profile.FullPath, file));
                     }
 
                     toReturn.AddRange(GetBackupDataFromFiles(profile, files.ToArray()));

@@ -59,10 +59,10 @@ public abstract class FileBackupStrategyBase : IBackupStrategy
         try
         {
             // BackupLocation is built as profile.Name joined with the file name, so swapping the
-            // name for FullPath gives back the original path. For example, "Default\Cookies"
-            // becomes "<FullPath>\Cookies". String.Replace swaps every occurrence of the name in
-            // the location.
-            var targetFileInfo = new FileInfo(backupData.BackupLocation.Replace(profile.Name, profile.FullPath));
+            // leading name for FullPath gives back the original path. For example,
+            // "Default\Cookies" becomes "<FullPath>\Cookies". Missing folders are created.
+            var targetFileInfo = new FileInfo(Path.Combine(profile.FullPath, Path.GetRelativePath(profile.Name, backupData.BackupLocation)));
+            targetFileInfo.Directory.Create();
             WriteRestoredFile(targetFileInfo.FullName, backupData.Content);
             // Gives the restored file the timestamp it had at backup time, not the time of the
             // restore.
@@ -118,7 +118,7 @@ public abstract class FileBackupStrategyBase : IBackupStrategy
             }
             catch (Exception ex)
             {
-                _log?.Error($"Can't backup Google Chrome {_backupDataType} for profile {profile.Name}: {fileName} " + ex);
+                _log?.Error($"Can't backup {_backupDataType} for profile {profile.Name}: {fileName} " + ex);
             }
         }
 
