@@ -29,7 +29,7 @@ namespace GDesktopFilesEncrypter.ViewModel
                 if (Model != value)
                 {
                     //is there any property changed?
-                    var properties = GetType().GetProperties(BindingFlags.Public);
+                    var properties = GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance);
                     var enumerator = properties.Select(p => p.GetValue(this, null)).GetEnumerator();
 
                     this.model = value;

@@ -24,7 +24,7 @@ namespace IndexDatFileDeleter.ViewModel
 
                 //Determine changed Properties by comparing them here...
                 //so we can fire onPropertyChanged nicely
-                System.Reflection.PropertyInfo[] props = GetType().GetProperties(System.Reflection.BindingFlags.Public);
+                System.Reflection.PropertyInfo[] props = GetType().GetProperties(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance);
                 var properties = props.Select(p => p.GetValue(this, null));
 
                 IEnumerator<object> _enumerator = properties.GetEnumerator();

@@ -33,7 +33,7 @@ namespace GoogleRadar.ViewModel
                 {
                     // Old property values are read before the model is replaced and then compared
                     // pairwise afterwards, in the same order as the properties array.
-                    PropertyInfo[] properties = GetType().GetProperties(BindingFlags.Public);
+                    PropertyInfo[] properties = GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance);
 
                     IEnumerator<object> oldModelProperties = properties.Select(p => p.GetValue(this, null)).GetEnumerator();
 
