@@ -143,7 +143,7 @@ namespace NativeHost
             var settingsKeeper = new AbSettingsKeeper.SettingsKeeper(ManagerType.Registry,
                 "AntiBrowserSpy", true);
             DateTime? installDate =
-                settingsKeeper.GetEntry("SettingKeyFirstTimeInstallDate").DateValue;
+                settingsKeeper.GetEntry("SettingKeyFirstTimeInstallDate")?.DateValue;
             if (installDate == null)
                 return -1;
 
@@ -165,6 +165,7 @@ namespace NativeHost
         private static void Log(string message)
         {
             Console.Error.WriteLine(message);
+            Directory.CreateDirectory(Path.GetDirectoryName(_errorFilePath));
             File.AppendAllText(_errorFilePath, message + Environment.NewLine);
         }
     }
