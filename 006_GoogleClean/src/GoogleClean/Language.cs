@@ -10,8 +10,6 @@ using AbSettingsKeeper;
 using AbSettingsKeeper.Managers;
 using AbGui;
 using AbGui.Converters;
-using AbGui.MessageBoxes;
-using AbWpfRegistration;
 using AbFlexTrans;
 
 namespace GoogleClean

@@ -17,5 +17,38 @@ namespace AbProcessManager
 
             return processes.Length > 0;
         }
+
+        /// <summary>
+        /// The process name of a known program, without ".exe".
+        /// </summary>
+        public static string GetProcessName(KnownProcess process)
+        {
+            switch (process)
+            {
+                case KnownProcess.Chrome:
+                case KnownProcess.GoogleChrome:
+                    return "chrome";
+                case KnownProcess.Firefox:
+                    return "firefox";
+                case KnownProcess.Seamonkey:
+                    return "seamonkey";
+                case KnownProcess.InternetExplorer:
+                    return "iexplore";
+                case KnownProcess.Opera:
+                    return "opera";
+                case KnownProcess.Safari:
+                    return "safari";
+                case KnownProcess.Edge:
+                    return "msedge";
+                case KnownProcess.Brave:
+                    return "brave";
+                case KnownProcess.Vivaldi:
+                    return "vivaldi";
+                case KnownProcess.YandexBrowser:
+                    return "browser";
+                default:
+                    throw new System.ArgumentOutOfRangeException(nameof(process), process, "Unknown process");
+            }
+        }
     }
 }

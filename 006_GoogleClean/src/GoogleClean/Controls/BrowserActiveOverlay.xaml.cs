@@ -2,7 +2,6 @@ using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using GoogleClean.Utils;
 using GoogleClean.ViewModel;
 using MessageBox = System.Windows.MessageBox;
 

@@ -6,7 +6,6 @@ using System.Windows.Media;
 using AntiBrowserSpyLibrary.Manager;
 using AntiBrowserSpyLibrary.Setting;
 using AntiBrowserSpyLibrary.Utils;
-using GoogleClean.Utils;
 
 namespace GoogleClean.Controls
 {
@@ -132,7 +131,7 @@ namespace GoogleClean.Controls
         private void StartCookieManager(object obj)
         {
             // ShowDialog blocks until the cookie manager closes. The dialog sets its own owner.
-            var cmd = new CookieManagerDialog(BrowserType);
+            var cmd = new CookieManagerDialog(BrowserType, BrowserCleaningType.Cookies_Google);
             cmd.ShowDialog();
         }
 

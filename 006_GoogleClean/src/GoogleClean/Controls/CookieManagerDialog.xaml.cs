@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using System.Windows.Controls;
 using AntiBrowserSpyLibrary;
-using GoogleClean.Utils;
 using GoogleClean.View;
 using GoogleClean.ViewModel;
 using System.Windows;

@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using AbSettings;
 using AntiBrowserSpyLibrary;
-using AntiBrowserSpyLibrary.Forensic;
 using GoogleClean.View;
 using GoogleClean.ViewModel;
 

@@ -6,7 +6,6 @@ using System.Threading;
 using System.Windows;
 using System.Windows.Input;
 using AbSettings;
-using AntiBrowserSpyLibrary.Browser;
 using AntiBrowserSpyLibrary.Cleaning;
 using AntiBrowserSpyLibrary.Entities;
 using AntiBrowserSpyLibrary.Manager;

@@ -23,6 +23,7 @@ namespace GoogleClean.ViewModel
 
         public TabGoogleStreetviewViewModel TabGoogleStreetviewViewModel { get; set; }
         public TabGoogleSearchViewModel TabGoogleSearchViewModel { get; set; }
+        public TabGoogleAnalyticsViewModel TabGoogleAnalyticsViewModel { get; set; }
         #endregion
 
         /// <summary>
@@ -50,6 +51,7 @@ namespace GoogleClean.ViewModel
 
             TabGoogleStreetviewViewModel = new TabGoogleStreetviewViewModel(this);
             TabGoogleSearchViewModel = new TabGoogleSearchViewModel(this);    
+            TabGoogleAnalyticsViewModel = new TabGoogleAnalyticsViewModel(this);
         }
 
         public static GCleanBaseViewModel Instance => _instance.Value;

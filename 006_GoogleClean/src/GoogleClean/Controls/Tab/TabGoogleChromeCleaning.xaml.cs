@@ -3,8 +3,6 @@ using System.Windows.Input;
 using System.Windows.Controls;
 using System.ComponentModel;
 using GoogleClean.ViewModel;
-using AntiBrowserSpyLibrary.Misc;
-using AntiBrowserSpyLibrary.DataModel;
 
 namespace GoogleClean.Controls.Tab
 {

@@ -3,8 +3,6 @@ using System.Windows;
 using System.Windows.Input;
 using System.Windows.Controls;
 using GoogleClean.ViewModel;
-using AntiBrowserSpyLibrary.Misc;
-using AntiBrowserSpyLibrary.DataModel;
 
 namespace GoogleClean.Controls.Tab
 {

@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Threading;
-using GoogleClean.Data;
 using GoogleClean.View;
 using Image = System.Windows.Controls.Image;
 

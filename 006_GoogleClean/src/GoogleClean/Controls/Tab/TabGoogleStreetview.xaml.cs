@@ -41,10 +41,10 @@ namespace GoogleClean.Controls.Tab
         {
             //not the correct tab?
             TabControl tab = selectionChangedEventArgs.Source as TabControl;
-            // SelectionChanged bubbles up from nested selectors, so events not raised by a
-            // TabControl are ignored. Leaving the street view tab drops the map overlay and
-            // returns to the first page.
-            if (tab != null && (((TabItem)tab.SelectedItem).Name != "TabStreetView"))
+            // SelectionChanged bubbles up from nested selectors, so only the main tab control's own
+            // events count. Leaving the street view tab drops the map overlay and returns to the
+            // first page.
+            if (tab != null && tab == sender && ((tab.SelectedItem as TabItem)?.Name != "TabStreetView"))
             {
                 WebBrowserOverlay = null;
                 // Selecting index 0 shows the Start page.

@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Threading;
-using GoogleClean.Data;
 using GoogleClean.View;
 
 namespace GoogleClean.Controls.Tab

@@ -1,7 +1,7 @@
 using System.Windows.Controls;
 using System.Windows.Media.Imaging;
 using AntiBrowserSpyLibrary.Setting;
-using Container = AntiBrowserSpyLibrary.SuggestionProvider.Container;
+using Container = GoogleClean.Controls.Container;
 
 namespace GoogleClean.Controls.Tab.Settings
 {

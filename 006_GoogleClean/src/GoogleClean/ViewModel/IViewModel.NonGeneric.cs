@@ -1,0 +1,9 @@
+namespace GoogleClean.ViewModel
+{
+    /// <summary>
+    /// Marks a view model, whatever its model.
+    /// </summary>
+    public interface IViewModel
+    {
+    }
+}

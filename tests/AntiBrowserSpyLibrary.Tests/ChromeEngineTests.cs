@@ -1,0 +1,122 @@
+using AntiBrowserSpyLibrary.Cookies;
+using AntiBrowserSpyLibrary.Entities;
+using AntiBrowserSpyLibrary.Manager;
+using AntiBrowserSpyLibrary.Setting;
+using AntiBrowserSpyLibrary.Utils;
+using System;
+using System.Collections.ObjectModel;
+using System.Data.SQLite;
+using System.IO;
+using System.Linq;
+using TorroVia.Core.Endpoint;
+using TorroVia.Core.Helpers;
+using TorroVia.Core.Models.Storage;
+using TorroVia.Core.Service;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace AntiBrowserSpyLibrary.Tests
+{
+    /// <summary>
+    /// A Chrome profile "Default" in a temp folder, which the engine's stored path override points
+    /// at; the engine keeps its data in the temp folder too.
+    /// </summary>
+    public sealed class ChromeProfileFixture
+    {
+        public ChromeProfileFixture()
+        {
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Root, "config"));
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Root, "local"));
+            Directory.CreateDirectory(Path.Combine(Root, "local"));
+            Directory.CreateDirectory(Profile);
+            File.WriteAllText(Path.Combine(UserData, "Local State"), @"{""profile"":{""last_used"":""Default"",""info_cache"":{""Default"":{}}}}");
+            File.WriteAllText(Path.Combine(Profile, "Preferences"), @"{""credentials_enable_service"":true,""account_info"":[{""email"":""a@example.com""}]}");
+            using (var connection = new SQLiteConnection("Data Source = " + Path.Combine(Profile, @"Network\Cookies")))
+            {
+                connection.Open();
+                using var command = new SQLiteCommand("CREATE TABLE cookies (host_key TEXT); INSERT INTO cookies VALUES ('.google.com'), ('accounts.google.com'), ('.youtube.com'), ('.example.com');", connection);
+                command.ExecuteNonQuery();
+            }
+
+            new BrowserStorageService(new StorageEndpoint<BrowserStorage>(Path.Combine(Root, "config", "Obrotia", "AntiBrowserSpyLibrary", "Browsers.json")))
+                .SaveBrowserPathData(new BrowserPathData { BrowserType = TorroVia.Core.Enums.BrowserType.GoogleChrome, ProfilePath = UserData });
+        }
+
+        public string Root { get; } = Directory.CreateTempSubdirectory("engine").FullName;
+
+        public string UserData => Path.Combine(Root, "User Data");
+
+        public string Profile => Path.Combine(UserData, "Default");
+    }
+
+    public class ChromeEngineTests : IClassFixture<ChromeProfileFixture>
+    {
+        private readonly ChromeProfileFixture _chrome;
+
+        public ChromeEngineTests(ChromeProfileFixture chrome)
+        {
+            _chrome = chrome;
+        }
+
+        [Fact]
+        public void Google_cookies_are_listed_protected_unprotected_and_deleted()
+        {
+            var hosts = CookieManager.RefreshAndGetCookieLists(BrowserType.GoogleChrome).Select(c => c.Source).ToList();
+            Assert.Equal(new[] { "accounts.google.com", ".example.com", ".google.com", ".youtube.com" }, hosts);
+
+            CookieManager.ProtectCookies(new ObservableCollection<CookieListItem> { new CookieListItem("accounts.google.com") }, BrowserType.GoogleChrome);
+            Assert.Equal(new[] { "accounts.google.com" }, CookieManager.GetProtectedCookieList(BrowserType.GoogleChrome, true).Select(c => c.Source));
+            Assert.Equal(1, CookieManager.CountCookies(BrowserType.GoogleChrome, BrowserCleaningType.Cookies_Google));
+
+            Assert.Equal(CleaningResult.Deleted, CleaningManager.CleanOption(BrowserType.GoogleChrome, BrowserCleaningType.Cookies_Google, true));
+            Assert.Equal(new[] { ".example.com", ".youtube.com" }, CookieManager.RefreshAndGetCookieLists(BrowserType.GoogleChrome).Select(c => c.Source));
+
+            CookieManager.UnProtectCookies(new ObservableCollection<CookieListItem> { new CookieListItem("accounts.google.com") }, BrowserType.GoogleChrome);
+            Assert.Contains("accounts.google.com", CookieManager.RefreshAndGetCookieLists(BrowserType.GoogleChrome).Select(c => c.Source));
+            Assert.Empty(CookieManager.GetProtectedCookieList(BrowserType.GoogleChrome, false));
+        }
+
+        [Fact]
+        public void A_chrome_cleaning_is_found_and_then_cleaned()
+        {
+            Directory.CreateDirectory(Path.Combine(_chrome.Profile, "Cache"));
+            File.WriteAllText(Path.Combine(_chrome.Profile, "Cache", "data_1"), "x");
+
+            Assert.Equal(CleaningResult.Warning, CleaningManager.CheckCleaningOption(BrowserType.GoogleChrome, BrowserCleaningType.Cache));
+            Assert.Equal(CleaningResult.Deleted, CleaningManager.CleanOption(BrowserType.GoogleChrome, BrowserCleaningType.Cache, true));
+            Assert.Equal(CleaningResult.Cleaned, CleaningManager.CheckCleaningOption(BrowserType.GoogleChrome, BrowserCleaningType.Cache));
+        }
+
+        [Fact]
+        public void A_chrome_setting_is_checked_and_set_to_its_preferred_value()
+        {
+            var chrome = EntityManager.Instance.GetBrowserByType(BrowserType.GoogleChrome);
+            var profile = Assert.Single(chrome.Profiles);
+            Assert.True(SettingManager.CheckBrowserSetting(profile, SettingType.ChromeSignin, true));
+            Assert.True(SettingManager.CheckBrowserSetting(profile, SettingType.SavePasswords, true));
+            chrome.RefreshWrongSettingsCount();
+            Assert.NotEqual(0, chrome.WrongSettingsCount);
+
+            chrome.SetSettingsToPreferred();
+
+            Assert.True(SettingManager.CheckBrowserSetting(profile, SettingType.SavePasswords, false));
+            Assert.Equal(0, chrome.WrongSettingsCount);
+        }
+
+        [Fact]
+        public void The_google_earth_cache_is_found_and_cleaned()
+        {
+            var cache = Path.Combine(EnvironmentHelper.CurrentLocalLowAppDataPath, @"Google\GoogleEarth");
+            Directory.CreateDirectory(cache);
+            File.WriteAllText(Path.Combine(cache, "dbCache.dat"), "x");
+            File.WriteAllText(Path.Combine(cache, "myplaces.kml"), "x");
+
+            Assert.Equal(CleaningResult.Warning, CleaningManager.CheckCleaningOption(GoogleType.GoogleEarth, Actions.ClearCacheFolder));
+            Assert.Equal(CleaningResult.Deleted, CleaningManager.CleanOption(GoogleType.GoogleEarth, Actions.ClearCacheFolder, true));
+
+            Assert.False(File.Exists(Path.Combine(cache, "dbCache.dat")));
+            Assert.True(File.Exists(Path.Combine(cache, "myplaces.kml")));
+        }
+    }
+}
