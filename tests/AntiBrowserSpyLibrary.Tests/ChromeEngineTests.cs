@@ -69,7 +69,7 @@ namespace AntiBrowserSpyLibrary.Tests
             Assert.Equal(new[] { "accounts.google.com" }, CookieManager.GetProtectedCookieList(BrowserType.GoogleChrome, true).Select(c => c.Source));
             Assert.Equal(1, CookieManager.CountCookies(BrowserType.GoogleChrome, BrowserCleaningType.Cookies_Google));
 
-            Assert.Equal(CleaningResult.Deleted, CleaningManager.CleanOption(BrowserType.GoogleChrome, BrowserCleaningType.Cookies_Google, true));
+            Assert.Equal(CleaningResult.Cleaned, CleaningManager.CleanOption(BrowserType.GoogleChrome, BrowserCleaningType.Cookies_Google, true));
             Assert.Equal(new[] { ".example.com", ".youtube.com" }, CookieManager.RefreshAndGetCookieLists(BrowserType.GoogleChrome).Select(c => c.Source));
 
             CookieManager.UnProtectCookies(new ObservableCollection<CookieListItem> { new CookieListItem("accounts.google.com") }, BrowserType.GoogleChrome);
@@ -83,8 +83,8 @@ namespace AntiBrowserSpyLibrary.Tests
             Directory.CreateDirectory(Path.Combine(_chrome.Profile, "Cache"));
             File.WriteAllText(Path.Combine(_chrome.Profile, "Cache", "data_1"), "x");
 
-            Assert.Equal(CleaningResult.Warning, CleaningManager.CheckCleaningOption(BrowserType.GoogleChrome, BrowserCleaningType.Cache));
-            Assert.Equal(CleaningResult.Deleted, CleaningManager.CleanOption(BrowserType.GoogleChrome, BrowserCleaningType.Cache, true));
+            Assert.Equal(CleaningResult.NeedsTobeCleaned, CleaningManager.CheckCleaningOption(BrowserType.GoogleChrome, BrowserCleaningType.Cache));
+            Assert.Equal(CleaningResult.Cleaned, CleaningManager.CleanOption(BrowserType.GoogleChrome, BrowserCleaningType.Cache, true));
             Assert.Equal(CleaningResult.Cleaned, CleaningManager.CheckCleaningOption(BrowserType.GoogleChrome, BrowserCleaningType.Cache));
         }
 
@@ -112,8 +112,8 @@ namespace AntiBrowserSpyLibrary.Tests
             File.WriteAllText(Path.Combine(cache, "dbCache.dat"), "x");
             File.WriteAllText(Path.Combine(cache, "myplaces.kml"), "x");
 
-            Assert.Equal(CleaningResult.Warning, CleaningManager.CheckCleaningOption(GoogleType.GoogleEarth, Actions.ClearCacheFolder));
-            Assert.Equal(CleaningResult.Deleted, CleaningManager.CleanOption(GoogleType.GoogleEarth, Actions.ClearCacheFolder, true));
+            Assert.Equal(CleaningResult.NeedsTobeCleaned, CleaningManager.CheckCleaningOption(GoogleType.GoogleEarth, Actions.ClearCacheFolder));
+            Assert.Equal(CleaningResult.Cleaned, CleaningManager.CleanOption(GoogleType.GoogleEarth, Actions.ClearCacheFolder, true));
 
             Assert.False(File.Exists(Path.Combine(cache, "dbCache.dat")));
             Assert.True(File.Exists(Path.Combine(cache, "myplaces.kml")));

@@ -1,10 +1,8 @@
 using AbGui;
 using AbSettings;
 using AbSettingsKeeper;
-using AbSystem;
 using AntiBrowserSpyLibrary.Entities;
 using AntiBrowserSpyLibrary.Manager;
-using AntiBrowserSpyLibrary.Profiles;
 using AntiBrowserSpyLibrary.Setting;
 using AntiBrowserSpyLibrary.Utils;
 using GoogleRadar.Helper;
@@ -20,7 +18,6 @@ using System.Windows;
 using System.Windows.Threading;
 using GoogleClean;
 using Microsoft.Win32;
-using AbGui.Gui;
 
 namespace GoogleRadar
 {
@@ -81,7 +78,7 @@ namespace GoogleRadar
             // On expiry, autostart is turned off both in the setting and through
             // StartAtLogonHelper before shutting down, so the program is not relaunched at the
             // next logon.
-            if (C.Is30DayTrialOverCheck(newMajorVersion: C.NewMajorVersionDefinedBy.HigherMajorVersionNumber))
+            if (C.Is30DayTrialOverCheck(definedBy: C.NewMajorVersionDefinedBy.HigherMajorVersionNumber))
             {
                 GoogleRadarSettings.StartAtLogon = false;
                 StartAtLogonHelper.SetAutoStart(false);
@@ -129,6 +126,7 @@ namespace GoogleRadar
                         }
                         catch (Exception ex) { G.log(ex); }
                         ShutDownGoogleRadar();
+                        return;
                     }
                     else if (args[0].StartsWith("-install"))
                     {

@@ -37,7 +37,8 @@ namespace AbSettings
         public static Dictionary<string, string> S_OtherSettings { get; } = new Dictionary<string, string>();
 
         /// <summary>
-        /// The program's own store, under its AppName, for the current user.
+        /// The program's own store, under its AppName, for the current user, unless another store
+        /// is set.
         /// </summary>
         public static SettingsKeeper Sk
         {
@@ -46,6 +47,13 @@ namespace AbSettings
                 lock (_lock)
                 {
                     return _sk ??= new SettingsKeeper(ManagerType.Registry, AppName, true);
+                }
+            }
+            set
+            {
+                lock (_lock)
+                {
+                    _sk = value;
                 }
             }
         }

@@ -6,8 +6,8 @@ using System.Windows.Input;
 namespace AntiBrowserSpyLibrary.Cleaning
 {
     /// <summary>
-    /// One cleaning of a browser with its last result: Warning while traces are found, Deleted
-    /// once they were removed, Cleaned when there were none.
+    /// One cleaning of a browser with its last result: Warning while traces are found, Cleaned
+    /// when there are none.
     /// </summary>
     public class BrowserCleaning : INotifyPropertyChanged
     {
@@ -61,7 +61,7 @@ namespace AntiBrowserSpyLibrary.Cleaning
 
         public void Refresh()
         {
-            CleanNeeded = CleaningManager.CheckCleaningOption(BrowserType, CleaningType);
+            CleanNeeded = ToCleanNeeded(CleaningManager.CheckCleaningOption(BrowserType, CleaningType));
         }
 
         public void RefreshLanguage()
@@ -73,8 +73,16 @@ namespace AntiBrowserSpyLibrary.Cleaning
         private void Clean()
         {
             IsCleaningNow = true;
-            CleanNeeded = CleaningManager.CleanOption(BrowserType, CleaningType, true);
+            CleanNeeded = ToCleanNeeded(CleaningManager.CleanOption(BrowserType, CleaningType, true));
             IsCleaningNow = false;
+        }
+
+        /// <summary>
+        /// Found traces are a Warning to the views; the other results stay as they are.
+        /// </summary>
+        internal static CleaningResult ToCleanNeeded(CleaningResult result)
+        {
+            return result == CleaningResult.NeedsTobeCleaned ? CleaningResult.Warning : result;
         }
 
         private void OnPropertyChanged(string propertyName)

@@ -17,7 +17,7 @@ namespace AntiBrowserSpyLibrary.Cleaning
             GoogleType = googleType;
             Action = action;
             TextKey = textKey;
-            CleanCommand = new LibraryCommand(() => CleanNeeded = CleaningManager.CleanOption(GoogleType, Action, true));
+            CleanCommand = new LibraryCommand(() => CleanNeeded = BrowserCleaning.ToCleanNeeded(CleaningManager.CleanOption(GoogleType, Action, true)));
         }
 
         public event PropertyChangedEventHandler PropertyChanged;
@@ -49,7 +49,7 @@ namespace AntiBrowserSpyLibrary.Cleaning
 
         public void Refresh()
         {
-            CleanNeeded = CleaningManager.CheckCleaningOption(GoogleType, Action);
+            CleanNeeded = BrowserCleaning.ToCleanNeeded(CleaningManager.CheckCleaningOption(GoogleType, Action));
         }
     }
 }

@@ -13,10 +13,10 @@ namespace AntiBrowserSpyLibrary.Manager
     /// <summary>
     /// Checks and performs one cleaning of a browser or a Google program. Browser data goes
     /// through the cleaning strategies of TorroVia; Google and YouTube cookies are the cookies
-    /// whose host names them, protected ones spared. A check gives Warning when traces are found,
-    /// Cleaned when none are, NotInstalled when there is nothing to look in, and Undefined for a
-    /// cleaning the engine does not offer; a cleaning gives Deleted, or Warning when traces
-    /// remain (for example while the browser runs).
+    /// whose host names them, protected ones spared. A check gives NeedsTobeCleaned when traces are
+    /// found, Cleaned when none are, NotInstalled when there is nothing to look in, and Undefined
+    /// for a cleaning the engine does not offer; a cleaning gives Cleaned, or NeedsTobeCleaned
+    /// when traces remain (for example while the browser runs).
     /// </summary>
     public static class CleaningManager
     {
@@ -50,7 +50,7 @@ namespace AntiBrowserSpyLibrary.Manager
             var cookieFilter = GetCookieFilter(cleaningType);
             if (cookieFilter != null)
             {
-                return CookieManager.CountCookies(browserType, cookieFilter) > 0 ? CleaningResult.Warning : CleaningResult.Cleaned;
+                return CookieManager.CountCookies(browserType, cookieFilter) > 0 ? CleaningResult.NeedsTobeCleaned : CleaningResult.Cleaned;
             }
 
             var strategy = GetStrategy(entity, cleaningType);
@@ -60,7 +60,7 @@ namespace AntiBrowserSpyLibrary.Manager
             }
 
             strategy.Refresh();
-            return strategy.IsCleaned ? CleaningResult.Cleaned : CleaningResult.Warning;
+            return strategy.IsCleaned ? CleaningResult.Cleaned : CleaningResult.NeedsTobeCleaned;
         }
 
         public static CleaningResult CleanOption(BrowserType browserType, BrowserCleaningType cleaningType, bool refresh)
@@ -94,7 +94,7 @@ namespace AntiBrowserSpyLibrary.Manager
                 LibraryStorage.Log.Error($"Error while cleaning {cleaningType} of {browserType}", ex);
             }
 
-            return CheckCleaningOption(browserType, cleaningType) == CleaningResult.Cleaned ? CleaningResult.Deleted : CleaningResult.Warning;
+            return CheckCleaningOption(browserType, cleaningType);
         }
 
         public static CleaningResult CheckCleaningOption(GoogleType googleType, Actions action)
@@ -107,7 +107,7 @@ namespace AntiBrowserSpyLibrary.Manager
 
             if (!FileCleaningStrategy.AreFilesCleanedFromBasePath(traces.Folder(), traces.Files))
             {
-                return CleaningResult.Warning;
+                return CleaningResult.NeedsTobeCleaned;
             }
 
             return product.IsInstalled ? CleaningResult.Cleaned : CleaningResult.NotInstalled;
@@ -126,11 +126,11 @@ namespace AntiBrowserSpyLibrary.Manager
 
             if (onlyWhenClosed && ProcessChecker.IsActive(product.ProcessName))
             {
-                return CleaningResult.Warning;
+                return CleaningResult.NeedsTobeCleaned;
             }
 
             FileCleaningStrategy.CleanupFilesFromBasePath(traces.Folder(), traces.Files, LibraryStorage.Log);
-            return FileCleaningStrategy.AreFilesCleanedFromBasePath(traces.Folder(), traces.Files) ? CleaningResult.Deleted : CleaningResult.Warning;
+            return FileCleaningStrategy.AreFilesCleanedFromBasePath(traces.Folder(), traces.Files) ? CleaningResult.Cleaned : CleaningResult.NeedsTobeCleaned;
         }
 
         internal static Func<string, bool> GetCookieFilter(BrowserCleaningType cleaningType)
@@ -171,6 +171,7 @@ namespace AntiBrowserSpyLibrary.Manager
                 case BrowserCleaningType.COOKIES:
                 case BrowserCleaningType.Cookies:
                 case BrowserCleaningType.BrowserCookies:
+                case BrowserCleaningType.SessionCookies:
                     dataType = CleaningDataType.Cookies;
                     break;
                 default:

@@ -37,6 +37,22 @@ namespace AntiBrowserSpyLibrary.Manager
             return setting != null && setting.Value == value;
         }
 
+        /// <summary>
+        /// Puts the masking user-agent switch on the browser's launch commands and shortcuts, or
+        /// takes it off. False when the browser has no model that can mask it, or a command could
+        /// not be changed.
+        /// </summary>
+        public static bool SetUserAgentSetting(Utils.BrowserType browserType, bool anonymize)
+        {
+            if (!(EntityRegistry.Instance.GetBrowserByType(browserType).Browser is TorroVia.Core.Interfaces.IAnonymize browser))
+            {
+                LibraryStorage.Log.Info($"The user agent of {browserType} cannot be masked");
+                return false;
+            }
+
+            return browser.SetUserAgentAnonymized(anonymize);
+        }
+
         public static bool GetPreferredValue(SettingType settingType)
         {
             return LibraryStorage.Preferences.GetValue(_preferencePrefix + settingType, GetDefaultValue(settingType));

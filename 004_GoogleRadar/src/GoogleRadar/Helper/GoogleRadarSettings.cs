@@ -37,6 +37,13 @@ namespace GoogleRadar.Helper
 
 				return _sk;
 			}
+			set
+			{
+				lock (_skLock)
+				{
+					_sk = value;
+				}
+			}
 		}
 
 		/// <summary>

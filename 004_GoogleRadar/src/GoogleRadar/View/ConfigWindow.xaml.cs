@@ -1,4 +1,3 @@
-using AntiBrowserSpyLibrary.Profiles;
 using GoogleRadar.ViewModel;
 using System.Windows;
 using System.Windows.Controls;

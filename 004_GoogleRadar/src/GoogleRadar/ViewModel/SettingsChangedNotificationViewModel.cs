@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Input;
-using AntiBrowserSpyLibrary.Browser;
 using AntiBrowserSpyLibrary.Entities;
 using AntiBrowserSpyLibrary.Setting;
 using AntiBrowserSpyLibrary.Utils;
@@ -110,9 +109,8 @@ namespace GoogleRadar.ViewModel
             }
 
             Duration = duration;
-            // TryFindResource returns null for a missing key, which leaves Title or Message null.
-            Title = (string)Application.Current.TryFindResource("Agent.Notificaton.Title.UpdatesAvailable");
-            Message = (string)Application.Current.TryFindResource("Agent.Notificaton.Desc.UpdatesAvailable");
+            Title = C.L.BrowserCheckChangeSettingWindowTitle;
+            Message = C.L.BrowserCheckChangeSettingWindowDesc;
             InitCommands();
         }
         #endregion

@@ -2,6 +2,7 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using System.Windows.Input;
 using AntiBrowserSpyLibrary.Utils;
+using HelpProvider = AntiBrowserSpyLibrary.Utils.HelpProvider;
 using GoogleRadar.Helper;
 using GoogleRadar.View;
 using Timer = System.Windows.Forms.Timer;

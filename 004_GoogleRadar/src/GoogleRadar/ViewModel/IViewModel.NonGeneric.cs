@@ -1,0 +1,9 @@
+namespace GoogleRadar.ViewModel
+{
+    /// <summary>
+    /// Marks a view model, whatever its model.
+    /// </summary>
+    public interface IViewModel
+    {
+    }
+}

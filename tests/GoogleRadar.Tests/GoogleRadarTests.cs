@@ -1,0 +1,86 @@
+using AbSettings;
+using AbSettingsKeeper;
+using AbSettingsKeeper.Managers;
+using GoogleRadar;
+using GoogleRadar.Helper;
+using System;
+using System.Data.SQLite;
+using System.IO;
+using TorroVia.Core.Endpoint;
+using TorroVia.Core.Models.Storage;
+using TorroVia.Core.Service;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace GoogleRadar.Tests
+{
+    public class GoogleRadarTests
+    {
+        private readonly string _root = Directory.CreateTempSubdirectory("gradar").FullName;
+
+        public GoogleRadarTests()
+        {
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(_root, "config"));
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(_root, "local"));
+            Directory.CreateDirectory(Path.Combine(_root, "local"));
+        }
+
+        [Fact]
+        public void The_trial_lasts_30_days_from_the_install_and_starts_again_with_a_new_major_version()
+        {
+            G.Sk = new SettingsKeeper(ManagerType.XML, "Trial", "GoogleRadarTests", true);
+            G.S.AppVersion = "4.0.0";
+            G.Sk.SetEntry("SettingKeyIsFirstTimeInstall", false);
+            G.Sk.SetEntry("SettingKeyThisMajorVersion", "4.0.0");
+
+            G.Sk.SetEntry("SettingKeyFirstTimeInstallDate", DateTime.Now.AddDays(-29));
+            Assert.False(C.Is30DayTrialOverCheck(C.NewMajorVersionDefinedBy.HigherMajorVersionNumber));
+
+            G.Sk.SetEntry("SettingKeyFirstTimeInstallDate", DateTime.Now.AddDays(-31));
+            Assert.True(C.Is30DayTrialOverCheck(C.NewMajorVersionDefinedBy.HigherMajorVersionNumber));
+
+            G.Sk.SetEntry("SettingKeyThisMajorVersion", "3.2.1");
+            Assert.False(C.Is30DayTrialOverCheck(C.NewMajorVersionDefinedBy.HigherMajorVersionNumber));
+            Assert.True(G.Sk.GetEntry("SettingKeyFirstTimeInstallDate").DateValue > DateTime.Now.AddMinutes(-1));
+        }
+
+        [Fact]
+        public void The_traces_check_finds_chrome_cookies_and_the_cleaning_removes_them()
+        {
+            var userData = Path.Combine(_root, "User Data");
+            var cookies = Path.Combine(userData, "Default", @"Network\Cookies");
+            Directory.CreateDirectory(Path.GetDirectoryName(cookies));
+            File.WriteAllText(Path.Combine(userData, "Local State"), @"{""profile"":{""last_used"":""Default"",""info_cache"":{""Default"":{}}}}");
+            File.WriteAllText(Path.Combine(userData, "Default", "Preferences"), "{}");
+            using (var connection = new SQLiteConnection("Data Source = " + cookies))
+            {
+                connection.Open();
+                using var command = new SQLiteCommand("CREATE TABLE cookies (host_key TEXT); INSERT INTO cookies VALUES ('.google.com');", connection);
+                command.ExecuteNonQuery();
+            }
+
+            new BrowserStorageService(new StorageEndpoint<BrowserStorage>(Path.Combine(_root, "config", "Obrotia", "AntiBrowserSpyLibrary", "Browsers.json")))
+                .SaveBrowserPathData(new BrowserPathData { BrowserType = TorroVia.Core.Enums.BrowserType.GoogleChrome, ProfilePath = userData });
+            GoogleRadarSettings.Sk = new SettingsKeeper(ManagerType.XML, "GRadar.settings", "GoogleRadarTests", true);
+            var tracesManager = new GoogleTracesManager();
+            bool? tracesFound = null;
+            var cleanFinished = false;
+            tracesManager.CheckFinishedEvent += found => tracesFound = found;
+            tracesManager.CleanFinishedEvent += found => cleanFinished = true;
+
+            tracesManager.CheckGoogleTracesExist();
+            Assert.True(tracesFound);
+
+            tracesManager.CleanData();
+            tracesManager.CheckGoogleTracesExist();
+            Assert.True(cleanFinished);
+            using (var connection = new SQLiteConnection("Data Source = " + cookies))
+            {
+                connection.Open();
+                using var command = new SQLiteCommand("SELECT COUNT(*) FROM cookies", connection);
+                Assert.Equal(0L, command.ExecuteScalar());
+            }
+        }
+    }
+}
