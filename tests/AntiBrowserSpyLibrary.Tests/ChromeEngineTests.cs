@@ -31,13 +31,8 @@ namespace AntiBrowserSpyLibrary.Tests
             Directory.CreateDirectory(Path.Combine(Root, "local"));
             Directory.CreateDirectory(Profile);
             File.WriteAllText(Path.Combine(UserData, "Local State"), @"{""profile"":{""last_used"":""Default"",""info_cache"":{""Default"":{}}}}");
-            File.WriteAllText(Path.Combine(Profile, "Preferences"), @"{""credentials_enable_service"":true,""account_info"":[{""email"":""a@example.com""}]}");
-            using (var connection = new SQLiteConnection("Data Source = " + Path.Combine(Profile, @"Network\Cookies")))
-            {
-                connection.Open();
-                using var command = new SQLiteCommand("CREATE TABLE cookies (host_key TEXT); INSERT INTO cookies VALUES ('.google.com'), ('accounts.google.com'), ('.youtube.com'), ('.example.com');", connection);
-                command.ExecuteNonQuery();
-            }
+            WritePreferences();
+            WriteCookies();
 
             new BrowserStorageService(new StorageEndpoint<BrowserStorage>(Path.Combine(Root, "config", "Obrotia", "AntiBrowserSpyLibrary", "Browsers.json")))
                 .SaveBrowserPathData(new BrowserPathData { BrowserType = TorroVia.Core.Enums.BrowserType.GoogleChrome, ProfilePath = UserData });
@@ -48,9 +43,28 @@ namespace AntiBrowserSpyLibrary.Tests
         public string UserData => Path.Combine(Root, "User Data");
 
         public string Profile => Path.Combine(UserData, "Default");
+
+        /// <summary>
+        /// The profile's Preferences, and below its cookies, as the tests expect them; a test that
+        /// changes them writes them again when done.
+        /// </summary>
+        public void WritePreferences()
+        {
+            File.WriteAllText(Path.Combine(Profile, "Preferences"), @"{""credentials_enable_service"":true,""account_info"":[{""email"":""a@example.com""}]}");
+        }
+
+        public void WriteCookies()
+        {
+            using (var connection = new SQLiteConnection("Data Source = " + Path.Combine(Profile, @"Network\Cookies")))
+            {
+                connection.Open();
+                using var command = new SQLiteCommand("DROP TABLE IF EXISTS cookies; CREATE TABLE cookies (host_key TEXT); INSERT INTO cookies VALUES ('.google.com'), ('accounts.google.com'), ('.youtube.com'), ('.example.com');", connection);
+                command.ExecuteNonQuery();
+            }
+        }
     }
 
-    public class ChromeEngineTests : IClassFixture<ChromeProfileFixture>
+    public partial class ChromeEngineTests : IClassFixture<ChromeProfileFixture>
     {
         private readonly ChromeProfileFixture _chrome;
 

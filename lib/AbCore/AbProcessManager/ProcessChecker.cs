@@ -1,3 +1,5 @@
+using CytaLin.Commons.Interfaces;
+using System;
 using System.Diagnostics;
 
 namespace AbProcessManager
@@ -16,6 +18,32 @@ namespace AbProcessManager
             }
 
             return processes.Length > 0;
+        }
+
+        /// <summary>
+        /// Ends every process of the program; returns whether none is left. Processes that cannot
+        /// be ended are logged.
+        /// </summary>
+        public static bool ExitProcess(KnownProcess process, ICytaLin log)
+        {
+            var processName = GetProcessName(process);
+            foreach (var running in Process.GetProcessesByName(processName))
+            {
+                using (running)
+                {
+                    try
+                    {
+                        running.Kill(true);
+                        running.WaitForExit(5000);
+                    }
+                    catch (Exception ex)
+                    {
+                        log?.Warn($"Could not end {processName} ({running.Id})", ex);
+                    }
+                }
+            }
+
+            return !IsActive(processName);
         }
 
         /// <summary>

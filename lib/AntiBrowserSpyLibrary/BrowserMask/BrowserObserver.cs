@@ -33,6 +33,10 @@ namespace AntiBrowserSpyLibrary.BrowserMask
 
         public event BrowserTypeDelegate BrowserClosedDetected;
 
+        internal List<BrowserType> BrowserTypes => _browserTypes;
+
+        internal bool IsActive => _timer.Enabled;
+
         public void Start()
         {
             _timer.Start();

@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
+using TorroVia.Core.Interfaces;
 
 namespace AntiBrowserSpyLibrary.Cookies
 {
@@ -20,10 +21,7 @@ namespace AntiBrowserSpyLibrary.Cookies
         /// </summary>
         public static ObservableCollection<CookieListItem> RefreshAndGetCookieLists(BrowserType browserType)
         {
-            var protectedHosts = LibraryStorage.GetProtectedHosts(browserType);
-            return new ObservableCollection<CookieListItem>(GetHosts(browserType)
-                .Where(h => !IsProtected(h, protectedHosts))
-                .Select(h => new CookieListItem(h)));
+            return new ObservableCollection<CookieListItem>(GetUnprotectedHosts(GetHosts(browserType), browserType).Select(h => new CookieListItem(h)));
         }
 
         /// <summary>
@@ -31,25 +29,18 @@ namespace AntiBrowserSpyLibrary.Cookies
         /// </summary>
         public static ObservableCollection<CookieListItem> GetProtectedCookieList(BrowserType browserType, bool onlyExisting)
         {
-            var protectedHosts = LibraryStorage.GetProtectedHosts(browserType);
-            if (onlyExisting)
-            {
-                var hosts = GetHosts(browserType).Select(h => h.TrimStart('.')).ToList();
-                protectedHosts = protectedHosts.Where(hosts.Contains).ToList();
-            }
-
+            var protectedHosts = onlyExisting ? GetExistingProtectedHosts(GetHosts(browserType), browserType) : LibraryStorage.GetProtectedHosts(browserType);
             return new ObservableCollection<CookieListItem>(protectedHosts.OrderBy(h => h).Select(h => new CookieListItem(h)));
         }
 
         public static void ProtectCookies(ObservableCollection<CookieListItem> cookies, BrowserType browserType)
         {
-            LibraryStorage.SetProtectedHosts(browserType, LibraryStorage.GetProtectedHosts(browserType).Concat(cookies.Select(c => c.Source.TrimStart('.'))));
+            ProtectHosts(browserType, cookies.Select(c => c.Source));
         }
 
         public static void UnProtectCookies(ObservableCollection<CookieListItem> cookies, BrowserType browserType)
         {
-            var unprotected = cookies.Select(c => c.Source.TrimStart('.')).ToList();
-            LibraryStorage.SetProtectedHosts(browserType, LibraryStorage.GetProtectedHosts(browserType).Where(h => !unprotected.Contains(h)));
+            UnprotectHosts(browserType, cookies.Select(c => c.Source));
         }
 
         /// <summary>
@@ -58,7 +49,7 @@ namespace AntiBrowserSpyLibrary.Cookies
         public static void DeleteCookies(ObservableCollection<CookieListItem> cookies, BrowserType browserType)
         {
             var hosts = cookies.Select(c => c.Source).ToList();
-            DeleteCookies(browserType, hosts.Contains);
+            DeleteCookies(GetProfiles(browserType), browserType, hosts.Contains);
         }
 
         /// <summary>
@@ -67,34 +58,67 @@ namespace AntiBrowserSpyLibrary.Cookies
         /// </summary>
         public static int CountCookies(BrowserType browserType, BrowserCleaningType cleaningType)
         {
-            return CountCookies(browserType, CleaningManager.GetCookieFilter(cleaningType) ?? (host => true));
+            return CountCookies(GetProfiles(browserType), browserType, CleaningManager.GetCookieFilter(cleaningType) ?? (host => true));
         }
 
-        internal static int CountCookies(BrowserType browserType, Func<string, bool> hostFilter)
+        internal static int CountCookies(IEnumerable<IProfile> profiles, BrowserType browserType, Func<string, bool> hostFilter)
         {
             var protectedHosts = LibraryStorage.GetProtectedHosts(browserType);
-            return GetProfiles(browserType).Sum(p => ChromeCookieStore.CountCookies(p, h => hostFilter(h) && !IsProtected(h, protectedHosts)));
+            return profiles.Sum(p => ChromeCookieStore.CountCookies(p, h => hostFilter(h) && !IsProtected(h, protectedHosts)));
         }
 
-        internal static void DeleteCookies(BrowserType browserType, Func<string, bool> hostFilter)
+        internal static void DeleteCookies(IEnumerable<IProfile> profiles, BrowserType browserType, Func<string, bool> hostFilter)
         {
             var protectedHosts = LibraryStorage.GetProtectedHosts(browserType);
-            foreach (var profile in GetProfiles(browserType))
+            foreach (var profile in profiles)
             {
                 var hosts = profile.CookieProvider.GetDistinctHosts().Where(h => hostFilter(h) && !IsProtected(h, protectedHosts)).ToList();
                 ChromeCookieStore.DeleteCookies(profile, hosts);
             }
         }
 
-        private static IEnumerable<string> GetHosts(BrowserType browserType)
+        internal static void ProtectHosts(BrowserType browserType, IEnumerable<string> hosts)
         {
-            return EntityRegistry.Instance.GetBrowserByType(browserType).Browser?.CookieProvider.GetDistinctHosts().OrderBy(h => h.TrimStart('.')).ToList()
-                ?? new List<string>();
+            LibraryStorage.SetProtectedHosts(browserType, LibraryStorage.GetProtectedHosts(browserType).Concat(hosts.Select(h => h.TrimStart('.'))));
         }
 
-        private static IEnumerable<TorroVia.Core.Interfaces.IProfile> GetProfiles(BrowserType browserType)
+        internal static void UnprotectHosts(BrowserType browserType, IEnumerable<string> hosts)
         {
-            return EntityRegistry.Instance.GetBrowserByType(browserType).Browser?.GetProfiles() ?? Enumerable.Empty<TorroVia.Core.Interfaces.IProfile>();
+            var unprotected = hosts.Select(h => h.TrimStart('.')).ToList();
+            LibraryStorage.SetProtectedHosts(browserType, LibraryStorage.GetProtectedHosts(browserType).Where(h => !unprotected.Contains(h)));
+        }
+
+        /// <summary>
+        /// The cookie hosts of the provider, sorted by name; empty without a provider.
+        /// </summary>
+        internal static List<string> GetHosts(ICookieInformationProvider cookieProvider)
+        {
+            return cookieProvider?.GetDistinctHosts().OrderBy(h => h.TrimStart('.')).ToList() ?? new List<string>();
+        }
+
+        internal static List<string> GetUnprotectedHosts(IEnumerable<string> hosts, BrowserType browserType)
+        {
+            var protectedHosts = LibraryStorage.GetProtectedHosts(browserType);
+            return hosts.Where(h => !IsProtected(h, protectedHosts)).ToList();
+        }
+
+        /// <summary>
+        /// The protected hosts that have cookies among the given hosts.
+        /// </summary>
+        internal static List<string> GetExistingProtectedHosts(IEnumerable<string> hosts, BrowserType browserType)
+        {
+            var names = hosts.Select(h => h.TrimStart('.')).ToList();
+            return LibraryStorage.GetProtectedHosts(browserType).Where(names.Contains).OrderBy(h => h).ToList();
+        }
+
+        private static List<string> GetHosts(BrowserType browserType)
+        {
+            return GetHosts(EntityRegistry.Instance.GetBrowserByType(browserType).Browser?.CookieProvider);
+        }
+
+        private static IEnumerable<IProfile> GetProfiles(BrowserType browserType)
+        {
+            return EntityRegistry.Instance.GetBrowserByType(browserType).Browser?.GetProfiles() ?? Enumerable.Empty<IProfile>();
         }
 
         private static bool IsProtected(string host, List<string> protectedHosts)

@@ -1,13 +1,12 @@
 using AntiBrowserSpyLibrary.Cleaning;
 using AntiBrowserSpyLibrary.Manager;
+using AntiBrowserSpyLibrary.Storage;
 using AntiBrowserSpyLibrary.Utils;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
-using System.IO;
 using System.Linq;
-using TorroVia.Core.Endpoint;
 using TorroVia.Core.Interfaces;
 using TorroVia.Core.Service;
 
@@ -113,9 +112,7 @@ namespace AntiBrowserSpyLibrary.Entities
         /// <summary>
         /// When the newest backup of the browser was made; DateTime.MinValue without one.
         /// </summary>
-        public DateTime LastBackup => new BackupEndpoint(LibraryStorage.Log, Path.Combine(LibraryStorage.DataFolder, "Backups")).GetBackups()
-            .Where(b => b.BrowserVersions?.ContainsKey(TorroVia.Core.Enums.BrowserType.GoogleChrome) == true)
-            .Select(b => b.TimeStamp).DefaultIfEmpty(DateTime.MinValue).Max();
+        public DateTime LastBackup => StorageHelper.GetLastBackupDate(BrowserType.GoogleChrome) ?? DateTime.MinValue;
 
         internal IBrowser Browser { get; }
 

@@ -1,4 +1,3 @@
-using AbProcessManager;
 using AntiBrowserSpyLibrary.Cleaning;
 using AntiBrowserSpyLibrary.Manager;
 using AntiBrowserSpyLibrary.Utils;
@@ -28,7 +27,7 @@ namespace AntiBrowserSpyLibrary.Entities
 
         public bool IsInstalled => _product?.IsInstalled ?? false;
 
-        public bool IsActive => _product != null && ProcessChecker.IsActive(_product.ProcessName);
+        public bool IsActive => InstallManager.IsGoogleProductActive(GoogleType);
 
         public ObservableCollection<GoogleCleaning> Cleanings { get; }
 

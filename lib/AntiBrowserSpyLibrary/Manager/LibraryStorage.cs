@@ -1,6 +1,7 @@
 using AbLog.Commons;
 using AbSettingsKeeper;
 using AbSettingsKeeper.Managers;
+using AntiBrowserSpyLibrary.Browser;
 using AntiBrowserSpyLibrary.Utils;
 using System;
 using System.Collections.Generic;
@@ -43,25 +44,38 @@ namespace AntiBrowserSpyLibrary.Manager
         }
 
         /// <summary>
+        /// Reads the preferences from disk again on their next use, so that what another program
+        /// of the suite stored meanwhile (GClean and GRadar share them) counts.
+        /// </summary>
+        public static void ReloadPreferences()
+        {
+            lock (_lock)
+            {
+                _preferences = null;
+            }
+        }
+
+        /// <summary>
         /// The recommended values of the settings and cleanings.
         /// </summary>
         public static RecommendationService Recommendations { get; } =
             new RecommendationService(new StorageEndpoint<RecommendationStorage>(Path.Combine(DataFolder, "Recommendations.json"), Log));
 
         /// <summary>
-        /// Null for a browser that no model serves.
+        /// Null for a browser that no model serves. With a profile path the browser is limited to
+        /// that profile.
         /// </summary>
-        public static IBrowser CreateBrowser(BrowserType browserType)
+        public static IBrowser CreateBrowser(BrowserType browserType, string profilePath = null)
         {
             if (browserType != BrowserType.Chrome && browserType != BrowserType.GoogleChrome)
             {
                 return null;
             }
 
-            return new ChromeBrowser(Log,
-                new BrowserStorageService(new StorageEndpoint<BrowserStorage>(Path.Combine(DataFolder, "Browsers.json"), Log)),
-                Recommendations,
-                new ProtectedCookieSettings(browserType));
+            var storageService = new BrowserStorageService(new StorageEndpoint<BrowserStorage>(Path.Combine(DataFolder, "Browsers.json"), Log));
+            return profilePath == null
+                ? new ChromeBrowser(Log, storageService, Recommendations, new ProtectedCookieSettings(browserType))
+                : new ProfileChromeBrowser(Log, storageService, Recommendations, new ProtectedCookieSettings(browserType), profilePath);
         }
 
         /// <summary>

@@ -1,6 +1,9 @@
 using AntiBrowserSpyLibrary.Entities;
+using AntiBrowserSpyLibrary.Manager.Static;
 using AntiBrowserSpyLibrary.Setting;
+using AntiBrowserSpyLibrary.Utils;
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using TorroVia.Chromium.Models.Settings;
@@ -27,10 +30,7 @@ namespace AntiBrowserSpyLibrary.Manager
         {
             if (settingType == SettingType.ChromeSignin)
             {
-                var preferences = new ChromiumSettingFile(Path.Combine(profile.FullPath, "Preferences"), LibraryStorage.Log);
-                var signedIn = preferences.ReadValuesFromArray("account_info", "email").Any()
-                    || !string.IsNullOrEmpty(preferences.ReadStringSetting("google.services.last_username", null));
-                return signedIn == value;
+                return IsSignedIn(GetPreferencesFile(profile.FullPath)) == value;
             }
 
             var setting = profile.Settings.FirstOrDefault(s => s.SettingType == settingType);
@@ -55,12 +55,12 @@ namespace AntiBrowserSpyLibrary.Manager
 
         public static bool GetPreferredValue(SettingType settingType)
         {
-            return LibraryStorage.Preferences.GetValue(_preferencePrefix + settingType, GetDefaultValue(settingType));
+            return LibraryStorage.Preferences.GetValue(GetPreferenceKey(settingType), GetDefaultValue(settingType));
         }
 
         public static void SetPreferredValue(SettingType settingType, bool value)
         {
-            LibraryStorage.Preferences.SetEntry(_preferencePrefix + settingType, value);
+            LibraryStorage.Preferences.SetEntry(GetPreferenceKey(settingType), value);
             PreferredValueChanged?.Invoke(settingType, value);
         }
 
@@ -73,6 +73,38 @@ namespace AntiBrowserSpyLibrary.Manager
             }
 
             return LibraryStorage.Recommendations.GetBoolRecommendation(torroViaType.Value, false);
+        }
+
+        /// <summary>
+        /// The settings the engine offers for the browser: those of Google Chrome.
+        /// </summary>
+        public static List<BrowserSettingType> GetSettingTypesForBrowserType(Utils.BrowserType browserType)
+        {
+            return LibraryStorage.Canonical(browserType) == Utils.BrowserType.GoogleChrome
+                ? SuggestionManager.BaseSettings.Select(s => s.BrowserSettingType).ToList()
+                : new List<BrowserSettingType>();
+        }
+
+        /// <summary>
+        /// Where the preferred value of the setting is stored; the current programs share it.
+        /// </summary>
+        internal static string GetPreferenceKey(SettingType settingType)
+        {
+            return _preferencePrefix + settingType;
+        }
+
+        internal static ChromiumSettingFile GetPreferencesFile(string profilePath)
+        {
+            return new ChromiumSettingFile(Path.Combine(profilePath, "Preferences"), LibraryStorage.Log);
+        }
+
+        /// <summary>
+        /// Whether a Google account is signed in to the Chromium profile.
+        /// </summary>
+        internal static bool IsSignedIn(ChromiumSettingFile preferences)
+        {
+            return preferences.ReadValuesFromArray("account_info", "email").Any()
+                || !string.IsNullOrEmpty(preferences.ReadStringSetting("google.services.last_username", null));
         }
     }
 }

@@ -20,9 +20,28 @@ namespace AntiBrowserSpyLibrary.Utils
             return process != null && ProcessChecker.IsActive(ProcessChecker.GetProcessName(process.Value));
         }
 
+        /// <summary>
+        /// With log the answer is written to the engine's log.
+        /// </summary>
+        public static bool IsBrowserActive(BrowserType browserType, bool log)
+        {
+            return Log(IsBrowserActive(browserType), $"{browserType} is active", log);
+        }
+
         public static bool IsGoogleProductInstalled(GoogleType googleType)
         {
             return GoogleProduct.Get(googleType)?.IsInstalled ?? false;
+        }
+
+        public static bool IsGoogleProductInstalled(GoogleType googleType, bool log)
+        {
+            return Log(IsGoogleProductInstalled(googleType), $"{googleType} is installed", log);
+        }
+
+        public static bool IsGoogleProductActive(GoogleType googleType)
+        {
+            var product = GoogleProduct.Get(googleType);
+            return product != null && ProcessChecker.IsActive(product.ProcessName);
         }
 
         /// <summary>
@@ -56,6 +75,16 @@ namespace AntiBrowserSpyLibrary.Utils
                 default:
                     return null;
             }
+        }
+
+        private static bool Log(bool answer, string question, bool log)
+        {
+            if (log)
+            {
+                LibraryStorage.Log.Info($"{question}: {answer}");
+            }
+
+            return answer;
         }
     }
 }

@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using GClean.Commons.Controls;
 using GClean.Helper;
 using MessageBox = System.Windows.MessageBox;
-using Settings = GClean.Properties.Settings;
 
 namespace GClean.View.Views
 {

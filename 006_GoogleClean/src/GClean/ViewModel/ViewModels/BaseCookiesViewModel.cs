@@ -54,8 +54,8 @@ namespace GClean.ViewModel.ViewModels
         {
             InitCommands();
 
-            // Throws if no browser is installed, because First has no fallback.
-            SelectedBrowserEntityViewModel = gCleanBaseViewModel.BrowserEntityViewModels.First(x => x.IsInstalled);
+            // Null when no browser is installed.
+            SelectedBrowserEntityViewModel = gCleanBaseViewModel.BrowserEntityViewModels.FirstOrDefault(x => x.IsInstalled);
         }
 
         private void InitCommands()

@@ -452,7 +452,7 @@ namespace GClean.ViewModel.ViewModels
 
                 switch (BrowserType)
                 {
-                    case BrowserType.Chrome:
+                    case BrowserType.GoogleChrome:
                         ProcessChecker.ExitProcess(KnownProcess.Chrome, _log);
                         break;
                     case BrowserType.Firefox:

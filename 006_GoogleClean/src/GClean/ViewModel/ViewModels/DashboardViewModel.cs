@@ -12,7 +12,6 @@ using AntiBrowserSpyLibrary.Manager;
 using AntiBrowserSpyLibrary.Models;
 using AntiBrowserSpyLibrary.Utils;
 using AntiBrowserSpyLibrary.Utils.Delegates;
-using GClean.Commons.Model.Locale;
 using GClean.View.Dialogs;
 using GClean.View.Windows;
 
@@ -254,9 +253,8 @@ namespace GClean.ViewModel.ViewModels
 
         private bool CanShowCleaningDetails(object obj)
         {
-            // The command parameter must be a boxed int, the number of items. Anything else throws
-            // an InvalidCastException.
-            return (int)obj > 0;
+            // The command parameter is a boxed int, the number of items; WPF first asks with null.
+            return obj is int count && count > 0;
         }
 
         private void ShowOpenCleaningDetails(object obj)

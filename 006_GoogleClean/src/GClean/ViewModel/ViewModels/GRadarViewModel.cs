@@ -14,7 +14,6 @@ using AntiBrowserSpyLibrary.Utils;
 using GClean.Commons.Controls;
 using GClean.Commons.Helper;
 using GClean.Services;
-using GClean.ViewModel.Messenger;
 using GClean.View.Dialogs;
 using GClean.View.Windows;
 using AbCommons.ViewModels;
@@ -282,7 +281,7 @@ namespace GClean.ViewModel.ViewModels
 
             Task.Factory.StartNew(() =>
             {
-                if (toggleAutostart)
+                if (toggleAutostart && !GRadarAutoStart.Value)
                 {
                     // The autostart toggle touches the button, so it is run synchronously on the
                     // UI thread at Send priority before the monitor itself is toggled.

@@ -10,7 +10,6 @@ using System.Windows.Threading;
 using AbCommons.Commands;
 using AbCommons.ViewModels;
 using AbDefault;
-using AbCommons.Extensions.AbDefault;
 using AbCommons.Extensions.System.Threading.Tasks;
 using AntiBrowserSpyLibrary.Models;
 using AntiBrowserSpyLibrary.Models.Cleaning;

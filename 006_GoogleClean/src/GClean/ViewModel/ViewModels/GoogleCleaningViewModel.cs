@@ -108,8 +108,8 @@ namespace GClean.ViewModel.ViewModels {
         }
 
         bool CanPerformCleaning(object obj) {
-            // Runs only when the model reports CleaningResult.Yes and the product is not active.
-            return Value == CleaningResult.Yes && !InstallManager.IsGoogleProductActive(GoogleType);
+            // Runs only when the model reports traces (CleaningResult.Clean) and the product is not active.
+            return Value == CleaningResult.Clean && !InstallManager.IsGoogleProductActive(GoogleType);
         }
 
         /// <summary>

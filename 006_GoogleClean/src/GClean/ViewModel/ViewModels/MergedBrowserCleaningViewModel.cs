@@ -113,7 +113,7 @@ namespace GClean.ViewModel.ViewModels
             InitListener();
             // The warning is set here as well as in the change handler because the handler only
             // runs on later changes.
-            ShowWarning = PreferredValue == CleaningResult.Clean;
+            ShowWarning = PreferredValue != CleaningResult.Clean;
             PerformCleaningCommand = new RelayCommand(PerformCleaning, CanPerformCleaning);
         }
 
@@ -131,7 +131,7 @@ namespace GClean.ViewModel.ViewModels
         {
             // Every property derived from the preferred value is raised, since the model sends one
             // event for all of them.
-            ShowWarning = PreferredValue == CleaningResult.Clean;
+            ShowWarning = PreferredValue != CleaningResult.Clean;
             InvokePropertyChanged(nameof(Value));
             InvokePropertyChanged(nameof(PreferredValue));
             InvokePropertyChanged(nameof(IsUserPreferredValue));

@@ -112,8 +112,8 @@ namespace GClean.ViewModel.ViewModels
             _language = language;
             // Both cookie cleanings may be missing, giving null; InitListener subscribes to them
             // without a null check, unlike the counting code.
-            _googleCookiesBase = _gCleanBaseViewModel.CleaningSuggestionViewModel.Cleanings.FirstOrDefault(x => x.BrowserCleaningType == BrowserCleaningType.AllGoogleCookies);
-            _youTubeCookiesBase = _gCleanBaseViewModel.CleaningSuggestionViewModel.Cleanings.FirstOrDefault(x => x.BrowserCleaningType == BrowserCleaningType.AllYoutubeCookies);
+            _googleCookiesBase = _gCleanBaseViewModel.CleaningSuggestionViewModel.Cleanings.FirstOrDefault(x => x.BrowserCleaningType == BrowserCleaningType.RemoveBrowserCookiesFromGoogleAndAdProviderServers);
+            _youTubeCookiesBase = _gCleanBaseViewModel.CleaningSuggestionViewModel.Cleanings.FirstOrDefault(x => x.BrowserCleaningType == BrowserCleaningType.RemoveBrowserCookiesFromYouTubeServers);
             IsWebsiteVersion = appInfo?.Purpose == Purpose.WebsiteVersion;
 
             // The multiplicator must be set before Refresh, which uses it in CalculateProgress.
@@ -227,14 +227,14 @@ namespace GClean.ViewModel.ViewModels
             // One extra option is counted on systems older than Windows 8.
             result += HelpProvider.IsWindows8OrHigher() ? 0 : 1;
 
-            // Each cookie cleaning counts only when its preferred value is ForceNotToClean,
-            // matching the only case in which UpdateCleaningOptions lists it.
-            if (_googleCookiesBase != null && _googleCookiesBase.PreferredValue == CleaningResult.ForceNotToClean)
+            // Each cookie cleaning counts only when the user chose to clean it, matching the only
+            // case in which UpdateCleaningOptions lists it.
+            if (_googleCookiesBase != null && _googleCookiesBase.PreferredValue == CleaningResult.Clean)
             {
                 result++;
             }
 
-            if (_youTubeCookiesBase != null && _youTubeCookiesBase.PreferredValue == CleaningResult.ForceNotToClean)
+            if (_youTubeCookiesBase != null && _youTubeCookiesBase.PreferredValue == CleaningResult.Clean)
             {
                 result++;
             }
@@ -389,10 +389,7 @@ namespace GClean.ViewModel.ViewModels
             {
                 if (googleViewModel?.Cleanings != null)
                 {
-                    // Only open Google cleanings pass this filter, so the Optimized branch below
-                    // is never reached and optimized Google cleanings are not listed.
-                    foreach (var googleCleaningViewModel in googleViewModel.Cleanings.Where(x =>
-                        !x.IsSetToPreferredValue && x.Value == CleaningResult.Clean))
+                    foreach (var googleCleaningViewModel in googleViewModel.Cleanings)
                     {
                         if (!googleCleaningViewModel.IsSetToPreferredValue && googleCleaningViewModel.Value == CleaningResult.Clean)
                         {
@@ -417,7 +414,7 @@ namespace GClean.ViewModel.ViewModels
             }
 
             //Google Cookies Cleanings
-            if (_googleCookiesBase != null && _googleCookiesBase.PreferredValue == CleaningResult.ForceNotToClean)
+            if (_googleCookiesBase != null && _googleCookiesBase.PreferredValue == CleaningResult.Clean)
             {
                 // Open as soon as any browser entry still holds at least one Google cookie.
                 if (_gCleanBaseViewModel.BrowserEntityViewModels.Any(x => x.GoogleCookieCount > 0))
@@ -437,7 +434,7 @@ namespace GClean.ViewModel.ViewModels
                     }, OptimizedCleaningsList);
                 }
             }
-            if (_youTubeCookiesBase != null && _youTubeCookiesBase.PreferredValue == CleaningResult.ForceNotToClean)
+            if (_youTubeCookiesBase != null && _youTubeCookiesBase.PreferredValue == CleaningResult.Clean)
             {
                 // Open as soon as any browser entry still holds at least one YouTube cookie.
                 if (_gCleanBaseViewModel.BrowserEntityViewModels.Any(x => x.YouTubeCookieCount > 0))

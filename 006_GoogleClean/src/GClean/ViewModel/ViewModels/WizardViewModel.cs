@@ -230,8 +230,8 @@ namespace GClean.ViewModel.ViewModels
             _autoCompleteCleaning = _gCleanBaseViewModel.CleaningSuggestionViewModel.Cleanings.FirstOrDefault(x => x.BrowserCleaningType == BrowserCleaningType.ClearAutoFillHistory);
             _cleanAutoComplete = !_autoCompleteSetting.PreferredValue && _autoCompleteCleaning.PreferredValue == CleaningResult.Clean;
 
-            _trackingCookies = _gCleanBaseViewModel.CleaningSuggestionViewModel.Cleanings.FirstOrDefault(x => x.BrowserCleaningType == BrowserCleaningType.ClearSavedForThirdParty);
-            _youTubeCookies = _gCleanBaseViewModel.CleaningSuggestionViewModel.Cleanings.FirstOrDefault(x => x.BrowserCleaningType == BrowserCleaningType.ClearSavedForYouTube);
+            _trackingCookies = _gCleanBaseViewModel.CleaningSuggestionViewModel.Cleanings.FirstOrDefault(x => x.BrowserCleaningType == BrowserCleaningType.RemoveBrowserCookiesFromGoogleAndAdProviderServers);
+            _youTubeCookies = _gCleanBaseViewModel.CleaningSuggestionViewModel.Cleanings.FirstOrDefault(x => x.BrowserCleaningType == BrowserCleaningType.RemoveBrowserCookiesFromYouTubeServers);
             _cleanTrackingCookies = _trackingCookies.PreferredValue == CleaningResult.Clean;
             _cleanYouTubeCookies = _youTubeCookies.PreferredValue == CleaningResult.Clean;
 

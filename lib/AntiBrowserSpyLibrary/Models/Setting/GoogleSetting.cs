@@ -1,0 +1,19 @@
+using AntiBrowserSpyLibrary.Utils;
+using System;
+
+namespace AntiBrowserSpyLibrary.Models.Setting
+{
+    /// <summary>
+    /// One setting of a Google program. The engine knows none yet (see GoogleSettingType).
+    /// </summary>
+    public class GoogleSetting : SettingState
+    {
+        internal GoogleSetting(BaseSetting baseSetting, GoogleType googleType, Func<bool> read, Func<bool, bool> write)
+            : base(baseSetting, read, write)
+        {
+            GoogleType = googleType;
+        }
+
+        public GoogleType GoogleType { get; }
+    }
+}
