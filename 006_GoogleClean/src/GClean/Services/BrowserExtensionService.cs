@@ -29,9 +29,9 @@ namespace GClean.Services
         /// </summary>
         public ScanFinished FinishScan;
 
-        public BrowserExtensionService()
+        public BrowserExtensionService(IAbLog log)
         {
-            _log = AbDefault.AbstractApplication.Log;
+            _log = log;
             _extensionIds = InitExtensionIDs();
         }
 

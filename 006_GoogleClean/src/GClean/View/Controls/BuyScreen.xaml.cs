@@ -29,11 +29,11 @@ namespace GClean.View.Controls
 
         public static readonly DependencyProperty PriceProperty =
             DependencyProperty.Register("Price", typeof(double),
-                typeof(BuyScreen));
+                typeof(BuyScreen), new PropertyMetadata(0d, OnTextSourceChanged));
 
         public static readonly DependencyProperty AppInformationProperty =
             DependencyProperty.Register("AppInformation", typeof(AppInformation),
-                typeof(BuyScreen));
+                typeof(BuyScreen), new PropertyMetadata(null, OnTextSourceChanged));
 
         public static readonly DependencyProperty WebsiteUrlProperty =
             DependencyProperty.Register("WebsiteUrl", typeof(string),
@@ -90,8 +90,17 @@ namespace GClean.View.Controls
         private void Instance_LanguageChanged(LanguageMeta newLanguage)
         {
             OnPropertyChanged("Paragraph1Part1Text");
-            OnPropertyChanged("BuyButtonText");
+            OnPropertyChanged("Paragraph1Part3Text");
             OnPropertyChanged("Buy2Text");
+        }
+
+        /// <summary>
+        /// The window's bindings set Price and AppInformation after the texts were first read, so
+        /// the texts are read again.
+        /// </summary>
+        private static void OnTextSourceChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            ((BuyScreen)d).Instance_LanguageChanged(null);
         }
 
         public Language Language
@@ -288,7 +297,7 @@ namespace GClean.View.Controls
             // the shell, so it opens in the default handler.
             if (string.IsNullOrEmpty(WebsiteUrl) == false)
             {
-                Process.Start(WebsiteUrl);
+                InternetHelper.OpenUrl(WebsiteUrl);
             }
             else
             {

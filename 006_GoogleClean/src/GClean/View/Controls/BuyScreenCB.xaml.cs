@@ -13,7 +13,6 @@ using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Interop;
-using MessageBox = AbGui.Controls.MessageBox;
 
 namespace GClean.View.Controls
 {
@@ -24,8 +23,8 @@ namespace GClean.View.Controls
     {
         public static readonly DependencyProperty SizeToContentProperty = DependencyProperty.Register(nameof(SizeToContent), typeof(bool), typeof(BuyScreenCB));
         public static readonly DependencyProperty FirstTimeDiscountProperty = DependencyProperty.Register(nameof(FirstTimeDiscount), typeof(bool), typeof(BuyScreenCB));
-        public static readonly DependencyProperty PriceProperty = DependencyProperty.Register("Price", typeof(double), typeof(BuyScreenCB));
-        public static readonly DependencyProperty AppInformationProperty = DependencyProperty.Register(nameof(AppInformation), typeof(AppInformation), typeof(BuyScreenCB));
+        public static readonly DependencyProperty PriceProperty = DependencyProperty.Register("Price", typeof(double), typeof(BuyScreenCB), new PropertyMetadata(0d, OnTextSourceChanged));
+        public static readonly DependencyProperty AppInformationProperty = DependencyProperty.Register(nameof(AppInformation), typeof(AppInformation), typeof(BuyScreenCB), new PropertyMetadata(null, OnTextSourceChanged));
         public static readonly DependencyProperty WebsiteUrlProperty = DependencyProperty.Register(nameof(WebsiteUrl), typeof(string), typeof(BuyScreenCB));
         public static readonly DependencyProperty Feature1Property = DependencyProperty.Register(nameof(Feature1), typeof(string), typeof(BuyScreenCB));
         public static readonly DependencyProperty Feature2Property = DependencyProperty.Register(nameof(Feature2), typeof(string), typeof(BuyScreenCB));
@@ -56,8 +55,17 @@ namespace GClean.View.Controls
         private void Instance_LanguageChanged(LanguageMeta newLanguage)
         {
             OnPropertyChanged(nameof(Paragraph1Part1Text));
-            OnPropertyChanged("BuyButtonText");
+            OnPropertyChanged(nameof(Paragraph1Part3Text));
             OnPropertyChanged(nameof(Buy2Text));
+        }
+
+        /// <summary>
+        /// The window's bindings set Price and AppInformation after the texts were first read, so
+        /// the texts are read again.
+        /// </summary>
+        private static void OnTextSourceChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            ((BuyScreenCB)d).Instance_LanguageChanged(null);
         }
 
         public Language Language
@@ -266,7 +274,7 @@ namespace GClean.View.Controls
         {
             if (!string.IsNullOrEmpty(WebsiteUrl))
             {
-                Process.Start(WebsiteUrl);
+                InternetHelper.OpenUrl(WebsiteUrl);
             }
             else if (FirstTimeDiscount)
             {

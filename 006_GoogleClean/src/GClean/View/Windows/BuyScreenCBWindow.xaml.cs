@@ -37,27 +37,27 @@ namespace GClean.View.Windows
             // value.
             if (!string.IsNullOrEmpty(parameter?.Feature1Key))
             {
-                this.BuyScreen.SetResourceReference(Controls.BuyScreen.Feature1Property, parameter.Feature1Key);
+                this.BuyScreen.SetResourceReference(Controls.BuyScreenCB.Feature1Property, parameter.Feature1Key);
             }
 
             if (!string.IsNullOrEmpty(parameter?.Feature2Key))
             {
-                this.BuyScreen.SetResourceReference(Controls.BuyScreen.Feature2Property, parameter.Feature2Key);
+                this.BuyScreen.SetResourceReference(Controls.BuyScreenCB.Feature2Property, parameter.Feature2Key);
             }
 
             if (!string.IsNullOrEmpty(parameter?.Feature3Key))
             {
-                this.BuyScreen.SetResourceReference(Controls.BuyScreen.Feature3Property, parameter.Feature3Key);
+                this.BuyScreen.SetResourceReference(Controls.BuyScreenCB.Feature3Property, parameter.Feature3Key);
             }
 
             if (!string.IsNullOrEmpty(parameter?.Feature4Key))
             {
-                this.BuyScreen.SetResourceReference(Controls.BuyScreen.Feature4Property, parameter.Feature4Key);
+                this.BuyScreen.SetResourceReference(Controls.BuyScreenCB.Feature4Property, parameter.Feature4Key);
             }
 
             if (!string.IsNullOrEmpty(parameter?.Feature5Key))
             {
-                this.BuyScreen.SetResourceReference(Controls.BuyScreen.Feature5Property, parameter.Feature5Key);
+                this.BuyScreen.SetResourceReference(Controls.BuyScreenCB.Feature5Property, parameter.Feature5Key);
             }
 
             BuyScreen.Language = parameter?.Language;

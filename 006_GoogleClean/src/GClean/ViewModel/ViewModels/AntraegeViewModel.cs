@@ -49,7 +49,7 @@ namespace GClean.ViewModel.ViewModels
         {
             try
             {
-                Process.Start(GoogleSearchUrl);
+                AbCommons.Helper.InternetHelper.OpenUrl(GoogleSearchUrl);
             }
             catch (Exception e)
             {

@@ -57,7 +57,7 @@ namespace GClean.ViewModel.ViewModels
         {
             try
             {
-                Process.Start(GoogleSearchUrl);
+                AbCommons.Helper.InternetHelper.OpenUrl(GoogleSearchUrl);
             }
             catch (Exception e)
             {
@@ -72,7 +72,7 @@ namespace GClean.ViewModel.ViewModels
         {
             try
             {
-                Process.Start(GoogleHistoryUrl);
+                AbCommons.Helper.InternetHelper.OpenUrl(GoogleHistoryUrl);
             }
             catch (Exception e)
             {

@@ -51,7 +51,7 @@ namespace GClean.ViewModel.ViewModels
         {
             try
             {
-                Process.Start(GoogleMapsUrl);
+                AbCommons.Helper.InternetHelper.OpenUrl(GoogleMapsUrl);
                 // Moves to Step2 only if the browser launched; on failure the view stays put and
                 // the error is logged.
                 SelectedView = Step2View;
