@@ -11,8 +11,6 @@ namespace TorroVia.Core.Interfaces
     {
         BrowserType BrowserType { get; }
 
-        BrowserType GetBrowserType();
-
         ICookieInformationProvider CookieProvider { get; }
 
         string BrowserDownloadUrl { get; }

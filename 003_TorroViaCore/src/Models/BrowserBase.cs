@@ -64,8 +64,6 @@ namespace TorroVia.Core.Models
         /// </summary>
         public string ProfilesPath => string.IsNullOrWhiteSpace(_profilesPath) ? GetDefaultProfilesPath() : _profilesPath;
 
-        public BrowserType GetBrowserType() => _browserType;
-
         /// <summary>
         /// Only an existing file is accepted; it is stored, so it applies to later instances too.
         /// </summary>

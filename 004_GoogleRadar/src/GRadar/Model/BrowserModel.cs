@@ -6,18 +6,18 @@ using TorroVia.Core.Interfaces;
 namespace GRadar.Model
 {
     /// <summary>
-    /// Wraps one browser for display. Name and BrowserType both come from GetBrowserType.
+    /// Wraps one browser for display. Name and BrowserType both come from the browser's BrowserType.
     /// </summary>
     public class BrowserModel
     {
         #region Properties
         private readonly IBrowser _browser;
-        public string Name => _browser.GetBrowserType().ToString();
+        public string Name => _browser.BrowserType.ToString();
         /// <summary>
         /// Returns a new Chrome icon control on every read, whatever the browser type.
         /// </summary>
         public UserControl Icon => new Chrome();
-        public BrowserType BrowserType => _browser.GetBrowserType();
+        public BrowserType BrowserType => _browser.BrowserType;
         /// <summary>
         /// Queries the browser on every read and never caches the result.
         /// </summary>

@@ -368,19 +368,19 @@ namespace GRadar.Model
             }
         }
         /// <summary>
-        /// Keeps a cleaning type only when its preferred cleaning state is NotInstalled; other
+        /// Keeps a cleaning type only when its preferred cleaning state is Clean; other
         /// types are left out of the check.
         /// </summary>
         private void CheckCleaningOption(BrowserCleaningType browserCleaningType, ref List<BrowserCleaningType> list)
         {
-            if (SuggestionManager.GetPreferredCleaningState(browserCleaningType) == CleaningResult.NotInstalled)
+            if (SuggestionManager.GetPreferredCleaningState(browserCleaningType) == CleaningResult.Clean)
             {
                 list.Add(browserCleaningType);
             }
         }
         private void CheckCleaningOption(GoogleCleaningType googleCleaningType, ref List<GoogleCleaningType> list)
         {
-            if (SuggestionManager.GetPreferredCleaningState(googleCleaningType) == CleaningResult.NotInstalled)
+            if (SuggestionManager.GetPreferredCleaningState(googleCleaningType) == CleaningResult.Clean)
             {
                 list.Add(googleCleaningType);
             }

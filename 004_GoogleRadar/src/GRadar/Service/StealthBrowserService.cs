@@ -48,8 +48,8 @@ namespace GRadar.Service
             // it.
             var pipeConfigurations = new List<ICPipeConfiguration>
             {
-                 new ICPipeConfiguration(ICServiceMode.Receive, "GClean.Service.Receive", "YOUR_PIPE_SECRET"),
-                 new ICPipeConfiguration(ICServiceMode.Send, "GClean.Service.Send", "YOUR_PIPE_SECRET"),
+                 new ICPipeConfiguration(ICServiceMode.Receive, "GClean.Service.Receive", App.GRadarSettings.PipeSecret),
+                 new ICPipeConfiguration(ICServiceMode.Send, "GClean.Service.Send", App.GRadarSettings.PipeSecret),
             };
             _icService = new ICService(_log, pipeConfigurations);
         }
@@ -100,14 +100,14 @@ namespace GRadar.Service
 
         /// <summary>
         /// Returns true only when a notification was shown for a running disguised Chrome, and the
-        /// caller must then wait for the user's answer. With an empty list or notifications turned
-        /// off it returns false and does nothing.
+        /// caller must then wait for the user's answer. With an empty list it returns false and does
+        /// nothing; with notifications turned off it returns false and goes on without asking.
         /// </summary>
         public bool ShowAnonymizedBrowserActiveNotification(bool closeAppAfter = false)
         {
             if (AnonymizedBrowserTypes.Count > 0)
             {
-                if (AnonymizedBrowserTypes.Contains(_chromeBrowser.GetBrowserType()) && _chromeBrowser.IsActive())
+                if (AnonymizedBrowserTypes.Contains(_chromeBrowser.BrowserType) && _chromeBrowser.IsActive())
                 {
                     if (App.GRadarSettings.BrowserMaskShowNotification)
                     {
@@ -126,6 +126,9 @@ namespace GRadar.Service
                         }
                         return true;
                     }
+
+                    // Without the notice Chrome stays masked, as with "ignore".
+                    ContinueToClose(closeAppAfter);
                 }
                 else
                 {
@@ -173,8 +176,8 @@ namespace GRadar.Service
                                 // TriggerAnonymizationForGoogleChrome, which never acts on a
                                 // running Chrome.
                                 _chromeBrowser.CloseBrowser();
-                                _log?.Info($"{_chromeBrowser.GetBrowserType()} will be de-anonymized.");
-                                await TriggerAnonymizationAsync(_chromeBrowser.GetBrowserType(), false);
+                                _log?.Info($"{_chromeBrowser.BrowserType} will be de-anonymized.");
+                                await TriggerAnonymizationAsync(_chromeBrowser.BrowserType, false);
                                 ContinueToClose(closeAppAfter);
                                 break;
                             default:
@@ -196,7 +199,7 @@ namespace GRadar.Service
             if (_chromeBrowser.IsInstalled() && !_chromeBrowser.IsActive() && _chromeBrowser.IsUserAgentAnonymized() == !anonymize)
             {
                 // Not awaited, so the caller returns before the service has been asked.
-                Task.Run(() => { TriggerAnonymizationAsync(_chromeBrowser.GetBrowserType(), anonymize); })
+                Task.Run(() => { TriggerAnonymizationAsync(_chromeBrowser.BrowserType, anonymize); })
                     .LogExceptions(_log);
             }
         }

@@ -207,7 +207,7 @@ namespace TorroVia.Chromium.Helper
                 {
                     try
                     {
-                        var key = keyPath.Hive.OpenSubKey(keyPath.Path, writable);
+                        var key = keyPath.Hive?.OpenSubKey(keyPath.Path, writable);
                         if (key != null)
                         {
                             keys.Add(key);

@@ -10,7 +10,6 @@ using AbCommons.ViewModels;
 using AbLanguage;
 using AbLog.Commons.Interfaces;
 using AbNotification;
-using AbNotification.Interface;
 using AntiBrowserSpyLibrary.Browser;
 using AntiBrowserSpyLibrary.BrowserCheck;
 using AntiBrowserSpyLibrary.BrowserMask;
@@ -149,6 +148,7 @@ namespace GRadar.ViewModel.ViewModels
             // changes the tray icon through this handler.
             GoogleTracesFoundNotificationViewModel.IconStateChanged += OnIconStateChange;
             GoogleTracesDeletedNotificationViewModel.IconStateChanged += OnIconStateChange;
+            IconStateChanged += OnIconStateChange;
         }
 
         private void InitTimer()
