@@ -11,54 +11,28 @@ namespace AbCommons.Extensions
     public static class ObservableCollectionExtensions
     {
         /// <summary>
-        /// Afterwards the collection holds exactly the items of newItems in their order: items no
-        /// longer listed are removed, items still listed are moved into place, new items are
-        /// inserted. Items are compared with their own Equals.
+        /// Afterwards the collection holds the items of newItems in their order: items no longer
+        /// listed are removed, items still listed are moved into place, new items are inserted.
         /// </summary>
         public static void UpdateList<T>(this ObservableCollection<T> collection, IEnumerable<T> newItems)
         {
-            var target = newItems?.ToList() ?? new List<T>();
-            var comparer = EqualityComparer<T>.Default;
-
-            for (var i = collection.Count - 1; i >= 0; i--)
+            var target = newItems.ToList();
+            foreach (var item in collection.Except(target).ToList())
             {
-                if (!target.Contains(collection[i], comparer))
-                {
-                    collection.RemoveAt(i);
-                }
+                collection.Remove(item);
             }
 
             for (var i = 0; i < target.Count; i++)
             {
-                if (i < collection.Count && comparer.Equals(collection[i], target[i]))
-                {
-                    continue;
-                }
-
-                var found = -1;
-                for (var j = i + 1; j < collection.Count; j++)
-                {
-                    if (comparer.Equals(collection[j], target[i]))
-                    {
-                        found = j;
-                        break;
-                    }
-                }
-
-                if (found >= 0)
-                {
-                    collection.Move(found, i);
-                }
-                else
+                var index = collection.IndexOf(target[i]);
+                if (index < 0)
                 {
                     collection.Insert(i, target[i]);
                 }
-            }
-
-            // Left over only when an item was listed fewer times than the collection held it.
-            while (collection.Count > target.Count)
-            {
-                collection.RemoveAt(collection.Count - 1);
+                else if (index != i)
+                {
+                    collection.Move(index, i);
+                }
             }
         }
     }

@@ -61,32 +61,10 @@ namespace GClean.Commons.Controls
 
         protected override bool IsEnabledCore => base.IsEnabledCore && !Processing;
 
-        /// <summary>
-        /// A click counts only when the button goes down and up on the switch.
-        /// </summary>
-        protected override void OnMouseLeftButtonDown(MouseButtonEventArgs e)
-        {
-            base.OnMouseLeftButtonDown(e);
-            Focus();
-            CaptureMouse();
-            e.Handled = true;
-        }
-
         protected override void OnMouseLeftButtonUp(MouseButtonEventArgs e)
         {
             base.OnMouseLeftButtonUp(e);
-            if (!IsMouseCaptured)
-            {
-                return;
-            }
-
-            ReleaseMouseCapture();
-            var position = e.GetPosition(this);
-            if (position.X >= 0 && position.Y >= 0 && position.X <= ActualWidth && position.Y <= ActualHeight)
-            {
-                Click();
-            }
-
+            Click();
             e.Handled = true;
         }
 

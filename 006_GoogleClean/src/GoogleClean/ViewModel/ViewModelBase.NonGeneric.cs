@@ -6,7 +6,7 @@ namespace GoogleClean.ViewModel
     /// <summary>
     /// Base of every view model: tells the view which property changed.
     /// </summary>
-    public abstract class ViewModelBase : IViewModel, INotifyPropertyChanged
+    public abstract class ViewModelBase : INotifyPropertyChanged
     {
         public event PropertyChangedEventHandler PropertyChanged;
 

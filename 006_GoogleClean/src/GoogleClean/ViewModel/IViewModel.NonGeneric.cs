@@ -1,9 +1,0 @@
-namespace GoogleClean.ViewModel
-{
-    /// <summary>
-    /// Marks a view model, whatever its model.
-    /// </summary>
-    public interface IViewModel
-    {
-    }
-}
