@@ -119,6 +119,23 @@ namespace AntiBrowserSpyLibrary.Tests
         }
 
         [Fact]
+        public void A_google_program_option_is_recommended_and_not_fixed_while_it_cannot_be_written()
+        {
+            var updater = EntityManager.Instance.GetGoogleProductByType(GoogleType.Updater);
+            var autoUpdate = updater.Settings.Single(s => s.SettingType == SettingType.UpdateAutoupdate);
+            Assert.True(autoUpdate.PreferredValue);
+            Assert.False(updater.Settings.Single(s => s.SettingType == SettingType.UpdateStatistics).PreferredValue);
+
+            // This machine has no registry: the options read as not recommended and stay so.
+            updater.SetSettingsToPreferred();
+            Assert.All(updater.Settings, s => Assert.False(s.IsSetToPreferredValue));
+
+            SettingManager.SetPreferredValue(SettingType.UpdateAutoupdate, false);
+            Assert.True(autoUpdate.IsSetToPreferredValue);
+            SettingManager.SetPreferredValue(SettingType.UpdateAutoupdate, true);
+        }
+
+        [Fact]
         public void The_google_earth_cache_is_found_and_cleaned()
         {
             var cache = Path.Combine(EnvironmentHelper.CurrentLocalLowAppDataPath, @"Google\GoogleEarth");

@@ -5,7 +5,8 @@ using System.Collections.Generic;
 namespace AntiBrowserSpyLibrary.Manager
 {
     /// <summary>
-    /// The setting definitions of the legacy programs' choices about cleanings.
+    /// The setting definitions of the legacy programs' choices about cleanings and of the Google
+    /// programs' options, whose long descriptions the settings pages show.
     /// </summary>
     public static class BrowserManager
     {
@@ -16,11 +17,20 @@ namespace AntiBrowserSpyLibrary.Manager
         };
 
         /// <summary>
-        /// Null for a type without a definition.
+        /// Null for a type without a definition. An option of a Google program gets its own, named
+        /// after it, when first asked for.
         /// </summary>
         public static SettingBase GetSettingBaseByType(SettingType settingType)
         {
-            return _settingBases.TryGetValue(settingType, out var settingBase) ? settingBase : null;
+            lock (_settingBases)
+            {
+                if (!_settingBases.TryGetValue(settingType, out var settingBase) && SettingManager.IsGoogleSetting(settingType))
+                {
+                    settingBase = _settingBases[settingType] = new SettingBase(settingType, settingType.ToString(), default);
+                }
+
+                return settingBase;
+            }
         }
     }
 }

@@ -1,5 +1,6 @@
 using AntiBrowserSpyLibrary.Cleaning;
 using AntiBrowserSpyLibrary.Manager;
+using AntiBrowserSpyLibrary.Setting;
 using AntiBrowserSpyLibrary.Utils;
 using System.Collections.ObjectModel;
 using System.Linq;
@@ -7,7 +8,7 @@ using System.Linq;
 namespace AntiBrowserSpyLibrary.Entities
 {
     /// <summary>
-    /// One Google program with the cleanings of its traces.
+    /// One Google program with the cleanings of its traces and its options.
     /// </summary>
     public class GoogleEntity
     {
@@ -19,6 +20,8 @@ namespace AntiBrowserSpyLibrary.Entities
             _product = GoogleProduct.Get(googleType);
             Cleanings = new ObservableCollection<GoogleCleaning>(_product?.Traces.Keys.Select(a => new GoogleCleaning(googleType, a, TextKey(googleType, a)))
                 ?? Enumerable.Empty<GoogleCleaning>());
+            Settings = new ObservableCollection<GoogleSetting>(_product?.Settings.Select(s => new GoogleSetting(googleType, s.Key, s.Value))
+                ?? Enumerable.Empty<GoogleSetting>());
         }
 
         public GoogleType GoogleType { get; }
@@ -31,11 +34,29 @@ namespace AntiBrowserSpyLibrary.Entities
 
         public ObservableCollection<GoogleCleaning> Cleanings { get; }
 
-        public void RefreshCleanings()
+        public ObservableCollection<GoogleSetting> Settings { get; }
+
+        public void Refresh()
         {
             foreach (var cleaning in Cleanings)
             {
                 cleaning.Refresh();
+            }
+
+            foreach (var setting in Settings)
+            {
+                setting.Refresh();
+            }
+        }
+
+        /// <summary>
+        /// An option that cannot be changed, as while the program runs, keeps its value.
+        /// </summary>
+        public void SetSettingsToPreferred()
+        {
+            foreach (var setting in Settings.Where(s => !s.IsSetToPreferredValue).ToList())
+            {
+                setting.SetValue(setting.PreferredValue);
             }
         }
 

@@ -1,4 +1,6 @@
+using AntiBrowserSpyLibrary.Setting;
 using AntiBrowserSpyLibrary.Utils;
+using Microsoft.Win32;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -9,10 +11,16 @@ namespace AntiBrowserSpyLibrary.Manager
 {
     /// <summary>
     /// What the engine knows of one Google program: its process, the folders it is installed
-    /// to (below Program Files) and, per cleaning, the folder and file patterns of its traces.
+    /// to (below Program Files), per cleaning the folder and file patterns of its traces, and per
+    /// option the registry value that switches it (a DWORD, 1 for on) with the value recommended.
     /// </summary>
     internal class GoogleProduct
     {
+        private const string _toolbarOptions = @"Software\Google\NavClient\1.1\Options";
+        private const string _desktopPreferences = @"Software\Google\Google Desktop\Preferences";
+        private const string _earthOptions = @"Software\Google\Google Earth Plus";
+        private const string _updateKey = @"SOFTWARE\Google\Update";
+
         private static readonly List<GoogleProduct> _products = new List<GoogleProduct>
         {
             new GoogleProduct(GoogleType.GoogleEarth, "Google Earth", "googleearth", new[] { @"Google\Google Earth Pro", @"Google\Google Earth" })
@@ -20,6 +28,12 @@ namespace AntiBrowserSpyLibrary.Manager
                 Traces =
                 {
                     [Actions.ClearCacheFolder] = (() => Path.Combine(EnvironmentHelper.CurrentLocalLowAppDataPath, @"Google\GoogleEarth"), new[] { "dbCache.dat", "dbCache.dat.index" })
+                },
+                Settings =
+                {
+                    [SettingType.EarthUsageStatistics] = (RegistryHive.CurrentUser, _earthOptions, "UsageStats", false),
+                    [SettingType.EarthUserId] = (RegistryHive.CurrentUser, _earthOptions, "SendUserId", false),
+                    [SettingType.EarthUseHttps] = (RegistryHive.CurrentUser, _earthOptions, "UseHttps", true)
                 }
             },
             new GoogleProduct(GoogleType.Picasa, "Picasa", "Picasa3", new[] { @"Google\Picasa3" })
@@ -27,11 +41,46 @@ namespace AntiBrowserSpyLibrary.Manager
                 Traces =
                 {
                     [Actions.ClearPicasaCache] = (() => Path.Combine(EnvironmentHelper.CurrentLocalAppDataPath, @"Google\Picasa2\db3"), new[] { "thumbs*.db" })
+                },
+                Settings =
+                {
+                    [SettingType.PicasaStatistics] = (RegistryHive.CurrentUser, @"Software\Google\Picasa\Picasa2\Preferences", "SendUsageStats", false)
                 }
             },
-            new GoogleProduct(GoogleType.Toolbar, "Google Toolbar", "iexplore", new[] { @"Google\Google Toolbar" }),
-            new GoogleProduct(GoogleType.DesktopSearchTool, "Google Desktop", "GoogleDesktop", new[] { @"Google\Google Desktop Search" }),
+            new GoogleProduct(GoogleType.Toolbar, "Google Toolbar", "iexplore", new[] { @"Google\Google Toolbar" })
+            {
+                Settings =
+                {
+                    [SettingType.ToolbarSearchHistory] = (RegistryHive.CurrentUser, _toolbarOptions, "SearchHistory", false),
+                    [SettingType.ToolbarAutocompleteForms] = (RegistryHive.CurrentUser, _toolbarOptions, "AutoFill", false),
+                    [SettingType.ToolbarStatistics] = (RegistryHive.CurrentUser, _toolbarOptions, "SendUsageStats", false),
+                    [SettingType.ToolbarMisspelledUrls] = (RegistryHive.CurrentUser, _toolbarOptions, "SuggestUrls", false),
+                    [SettingType.ToolbarPageRank] = (RegistryHive.CurrentUser, _toolbarOptions, "PageRank", false),
+                    [SettingType.ToolbarOnlineBookmarks] = (RegistryHive.CurrentUser, _toolbarOptions, "Bookmarks", false),
+                    [SettingType.ToolbarSuggestSearchStrings] = (RegistryHive.CurrentUser, _toolbarOptions, "Suggest", false),
+                    [SettingType.ToolbarGeoLocation] = (RegistryHive.CurrentUser, _toolbarOptions, "Location", false),
+                    [SettingType.ToolbarSearchWithoutUrl] = (RegistryHive.CurrentUser, _toolbarOptions, "BrowseByName", false),
+                    [SettingType.ToolbarPrefetch] = (RegistryHive.CurrentUser, _toolbarOptions, "Prefetch", false)
+                }
+            },
+            new GoogleProduct(GoogleType.DesktopSearchTool, "Google Desktop", "GoogleDesktop", new[] { @"Google\Google Desktop Search" })
+            {
+                Settings =
+                {
+                    [SettingType.DesktopRemoteSearching] = (RegistryHive.CurrentUser, _desktopPreferences, "RemoteSearch", false),
+                    [SettingType.DesktopCrashReports] = (RegistryHive.CurrentUser, _desktopPreferences, "SendStats", false),
+                    [SettingType.DesktopFileEncryption] = (RegistryHive.CurrentUser, _desktopPreferences, "EncryptIndex", true)
+                }
+            },
             new GoogleProduct(GoogleType.Updater, "Google Update", "GoogleUpdate", new[] { @"Google\Update" })
+            {
+                Settings =
+                {
+                    [SettingType.UpdateUserid] = (RegistryHive.LocalMachine, _updateKey, "SendUserId", false),
+                    [SettingType.UpdateStatistics] = (RegistryHive.LocalMachine, _updateKey + @"\ClientState\{430FD4D0-B729-4F61-AA34-91526481799D}", "usagestats", false),
+                    [SettingType.UpdateAutoupdate] = (RegistryHive.LocalMachine, @"SOFTWARE\Policies\Google\Update", "UpdateDefault", true)
+                }
+            }
         };
 
         private readonly string[] _installFolders;
@@ -55,6 +104,11 @@ namespace AntiBrowserSpyLibrary.Manager
         /// </summary>
         public Dictionary<Actions, (Func<string> Folder, string[] Files)> Traces { get; } = new Dictionary<Actions, (Func<string>, string[])>();
 
+        /// <summary>
+        /// Per option: where it is switched and whether on is recommended.
+        /// </summary>
+        public Dictionary<SettingType, (RegistryHive Hive, string Key, string Value, bool Recommended)> Settings { get; } = new Dictionary<SettingType, (RegistryHive, string, string, bool)>();
+
         public bool IsInstalled
         {
             get
@@ -72,6 +126,14 @@ namespace AntiBrowserSpyLibrary.Manager
         public static GoogleProduct Get(GoogleType googleType)
         {
             return _products.FirstOrDefault(p => p.GoogleType == googleType);
+        }
+
+        /// <summary>
+        /// The program an option belongs to; null for any other setting.
+        /// </summary>
+        public static GoogleProduct GetBySetting(SettingType settingType)
+        {
+            return _products.FirstOrDefault(p => p.Settings.ContainsKey(settingType));
         }
     }
 }

@@ -14,7 +14,8 @@ namespace AntiBrowserSpyLibrary.Manager
     /// <summary>
     /// Reads the settings of a browser profile and keeps the value the user prefers for each
     /// setting. Without a stored preference the default applies: the recommendation of TorroVia
-    /// for a browser setting, and no deletion for the cookie and cache choices.
+    /// for a browser setting, the engine's for an option of a Google program, and no deletion for
+    /// the cookie and cache choices.
     /// </summary>
     public static class SettingManager
     {
@@ -66,6 +67,12 @@ namespace AntiBrowserSpyLibrary.Manager
 
         public static bool GetDefaultValue(SettingType settingType)
         {
+            var product = GoogleProduct.GetBySetting(settingType);
+            if (product != null)
+            {
+                return product.Settings[settingType].Recommended;
+            }
+
             var torroViaType = BrowserSetting.ToTorroVia(settingType);
             if (torroViaType == null)
             {
@@ -83,6 +90,14 @@ namespace AntiBrowserSpyLibrary.Manager
             return LibraryStorage.Canonical(browserType) == Utils.BrowserType.GoogleChrome
                 ? SuggestionManager.BaseSettings.Select(s => s.BrowserSettingType).ToList()
                 : new List<BrowserSettingType>();
+        }
+
+        /// <summary>
+        /// Whether the setting is an option of a Google program.
+        /// </summary>
+        public static bool IsGoogleSetting(SettingType settingType)
+        {
+            return GoogleProduct.GetBySetting(settingType) != null;
         }
 
         /// <summary>

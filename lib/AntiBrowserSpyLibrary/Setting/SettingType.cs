@@ -1,8 +1,8 @@
 namespace AntiBrowserSpyLibrary.Setting
 {
     /// <summary>
-    /// The settings of the legacy programs: privacy settings of a browser profile and the user's
-    /// choices about cleanings. None is no setting.
+    /// The settings of the legacy programs: privacy settings of a browser profile, the user's
+    /// choices about cleanings and the options of the Google programs. None is no setting.
     /// </summary>
     public enum SettingType
     {
@@ -14,6 +14,26 @@ namespace AntiBrowserSpyLibrary.Setting
         DoNotTrack,
         SpellingService,
         GENERALBROWSER_DELETE_COOKIES,
-        INTERNET_FAVORITES_DELETE_CACHES
+        INTERNET_FAVORITES_DELETE_CACHES,
+        ToolbarSearchHistory,
+        ToolbarAutocompleteForms,
+        ToolbarStatistics,
+        ToolbarMisspelledUrls,
+        ToolbarPageRank,
+        ToolbarOnlineBookmarks,
+        ToolbarSuggestSearchStrings,
+        ToolbarGeoLocation,
+        ToolbarSearchWithoutUrl,
+        ToolbarPrefetch,
+        DesktopRemoteSearching,
+        DesktopCrashReports,
+        DesktopFileEncryption,
+        EarthUsageStatistics,
+        EarthUserId,
+        EarthUseHttps,
+        PicasaStatistics,
+        UpdateUserid,
+        UpdateStatistics,
+        UpdateAutoupdate
     }
 }

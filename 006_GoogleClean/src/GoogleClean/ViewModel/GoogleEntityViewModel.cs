@@ -5,14 +5,16 @@ using System.Windows.Input;
 using AbProcessManager;
 using AntiBrowserSpyLibrary.Cleaning;
 using AntiBrowserSpyLibrary.Entities;
+using AntiBrowserSpyLibrary.Manager;
+using AntiBrowserSpyLibrary.Setting;
 using AntiBrowserSpyLibrary.Utils;
 using GoogleClean.Controls.Tab;
 
 namespace GoogleClean.ViewModel
 {
     /// <summary>
-    /// The tab of one Google program: whether it is installed and running, and the cleanings of
-    /// its traces, each on its own or all at once.
+    /// The tab of one Google program: whether it is installed and running, the cleanings of its
+    /// traces and its options, each on its own or all at once.
     /// </summary>
     public class GoogleEntityViewModel : ViewModelBase<GoogleEntity>
     {
@@ -21,6 +23,8 @@ namespace GoogleClean.ViewModel
             BaseViewModel = baseViewModel;
             CleanAllButton = new RelayCommand(o => CleanAll());
             RefreshButton = new RelayCommand(o => Refresh());
+            OptimizeSettingsButton = new RelayCommand(o => OptimizeSettings());
+            ShowLongDescriptionButton = new RelayCommand(o => BrowserManager.GetSettingBaseByType(((GoogleSetting)o).SettingType).ShowLongDescriptionCommand.Execute(null));
             CloseProgramButton = new RelayCommand(o => Task.Run(() => BrowserCloser.CloseRunningBrowser(KnownProcess.InternetExplorer, false, 10)).ContinueWith(t => Refresh()));
             if (!HelpProvider.IsDesign)
             {
@@ -38,7 +42,16 @@ namespace GoogleClean.ViewModel
 
         public ObservableCollection<GoogleCleaning> Cleanings => Model.Cleanings;
 
+        public ObservableCollection<GoogleSetting> Settings => Model.Settings;
+
         public ICommand CleanAllButton { get; }
+
+        public ICommand OptimizeSettingsButton { get; }
+
+        /// <summary>
+        /// Shows the long description of the setting it is handed on the settings page.
+        /// </summary>
+        public ICommand ShowLongDescriptionButton { get; }
 
         public ICommand RefreshButton { get; }
 
@@ -51,7 +64,7 @@ namespace GoogleClean.ViewModel
         {
             Task.Run(() =>
             {
-                Model.RefreshCleanings();
+                Model.Refresh();
                 OnPropertyChanged(nameof(IsInstalled));
                 OnPropertyChanged(nameof(IsActive));
             });
@@ -67,6 +80,12 @@ namespace GoogleClean.ViewModel
                     cleaning.CleanCommand.Execute(null);
                 }
             }).ContinueWith(t => ShowProgressOverlay(false));
+        }
+
+        private void OptimizeSettings()
+        {
+            ShowProgressOverlay(true);
+            Task.Run(() => Model.SetSettingsToPreferred()).ContinueWith(t => ShowProgressOverlay(false));
         }
 
         private void ShowProgressOverlay(bool show)
