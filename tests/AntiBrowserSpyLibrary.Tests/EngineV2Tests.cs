@@ -39,6 +39,16 @@ namespace AntiBrowserSpyLibrary.Tests
         }
 
         [Fact]
+        public void A_google_program_offers_its_options_with_the_engines_recommendation()
+        {
+            var earth = LibraryManager.Instance.EntityManager.GoogleProducts.Single(g => g.GoogleType == GoogleType.GoogleEarth);
+
+            Assert.Equal(new[] { GoogleSettingType.EarthUsageStatistics, GoogleSettingType.EarthUserId, GoogleSettingType.EarthUseHttps },
+                earth.Settings.Select(s => s.BaseSetting.GoogleSettingType));
+            Assert.Equal(new[] { false, false, true }, earth.Settings.Select(s => s.BaseSetting.PreferredValue));
+        }
+
+        [Fact]
         public void Open_cleanings_are_counted_and_performed()
         {
             var chrome = LibraryManager.Instance.EntityManager.GetBrowserByType(BrowserType.GoogleChrome);

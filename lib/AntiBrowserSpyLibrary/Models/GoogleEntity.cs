@@ -6,12 +6,13 @@ using AntiBrowserSpyLibrary.Utils;
 using System.Collections.Generic;
 using System.Linq;
 using System.Timers;
+using LegacyGoogleSetting = AntiBrowserSpyLibrary.Setting.GoogleSetting;
 
 namespace AntiBrowserSpyLibrary.Models
 {
     /// <summary>
-    /// One Google program for the current programs, with the cleanings of the traces the table of
-    /// Google programs lists for it. While it is installed, it looks every 5 seconds whether it
+    /// One Google program for the current programs, with the cleanings of the traces and the
+    /// options the table of Google programs lists for it. While it is installed, it looks every 5 seconds whether it
     /// runs, and checks its cleanings again when it closed.
     /// </summary>
     public class GoogleEntity : EntityBase
@@ -26,6 +27,14 @@ namespace AntiBrowserSpyLibrary.Models
             Cleanings = SuggestionManager.GoogleCleanings
                 .Where(c => CleaningManager.ToAction(c.GoogleCleaningType) is Actions action && _product.Traces.ContainsKey(action))
                 .Select(c => new GoogleCleaning(c, googleType)).ToList();
+            Settings = SuggestionManager.GoogleSettings
+                .Where(s => _product.Settings.ContainsKey(s.LegacyType))
+                .Select(s => ToGoogleSetting(s, new LegacyGoogleSetting(googleType, s.LegacyType, _product.Settings[s.LegacyType]))).ToList();
+            foreach (var setting in Settings)
+            {
+                setting.ValueChanged += (sender, oldValue, newValue) => RefreshCounts();
+                setting.BaseSetting.PreferredValueChanged += (sender, oldValue, newValue) => RefreshCounts();
+            }
             foreach (var cleaning in Cleanings)
             {
                 cleaning.CleaningResultChanged += (sender, oldValue, newValue) => RefreshCounts();
@@ -49,10 +58,7 @@ namespace AntiBrowserSpyLibrary.Models
 
         public bool IsInstalled => _product.IsInstalled;
 
-        /// <summary>
-        /// Empty: the engine knows no setting of a Google program.
-        /// </summary>
-        public IEnumerable<GoogleSetting> Settings { get; } = new List<GoogleSetting>();
+        public IEnumerable<GoogleSetting> Settings { get; }
 
         public IEnumerable<GoogleCleaning> Cleanings { get; }
 
@@ -95,7 +101,24 @@ namespace AntiBrowserSpyLibrary.Models
                 }
             }
 
+            foreach (var setting in Settings)
+            {
+                setting.Refresh();
+            }
+
             RefreshCounts();
+        }
+
+        /// <summary>
+        /// The option read and switched where the legacy programs switch it.
+        /// </summary>
+        private GoogleSetting ToGoogleSetting(BaseSetting baseSetting, LegacyGoogleSetting legacySetting)
+        {
+            return new GoogleSetting(baseSetting, GoogleType, () =>
+            {
+                legacySetting.Refresh();
+                return legacySetting.Value;
+            }, legacySetting.SetValue);
         }
     }
 }

@@ -1,9 +1,23 @@
 namespace AntiBrowserSpyLibrary.Utils
 {
     /// <summary>
-    /// The settings of the Google programs. The programs name none, so the engine knows none.
+    /// The options of the Google programs the current programs offer (Google Earth and Google
+    /// Toolbar); each is the legacy setting of the same name.
     /// </summary>
     public enum GoogleSettingType
     {
+        EarthUsageStatistics,
+        EarthUserId,
+        EarthUseHttps,
+        ToolbarSearchHistory,
+        ToolbarAutocompleteForms,
+        ToolbarStatistics,
+        ToolbarMisspelledUrls,
+        ToolbarPageRank,
+        ToolbarOnlineBookmarks,
+        ToolbarSuggestSearchStrings,
+        ToolbarGeoLocation,
+        ToolbarSearchWithoutUrl,
+        ToolbarPrefetch
     }
 }

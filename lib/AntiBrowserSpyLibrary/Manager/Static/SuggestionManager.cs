@@ -33,12 +33,12 @@ namespace AntiBrowserSpyLibrary.Manager.Static
 
         internal static IEnumerable<BaseCleaning> GoogleCleanings { get; } = Enum.GetValues<GoogleCleaningType>().Select(t => new BaseCleaning(t)).ToList();
 
-        /// <summary>
-        /// False: the engine knows no setting of a Google program.
-        /// </summary>
+        internal static IEnumerable<BaseSetting> GoogleSettings { get; } = Enum.GetValues<GoogleSettingType>()
+            .Select(t => new BaseSetting(t, Enum.Parse<LegacySettingType>(t.ToString()))).ToList();
+
         public static bool GetDefaultPreference(GoogleSettingType googleSettingType)
         {
-            return false;
+            return GoogleSettings.First(s => s.GoogleSettingType == googleSettingType).GetDefaultPreferredValue();
         }
 
         public static CleaningResult GetPreferredCleaningState(BrowserCleaningType cleaningType)

@@ -5,8 +5,9 @@ using LegacySettingType = AntiBrowserSpyLibrary.Setting.SettingType;
 namespace AntiBrowserSpyLibrary.Models.Setting
 {
     /// <summary>
-    /// A browser setting the engine offers. It is backed by the legacy setting of the same
-    /// meaning, whose stored preference it shares; by default TorroVia's recommendation.
+    /// A browser setting or an option of a Google program the engine offers. It is backed by the
+    /// legacy setting of the same meaning, whose stored preference it shares; by default the
+    /// recommendation of TorroVia or of the engine.
     /// </summary>
     public class BaseSetting : BaseSuggestion<bool>
     {
@@ -17,11 +18,15 @@ namespace AntiBrowserSpyLibrary.Models.Setting
             LegacyType = legacyType;
         }
 
+        internal BaseSetting(GoogleSettingType googleSettingType, LegacySettingType legacyType)
+            : base(googleSettingType.ToString(), SettingManager.GetPreferenceKey(legacyType))
+        {
+            GoogleSettingType = googleSettingType;
+            LegacyType = legacyType;
+        }
+
         public BrowserSettingType BrowserSettingType { get; }
 
-        /// <summary>
-        /// No Google program setting is known, so this has no named value.
-        /// </summary>
         public GoogleSettingType GoogleSettingType { get; }
 
         internal LegacySettingType LegacyType { get; }

@@ -4,7 +4,7 @@ using System;
 namespace AntiBrowserSpyLibrary.Models.Setting
 {
     /// <summary>
-    /// One setting of a Google program. The engine knows none yet (see GoogleSettingType).
+    /// One option of a Google program.
     /// </summary>
     public class GoogleSetting : SettingState
     {
