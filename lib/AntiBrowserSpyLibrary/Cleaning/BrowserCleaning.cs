@@ -1,51 +1,25 @@
 using AntiBrowserSpyLibrary.Manager;
 using AntiBrowserSpyLibrary.Utils;
-using System.ComponentModel;
-using System.Windows.Input;
 
 namespace AntiBrowserSpyLibrary.Cleaning
 {
     /// <summary>
-    /// One cleaning of a browser with its last result: Warning while traces are found, Cleaned
-    /// when there are none.
+    /// One cleaning of a browser with its last result.
     /// </summary>
-    public class BrowserCleaning : INotifyPropertyChanged
+    public class BrowserCleaning : CleaningItem
     {
-        private CleaningResult _cleanNeeded;
         private bool _isCleaningNow;
 
         internal BrowserCleaning(BrowserType browserType, BrowserCleaningType cleaningType, string textKey)
+            : base(textKey)
         {
             BrowserType = browserType;
             CleaningType = cleaningType;
-            TextKey = textKey;
-            CleanCommand = new LibraryCommand(Clean);
         }
-
-        public event PropertyChangedEventHandler PropertyChanged;
 
         public BrowserType BrowserType { get; }
 
         public BrowserCleaningType CleaningType { get; }
-
-        public string TextKey { get; }
-
-        /// <summary>
-        /// Language keys of the cleaning's texts.
-        /// </summary>
-        public string Title => "Title_" + TextKey;
-
-        public string Description => "Description_" + TextKey;
-
-        public CleaningResult CleanNeeded
-        {
-            get { return _cleanNeeded; }
-            set
-            {
-                _cleanNeeded = value;
-                OnPropertyChanged(nameof(CleanNeeded));
-            }
-        }
 
         public bool IsCleaningNow
         {
@@ -57,37 +31,22 @@ namespace AntiBrowserSpyLibrary.Cleaning
             }
         }
 
-        public ICommand CleanCommand { get; }
-
-        public void Refresh()
-        {
-            CleanNeeded = ToCleanNeeded(CleaningManager.CheckCleaningOption(BrowserType, CleaningType));
-        }
-
         public void RefreshLanguage()
         {
             OnPropertyChanged(nameof(Title));
             OnPropertyChanged(nameof(Description));
         }
 
-        private void Clean()
+        protected override CleaningResult Check()
+        {
+            return CleaningManager.CheckCleaningOption(BrowserType, CleaningType);
+        }
+
+        protected override void Clean()
         {
             IsCleaningNow = true;
             CleanNeeded = ToCleanNeeded(CleaningManager.CleanOption(BrowserType, CleaningType, true));
             IsCleaningNow = false;
-        }
-
-        /// <summary>
-        /// Found traces are a Warning to the views; the other results stay as they are.
-        /// </summary>
-        internal static CleaningResult ToCleanNeeded(CleaningResult result)
-        {
-            return result == CleaningResult.NeedsTobeCleaned ? CleaningResult.Warning : result;
-        }
-
-        private void OnPropertyChanged(string propertyName)
-        {
-            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
         }
     }
 }

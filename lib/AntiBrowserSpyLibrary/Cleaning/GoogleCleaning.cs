@@ -1,55 +1,32 @@
 using AntiBrowserSpyLibrary.Manager;
 using AntiBrowserSpyLibrary.Utils;
-using System.ComponentModel;
-using System.Windows.Input;
 
 namespace AntiBrowserSpyLibrary.Cleaning
 {
     /// <summary>
     /// One cleaning of a Google program with its last result.
     /// </summary>
-    public class GoogleCleaning : INotifyPropertyChanged
+    public class GoogleCleaning : CleaningItem
     {
-        private CleaningResult _cleanNeeded;
-
         internal GoogleCleaning(GoogleType googleType, Actions action, string textKey)
+            : base(textKey)
         {
             GoogleType = googleType;
             Action = action;
-            TextKey = textKey;
-            CleanCommand = new LibraryCommand(() => CleanNeeded = BrowserCleaning.ToCleanNeeded(CleaningManager.CleanOption(GoogleType, Action, true)));
         }
-
-        public event PropertyChangedEventHandler PropertyChanged;
 
         public GoogleType GoogleType { get; }
 
         public Actions Action { get; }
 
-        public string TextKey { get; }
-
-        /// <summary>
-        /// Language keys of the cleaning's texts.
-        /// </summary>
-        public string Title => "Title_" + TextKey;
-
-        public string Description => "Description_" + TextKey;
-
-        public CleaningResult CleanNeeded
+        protected override CleaningResult Check()
         {
-            get { return _cleanNeeded; }
-            set
-            {
-                _cleanNeeded = value;
-                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(CleanNeeded)));
-            }
+            return CleaningManager.CheckCleaningOption(GoogleType, Action);
         }
 
-        public ICommand CleanCommand { get; }
-
-        public void Refresh()
+        protected override void Clean()
         {
-            CleanNeeded = BrowserCleaning.ToCleanNeeded(CleaningManager.CheckCleaningOption(GoogleType, Action));
+            CleanNeeded = ToCleanNeeded(CleaningManager.CleanOption(GoogleType, Action, true));
         }
     }
 }
