@@ -136,18 +136,24 @@ namespace AntiBrowserSpyLibrary.Tests
         }
 
         [Fact]
-        public void The_google_earth_cache_is_found_and_cleaned()
+        public void The_google_earth_cache_and_search_history_are_found_and_cleaned_and_my_places_kept()
         {
-            var cache = Path.Combine(EnvironmentHelper.CurrentLocalLowAppDataPath, @"Google\GoogleEarth");
-            Directory.CreateDirectory(cache);
-            File.WriteAllText(Path.Combine(cache, "dbCache.dat"), "x");
-            File.WriteAllText(Path.Combine(cache, "myplaces.kml"), "x");
+            var earth = Path.Combine(EnvironmentHelper.CurrentLocalLowAppDataPath, @"Google\GoogleEarth");
+            Directory.CreateDirectory(earth);
+            foreach (var file in new[] { "dbCache.dat", "searchhistory.kml", "myplaces.kml" })
+            {
+                File.WriteAllText(Path.Combine(earth, file), "x");
+            }
 
-            Assert.Equal(CleaningResult.NeedsTobeCleaned, CleaningManager.CheckCleaningOption(GoogleType.GoogleEarth, Actions.ClearCacheFolder));
-            Assert.Equal(CleaningResult.Cleaned, CleaningManager.CleanOption(GoogleType.GoogleEarth, Actions.ClearCacheFolder, true));
+            foreach (var cleaning in EntityManager.Instance.GetGoogleProductByType(GoogleType.GoogleEarth).Cleanings)
+            {
+                cleaning.Refresh();
+                Assert.Equal(CleaningResult.Warning, cleaning.CleanNeeded);
+                cleaning.CleanCommand.Execute(null);
+                Assert.Equal(CleaningResult.Cleaned, cleaning.CleanNeeded);
+            }
 
-            Assert.False(File.Exists(Path.Combine(cache, "dbCache.dat")));
-            Assert.True(File.Exists(Path.Combine(cache, "myplaces.kml")));
+            Assert.Equal(new[] { "myplaces.kml" }, Directory.GetFiles(earth).Select(Path.GetFileName));
         }
     }
 }

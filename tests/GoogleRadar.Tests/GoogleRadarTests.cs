@@ -6,6 +6,7 @@ using GoogleRadar.Helper;
 using System;
 using System.Data.SQLite;
 using System.IO;
+using System.Linq;
 using TorroVia.Core.Endpoint;
 using TorroVia.Core.Models.Storage;
 using TorroVia.Core.Service;
@@ -17,13 +18,22 @@ namespace GoogleRadar.Tests
 {
     public class GoogleRadarTests
     {
-        private readonly string _root = Directory.CreateTempSubdirectory("gradar").FullName;
+        private static readonly string _root = Directory.CreateTempSubdirectory("gradar").FullName;
 
+        /// <summary>
+        /// One folder for every test, as the engine keeps its browsers once built: Chrome's user
+        /// data and Internet Explorer's cookie folder are stored as their paths.
+        /// </summary>
         public GoogleRadarTests()
         {
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(_root, "config"));
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(_root, "local"));
             Directory.CreateDirectory(Path.Combine(_root, "local"));
+            Directory.CreateDirectory(Path.Combine(_root, "Cookies"));
+            var browsers = new BrowserStorageService(new StorageEndpoint<BrowserStorage>(Path.Combine(_root, "config", "Obrotia", "AntiBrowserSpyLibrary", "Browsers.json")));
+            browsers.SaveBrowserPathData(new BrowserPathData { BrowserType = TorroVia.Core.Enums.BrowserType.GoogleChrome, ProfilePath = Path.Combine(_root, "User Data") });
+            browsers.SaveBrowserPathData(new BrowserPathData { BrowserType = TorroVia.Core.Enums.BrowserType.InternetExplorer, ProfilePath = Path.Combine(_root, "Cookies") });
+            GoogleRadarSettings.Sk = new SettingsKeeper(ManagerType.XML, "GRadar.settings", "GoogleRadarTests", true);
         }
 
         [Fact]
@@ -60,9 +70,6 @@ namespace GoogleRadar.Tests
                 command.ExecuteNonQuery();
             }
 
-            new BrowserStorageService(new StorageEndpoint<BrowserStorage>(Path.Combine(_root, "config", "Obrotia", "AntiBrowserSpyLibrary", "Browsers.json")))
-                .SaveBrowserPathData(new BrowserPathData { BrowserType = TorroVia.Core.Enums.BrowserType.GoogleChrome, ProfilePath = userData });
-            GoogleRadarSettings.Sk = new SettingsKeeper(ManagerType.XML, "GRadar.settings", "GoogleRadarTests", true);
             var tracesManager = new GoogleTracesManager();
             bool? tracesFound = null;
             var cleanFinished = false;
@@ -81,6 +88,26 @@ namespace GoogleRadar.Tests
                 using var command = new SQLiteCommand("SELECT COUNT(*) FROM cookies", connection);
                 Assert.Equal(0L, command.ExecuteScalar());
             }
+        }
+
+        [Fact]
+        public void The_traces_check_finds_google_and_youtube_cookies_of_internet_explorer_and_the_cleaning_removes_only_them()
+        {
+            var cookies = Path.Combine(_root, "Cookies");
+            foreach (var host in new[] { "google.com", "www.youtube.com", "example.com" })
+            {
+                File.WriteAllLines(Path.Combine(cookies, host + ".txt"), new[] { "ID", "1", host + "/", "1024", "0", "0", "0", "0", "*" });
+            }
+
+            var tracesManager = new GoogleTracesManager();
+            bool? tracesFound = null;
+            tracesManager.CheckFinishedEvent += found => tracesFound = found;
+
+            tracesManager.CheckGoogleTracesExist();
+            Assert.True(tracesFound);
+
+            tracesManager.CleanData();
+            Assert.Equal(new[] { "example.com.txt" }, Directory.GetFiles(cookies).Select(Path.GetFileName));
         }
     }
 }

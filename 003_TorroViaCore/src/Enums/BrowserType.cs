@@ -11,6 +11,7 @@ namespace TorroVia.Core.Enums
         Opera,
         TOnline,
         Brave,
-        Vivaldi
+        Vivaldi,
+        InternetExplorer
     }
 }

@@ -69,6 +69,8 @@ namespace GoogleRadar
         private void Application_Startup(object sender, StartupEventArgs e)
         {
             Instance = this;
+            SetNotificationTexts();
+            G.CurrentLanguageChanged += (d, ev) => SetNotificationTexts();
             
             AppDomain.CurrentDomain.UnhandledException += CurrentDomain_UnhandledException;
             Dispatcher.UnhandledException += Dispatcher_UnhandledException;
@@ -114,6 +116,8 @@ namespace GoogleRadar
                         // CONFIG opens only the config window and returns before the
                         // single-instance step and the main window.
                         ConfigWindow configWindow = new ConfigWindow();
+                        // Its close button only hides it; with no tray program that ends GRadar.
+                        configWindow.IsVisibleChanged += (d, ev) => { if (!configWindow.IsVisible) Shutdown(); };
                         configWindow.Show();
                         return;
                     }
@@ -157,8 +161,8 @@ namespace GoogleRadar
         }
         private void Application_Exit(object sender, ExitEventArgs e)
         {
-            // Resets the IE user-agent setting first on exit, so a changed browser identity does
-            // not outlast the program.
+            // Resets the user agent of the browsers the mask disguises first on exit, so a changed
+            // browser identity does not outlast the program.
             DisableUserAgentChanges();
             if (C.N != null) { C.N.Dispose(); }
             // ForceQuitNow ends the process shortly after, so nothing placed after this call is
@@ -172,12 +176,22 @@ namespace GoogleRadar
             Current.Shutdown();
         }
 
+        /// <summary>
+        /// The title and message of the "settings changed" notice, as resources in the user's
+        /// language.
+        /// </summary>
+        private void SetNotificationTexts()
+        {
+            Resources["Agent.Notificaton.Title.UpdatesAvailable"] = C.L.BrowserCheckChangeSettingWindowTitle;
+            Resources["Agent.Notificaton.Desc.UpdatesAvailable"] = C.L.BrowserCheckChangeSettingWindowDesc;
+        }
+
         public static void DisableUserAgentChanges()
         {    // Make sure user-agent is set to default in the registry
             // Errors are logged and swallowed so that exit can carry on.
             try
             {
-                SettingManager.SetUserAgentSetting(AntiBrowserSpyLibrary.Utils.BrowserType.IE, false);
+                ViewModel.TtorroViaMaskViewModel.InstalledBrowser.ForEach(b => SettingManager.SetUserAgentSetting(b, false));
             }
             catch (Exception ex) { G.log(ex); }
         }

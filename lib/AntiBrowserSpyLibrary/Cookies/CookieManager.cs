@@ -1,3 +1,4 @@
+using AntiBrowserSpyLibrary.Browser;
 using AntiBrowserSpyLibrary.Entities;
 using AntiBrowserSpyLibrary.Manager;
 using AntiBrowserSpyLibrary.Utils;
@@ -64,7 +65,8 @@ namespace AntiBrowserSpyLibrary.Cookies
         internal static int CountCookies(IEnumerable<IProfile> profiles, BrowserType browserType, Func<string, bool> hostFilter)
         {
             var protectedHosts = LibraryStorage.GetProtectedHosts(browserType);
-            return profiles.Sum(p => ChromeCookieStore.CountCookies(p, h => hostFilter(h) && !IsProtected(h, protectedHosts)));
+            Func<string, bool> filter = h => hostFilter(h) && !IsProtected(h, protectedHosts);
+            return profiles.Sum(p => p is InternetExplorerProfile ? InternetExplorerCookieStore.CountCookies(p, filter) : ChromeCookieStore.CountCookies(p, filter));
         }
 
         internal static void DeleteCookies(IEnumerable<IProfile> profiles, BrowserType browserType, Func<string, bool> hostFilter)
@@ -73,7 +75,14 @@ namespace AntiBrowserSpyLibrary.Cookies
             foreach (var profile in profiles)
             {
                 var hosts = profile.CookieProvider.GetDistinctHosts().Where(h => hostFilter(h) && !IsProtected(h, protectedHosts)).ToList();
-                ChromeCookieStore.DeleteCookies(profile, hosts);
+                if (profile is InternetExplorerProfile)
+                {
+                    InternetExplorerCookieStore.DeleteCookies(profile, hosts);
+                }
+                else
+                {
+                    ChromeCookieStore.DeleteCookies(profile, hosts);
+                }
             }
         }
 

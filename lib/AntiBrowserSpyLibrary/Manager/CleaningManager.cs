@@ -15,7 +15,8 @@ namespace AntiBrowserSpyLibrary.Manager
     /// <summary>
     /// Checks and performs one cleaning of a browser or a Google program. Browser data goes
     /// through the cleaning strategies of TorroVia; Google and YouTube cookies are the cookies
-    /// whose host names them, protected ones spared. A check gives NeedsTobeCleaned when traces are
+    /// whose host names them, protected ones spared; Internet Explorer's browser cookies are its
+    /// Google cookies. A check gives NeedsTobeCleaned when traces are
     /// found, Cleaned when none are, NotInstalled when there is nothing to look in, and Undefined
     /// for a cleaning the engine does not offer; a cleaning gives Cleaned, or NeedsTobeCleaned
     /// when traces remain (for example while the browser runs). The overloads on a profile or a
@@ -191,11 +192,20 @@ namespace AntiBrowserSpyLibrary.Manager
         }
 
         /// <summary>
+        /// Internet Explorer's browser cookies are its Google cookies, which the legacy traces
+        /// check asks for through them.
+        /// </summary>
+        private static Func<string, bool> GetCookieFilter(BrowserType browserType, BrowserCleaningType cleaningType)
+        {
+            return GetCookieFilter(browserType == BrowserType.IE && cleaningType == BrowserCleaningType.BrowserCookies ? BrowserCleaningType.GoogleCookies : cleaningType);
+        }
+
+        /// <summary>
         /// Checks the cleaning in every profile of the browser; found gives the result for traces.
         /// </summary>
         private static CleaningResult Check(IBrowser browser, BrowserType browserType, BrowserCleaningType cleaningType, CleaningResult found)
         {
-            var cookieFilter = GetCookieFilter(cleaningType);
+            var cookieFilter = GetCookieFilter(browserType, cleaningType);
             if (cookieFilter != null)
             {
                 return CookieManager.CountCookies(browser.GetProfiles(), browserType, cookieFilter) > 0 ? found : CleaningResult.Cleaned;
@@ -215,7 +225,7 @@ namespace AntiBrowserSpyLibrary.Manager
         {
             try
             {
-                var cookieFilter = GetCookieFilter(cleaningType);
+                var cookieFilter = GetCookieFilter(browserType, cleaningType);
                 if (cookieFilter != null)
                 {
                     CookieManager.DeleteCookies(browser.GetProfiles(), browserType, cookieFilter);

@@ -27,7 +27,8 @@ namespace AntiBrowserSpyLibrary.Manager
             {
                 Traces =
                 {
-                    [Actions.ClearCacheFolder] = (() => Path.Combine(EnvironmentHelper.CurrentLocalLowAppDataPath, @"Google\GoogleEarth"), new[] { "dbCache.dat", "dbCache.dat.index" })
+                    [Actions.ClearCacheFolder] = (() => Path.Combine(EnvironmentHelper.CurrentLocalLowAppDataPath, @"Google\GoogleEarth"), new[] { "dbCache.dat", "dbCache.dat.index" }),
+                    [Actions.ClearHistory] = (() => Path.Combine(EnvironmentHelper.CurrentLocalLowAppDataPath, @"Google\GoogleEarth"), new[] { "*history*" })
                 },
                 Settings =
                 {

@@ -19,7 +19,8 @@ namespace AntiBrowserSpyLibrary.Manager
     /// What the engine keeps for the current user under %APPDATA%\Obrotia\AntiBrowserSpyLibrary:
     /// its log, the user's preferences and protected cookies, the browser path overrides and the
     /// recommendations. It also builds the TorroVia browser behind each browser type: Google
-    /// Chrome is served; the other browsers have no model and count as not installed.
+    /// Chrome is served, and Internet Explorer's cookies; the other browsers have no model and
+    /// count as not installed.
     /// </summary>
     internal static class LibraryStorage
     {
@@ -67,12 +68,17 @@ namespace AntiBrowserSpyLibrary.Manager
         /// </summary>
         public static IBrowser CreateBrowser(BrowserType browserType, string profilePath = null)
         {
-            if (browserType != BrowserType.Chrome && browserType != BrowserType.GoogleChrome)
+            if (browserType != BrowserType.Chrome && browserType != BrowserType.GoogleChrome && browserType != BrowserType.IE)
             {
                 return null;
             }
 
             var storageService = new BrowserStorageService(new StorageEndpoint<BrowserStorage>(Path.Combine(DataFolder, "Browsers.json"), Log));
+            if (browserType == BrowserType.IE)
+            {
+                return new InternetExplorerBrowser(Log, storageService, Recommendations);
+            }
+
             return profilePath == null
                 ? new ChromeBrowser(Log, storageService, Recommendations, new ProtectedCookieSettings(browserType))
                 : new ProfileChromeBrowser(Log, storageService, Recommendations, new ProtectedCookieSettings(browserType), profilePath);

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Input;
+using AntiBrowserSpyLibrary.Browser;
 using AntiBrowserSpyLibrary.Entities;
 using AntiBrowserSpyLibrary.Setting;
 using AntiBrowserSpyLibrary.Utils;
@@ -49,7 +50,7 @@ namespace GoogleRadar.ViewModel
         #region constructor
 
         /// <summary>
-        /// Single-browser form. Unlike the list form, it leaves Title and Message unset.
+        /// Single-browser form, with the title and message of the list form.
         /// </summary>
         public SettingsChangedNotificationViewModel(BrowserEntity browser, int duration = 5)
             : base(duration)
@@ -81,6 +82,8 @@ namespace GoogleRadar.ViewModel
             }
 
             Duration = duration;
+            Title = (string)Application.Current.TryFindResource("Agent.Notificaton.Title.UpdatesAvailable");
+            Message = (string)Application.Current.TryFindResource("Agent.Notificaton.Desc.UpdatesAvailable");
 
             InitCommands();
         }
@@ -109,8 +112,9 @@ namespace GoogleRadar.ViewModel
             }
 
             Duration = duration;
-            Title = C.L.BrowserCheckChangeSettingWindowTitle;
-            Message = C.L.BrowserCheckChangeSettingWindowDesc;
+            // TryFindResource returns null for a missing key, which leaves Title or Message null.
+            Title = (string)Application.Current.TryFindResource("Agent.Notificaton.Title.UpdatesAvailable");
+            Message = (string)Application.Current.TryFindResource("Agent.Notificaton.Desc.UpdatesAvailable");
             InitCommands();
         }
         #endregion

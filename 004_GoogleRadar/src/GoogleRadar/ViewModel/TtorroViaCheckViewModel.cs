@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
+using AntiBrowserSpyLibrary.Browser;
 using AntiBrowserSpyLibrary.BrowserCheck;
 using AntiBrowserSpyLibrary.Entities;
 using AntiBrowserSpyLibrary.Setting;

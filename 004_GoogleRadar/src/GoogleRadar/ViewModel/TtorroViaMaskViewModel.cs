@@ -200,7 +200,7 @@ namespace GoogleRadar.ViewModel
                                           // Event history is discarded on disable. _initializing
                                           // is still set here, so events arriving during the stop
                                           // are dropped as well.
-                                          Items.Clear();
+                                          Application.Current.Dispatcher.Invoke(Items.Clear);
                                           App.DisableUserAgentChanges();
                                       }).ContinueWith(d =>
                                       {
