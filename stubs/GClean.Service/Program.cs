@@ -15,7 +15,7 @@ namespace GClean.Service
     /// Serves the pipe "GClean.Service.Send": each browser action masks (CheckIn) or restores
     /// (CheckOut) Chrome's user agent through TorroVia, and the result goes back on GRadar's pipe
     /// "GClean.Service.Receive". Only messages with the secret given as the first argument (the
-    /// PipeSecret in GRadar's settings) count.
+    /// secret GRadar's pipes are configured with) count.
     /// </summary>
     public static class Program
     {

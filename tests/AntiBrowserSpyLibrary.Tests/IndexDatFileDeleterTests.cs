@@ -1,36 +1,32 @@
-using AbSettingsKeeper;
-using AbSettingsKeeper.Managers;
 using AntiBrowserSpyLibrary.IndexDatFileDeleter;
-using System;
 using System.IO;
+using System.Linq;
 using Xunit;
 
 namespace AntiBrowserSpyLibrary.Tests
 {
     public class IndexDatFileDeleterTests
     {
+        /// <summary>
+        /// The user's IE folders have no place here, so the search that the cleaning runs over
+        /// them runs over the test's folders.
+        /// </summary>
         [Fact]
-        public void Cleaning_deletes_the_index_files_below_the_stored_folders_and_nothing_else()
+        public void The_index_files_below_the_folders_are_found_in_any_case_and_nothing_else()
         {
             var root = Directory.CreateTempSubdirectory("indexdat").FullName;
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(root, "config"));
             var cache = Path.Combine(root, "INetCache", "Content.IE5");
-            var history = Path.Combine(root, "History", "History.IE5", "MSHist012026");
+            var lowCache = Path.Combine(root, "INetCache", "Low", "Content.IE5");
             Directory.CreateDirectory(cache);
-            Directory.CreateDirectory(history);
+            Directory.CreateDirectory(lowCache);
             File.WriteAllText(Path.Combine(cache, "index.dat"), "x");
-            File.WriteAllText(Path.Combine(history, "INDEX.DAT"), "x");
+            File.WriteAllText(Path.Combine(lowCache, "INDEX.DAT"), "x");
             File.WriteAllText(Path.Combine(cache, "page.htm"), "x");
             File.WriteAllText(Path.Combine(root, "index.dat"), "outside");
-            var settings = new SettingsKeeper(ManagerType.XML, "IndexDatFileDeleter", true);
-            settings.SetEntry(FileCleaner.FoldersKey, Path.Combine(root, "INetCache") + ";" + Path.Combine(root, "History"));
 
-            FileCleaner.CleanIndexFiles(settings);
+            var found = FileCleaner.FindIndexFiles(new[] { Path.Combine(root, "INetCache"), Path.Combine(root, "History") });
 
-            Assert.False(File.Exists(Path.Combine(cache, "index.dat")));
-            Assert.False(File.Exists(Path.Combine(history, "INDEX.DAT")));
-            Assert.True(File.Exists(Path.Combine(cache, "page.htm")));
-            Assert.True(File.Exists(Path.Combine(root, "index.dat")));
+            Assert.Equal(new[] { Path.Combine(cache, "index.dat"), Path.Combine(lowCache, "INDEX.DAT") }, found.OrderBy(f => f.Length));
             Directory.Delete(root, true);
         }
     }

@@ -118,7 +118,7 @@ public abstract class FileBackupStrategyBase : IBackupStrategy
             }
             catch (Exception ex)
             {
-                _log?.Error($"Can't backup {_backupDataType} for profile {profile.Name}: {fileName} " + ex);
+                _log?.Error($"Can't backup Google Chrome {_backupDataType} for profile {profile.Name}: {fileName} " + ex);
             }
         }
 

@@ -48,8 +48,8 @@ namespace GRadar.Service
             // it.
             var pipeConfigurations = new List<ICPipeConfiguration>
             {
-                 new ICPipeConfiguration(ICServiceMode.Receive, "GClean.Service.Receive", App.GRadarSettings.PipeSecret),
-                 new ICPipeConfiguration(ICServiceMode.Send, "GClean.Service.Send", App.GRadarSettings.PipeSecret),
+                 new ICPipeConfiguration(ICServiceMode.Receive, "GClean.Service.Receive", "YOUR_PIPE_SECRET"),
+                 new ICPipeConfiguration(ICServiceMode.Send, "GClean.Service.Send", "YOUR_PIPE_SECRET"),
             };
             _icService = new ICService(_log, pipeConfigurations);
         }

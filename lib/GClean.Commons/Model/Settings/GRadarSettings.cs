@@ -146,24 +146,5 @@ namespace GClean.Commons.Model.Settings
             get => GetValue(true);
             set => SetValue(value);
         }
-
-        /// <summary>
-        /// The secret of GRadar's messages to the GClean service, which must be given the same;
-        /// made up and stored at the first read.
-        /// </summary>
-        public string PipeSecret
-        {
-            get
-            {
-                var secret = GetValue(string.Empty);
-                if (secret.Length == 0)
-                {
-                    secret = Guid.NewGuid().ToString("N");
-                    SetValue(secret);
-                }
-
-                return secret;
-            }
-        }
     }
 }
