@@ -6,6 +6,7 @@ using System.Threading;
 using System.Windows;
 using System.Windows.Input;
 using AbSettings;
+using AntiBrowserSpyLibrary.Browser;
 using AntiBrowserSpyLibrary.Cleaning;
 using AntiBrowserSpyLibrary.Entities;
 using AntiBrowserSpyLibrary.Manager;
