@@ -8,6 +8,7 @@ using System.Collections.ObjectModel;
 using System.Data.SQLite;
 using System.IO;
 using System.Linq;
+using System.Text.Json;
 using TorroVia.Core.Endpoint;
 using TorroVia.Core.Helpers;
 using TorroVia.Core.Models.Storage;
@@ -19,8 +20,8 @@ using Xunit;
 namespace AntiBrowserSpyLibrary.Tests
 {
     /// <summary>
-    /// A Chrome profile "Default" in a temp folder, which the engine's stored path override points
-    /// at; the engine keeps its data in the temp folder too.
+    /// Chrome profiles "Default" and "Profile 1" in a temp folder, which the engine's stored path
+    /// override points at; the engine keeps its data in the temp folder too.
     /// </summary>
     public sealed class ChromeProfileFixture
     {
@@ -30,7 +31,8 @@ namespace AntiBrowserSpyLibrary.Tests
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Root, "local"));
             Directory.CreateDirectory(Path.Combine(Root, "local"));
             Directory.CreateDirectory(Profile);
-            File.WriteAllText(Path.Combine(UserData, "Local State"), @"{""profile"":{""last_used"":""Default"",""info_cache"":{""Default"":{}}}}");
+            Directory.CreateDirectory(SecondProfile);
+            File.WriteAllText(Path.Combine(UserData, "Local State"), @"{""profile"":{""last_used"":""Default"",""info_cache"":{""Default"":{},""Profile 1"":{}}}}");
             WritePreferences();
             WriteCookies();
 
@@ -44,13 +46,17 @@ namespace AntiBrowserSpyLibrary.Tests
 
         public string Profile => Path.Combine(UserData, "Default");
 
+        public string SecondProfile => Path.Combine(UserData, "Profile 1");
+
         /// <summary>
-        /// The profile's Preferences, and below its cookies, as the tests expect them; a test that
-        /// changes them writes them again when done.
+        /// The profiles' Preferences ("Profile 1" saves no passwords), and below the cookies of
+        /// "Default", as the tests expect them; a test that changes them writes them again when
+        /// done.
         /// </summary>
         public void WritePreferences()
         {
             File.WriteAllText(Path.Combine(Profile, "Preferences"), @"{""credentials_enable_service"":true,""account_info"":[{""email"":""a@example.com""}]}");
+            File.WriteAllText(Path.Combine(SecondProfile, "Preferences"), @"{""credentials_enable_service"":false}");
         }
 
         public void WriteCookies()
@@ -106,7 +112,7 @@ namespace AntiBrowserSpyLibrary.Tests
         public void A_chrome_setting_is_checked_and_set_to_its_preferred_value()
         {
             var chrome = EntityManager.Instance.GetBrowserByType(BrowserType.GoogleChrome);
-            var profile = Assert.Single(chrome.Profiles);
+            var profile = chrome.Profiles.First();
             Assert.True(SettingManager.CheckBrowserSetting(profile, SettingType.ChromeSignin, true));
             Assert.True(SettingManager.CheckBrowserSetting(profile, SettingType.SavePasswords, true));
             chrome.RefreshWrongSettingsCount();
@@ -116,6 +122,29 @@ namespace AntiBrowserSpyLibrary.Tests
 
             Assert.True(SettingManager.CheckBrowserSetting(profile, SettingType.SavePasswords, false));
             Assert.Equal(0, chrome.WrongSettingsCount);
+        }
+
+        [Fact]
+        public void One_toggle_sets_a_chrome_setting_alike_in_every_profile()
+        {
+            var chrome = EntityManager.Instance.GetBrowserByType(BrowserType.GoogleChrome);
+            bool SavesPasswords(string profile) => JsonDocument.Parse(File.ReadAllText(Path.Combine(profile, "Preferences"))).RootElement.GetProperty("credentials_enable_service").GetBoolean();
+            try
+            {
+                _chrome.WritePreferences();
+                chrome.RefreshSettingsAndCount();
+                var savePasswords = chrome.Profiles.Last().Settings.Single(s => s.SettingType == SettingType.SavePasswords);
+
+                savePasswords.ToggleCurrentValueCommand.Execute(null);
+                Assert.True(SavesPasswords(_chrome.Profile) && SavesPasswords(_chrome.SecondProfile));
+
+                savePasswords.ToggleCurrentValueCommand.Execute(null);
+                Assert.False(SavesPasswords(_chrome.Profile) || SavesPasswords(_chrome.SecondProfile));
+            }
+            finally
+            {
+                _chrome.WritePreferences();
+            }
         }
 
         [Fact]

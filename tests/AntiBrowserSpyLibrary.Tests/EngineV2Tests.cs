@@ -79,7 +79,7 @@ namespace AntiBrowserSpyLibrary.Tests
         [Fact]
         public void Google_and_youtube_cookies_are_cleaned_and_protected_ones_kept()
         {
-            var profile = Assert.Single(LibraryManager.Instance.EntityManager.GetBrowserByType(BrowserType.GoogleChrome).Profiles);
+            var profile = LibraryManager.Instance.EntityManager.GetBrowserByType(BrowserType.GoogleChrome).Profiles.First();
             var protectedCookie = new List<CookieListItem> { new CookieListItem("accounts.google.com") };
             try
             {

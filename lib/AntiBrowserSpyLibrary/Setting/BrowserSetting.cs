@@ -1,6 +1,8 @@
+using AntiBrowserSpyLibrary.Entities;
 using AntiBrowserSpyLibrary.Manager;
 using AntiBrowserSpyLibrary.Utils;
 using System.IO;
+using System.Linq;
 using TorroVia.Chromium.Models.Settings;
 using TorroVia.Core.Interfaces;
 using TorroVia.Core.Models;
@@ -47,6 +49,19 @@ namespace AntiBrowserSpyLibrary.Setting
             var written = new ChromiumSettingFile(_preferencesPath, LibraryStorage.Log).WriteBoolSetting(_definition.Name, value);
             Refresh();
             return written;
+        }
+
+        /// <summary>
+        /// Sets the opposite of this profile's value in every profile of the browser, since the
+        /// legacy programs show and switch one setting over all profiles.
+        /// </summary>
+        protected override void Toggle()
+        {
+            var value = !Value;
+            foreach (var setting in EntityRegistry.Instance.GetBrowserByType(BrowserType).Profiles.SelectMany(p => p.Settings).Where(s => s.SettingType == SettingType))
+            {
+                setting.SetValue(value);
+            }
         }
 
         /// <summary>

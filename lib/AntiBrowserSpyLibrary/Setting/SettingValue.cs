@@ -16,7 +16,7 @@ namespace AntiBrowserSpyLibrary.Setting
         protected SettingValue(SettingType settingType)
         {
             SettingType = settingType;
-            ToggleCurrentValueCommand = new LibraryCommand(() => SetValue(!Value));
+            ToggleCurrentValueCommand = new LibraryCommand(Toggle);
         }
 
         public event PropertyChangedEventHandler PropertyChanged;
@@ -48,6 +48,14 @@ namespace AntiBrowserSpyLibrary.Setting
         public ICommand ToggleCurrentValueCommand { get; }
 
         public abstract void Refresh();
+
+        /// <summary>
+        /// What ToggleCurrentValueCommand does: sets the opposite of the current value.
+        /// </summary>
+        protected virtual void Toggle()
+        {
+            SetValue(!Value);
+        }
 
         /// <summary>
         /// False when the value could not be written.

@@ -35,10 +35,11 @@ namespace GoogleClean.ViewModel
         public bool IsSetToPreferredValue => _browserSettings.All(s => s.IsSetToPreferredValue);
 
         /// <summary>
-        /// The setting of the first profile, which the toggle button hands to the browser's
-        /// toggle command.
+        /// The setting the toggle button hands to the browser's toggle command, which sets the
+        /// opposite of its value in every profile: the first that shows Value, so one toggle
+        /// switches the row.
         /// </summary>
-        public BrowserSetting BrowserSetting => _browserSettings.FirstOrDefault();
+        public BrowserSetting BrowserSetting => _browserSettings.FirstOrDefault(s => s.Value == Value);
 
         public void AddBrowserSetting(BrowserSetting browserSetting)
         {
@@ -47,6 +48,7 @@ namespace GoogleClean.ViewModel
             {
                 OnPropertyChanged(nameof(Value));
                 OnPropertyChanged(nameof(IsSetToPreferredValue));
+                OnPropertyChanged(nameof(BrowserSetting));
             };
         }
     }
