@@ -138,6 +138,7 @@ namespace GoogleClean
         public Language()
         {
            LanguageFactory.FillInstance(typeof(Language),this);// fill the properties from the current language
+           fillLanguageEntries();
            // At construction nothing has subscribed yet, so these notifications reach no handler.
            // Bindings read the filled values when they first attach.
            allPropertyChanged();
@@ -151,6 +152,7 @@ namespace GoogleClean
            AbSettings.G.CurrentLanguageChanged += delegate(object d, EventArgs e)
                {
                    LanguageFactory.FillInstance(typeof(Language), this);// fill the properties from the current language
+                   fillLanguageEntries();
                    // Notify after the refill, so bindings re-read the new texts rather than the
                    // old ones.
                    allPropertyChanged();
@@ -178,6 +180,25 @@ namespace GoogleClean
             foreach (var item in m_properties)
             {
                 NotifyPropertyChanged(item);
+            }
+        }
+
+        /// <summary>
+        /// Hands the texts just filled to the current language under their property names, the
+        /// properties WriteLanguageFiles collects, so that G.Language.GetEntry answers them in the
+        /// chosen language although the program ships no language files. Nothing while no
+        /// language is set.
+        /// </summary>
+        private void fillLanguageEntries()
+        {
+            if (AbSettings.G.Language == null)
+                return;
+            foreach (var item in m_properties)
+            {
+                if (typeof(Language).GetProperty(item).PropertyType == typeof(string) && typeof(Language).GetProperty(item).CanWrite)
+                {
+                    AbSettings.G.Language.Entries[item] = (string)typeof(Language).GetProperty(item).GetValue(this, null);
+                }
             }
         }
 
