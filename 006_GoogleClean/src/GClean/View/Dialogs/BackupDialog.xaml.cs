@@ -16,6 +16,23 @@ namespace GClean.View.Dialogs
             // Turned off again in OnClosed; keep the two paired.
             App.GCleanBaseViewModel.MainWindowViewModel.ShowBlurEffect = true;
         }
+
+        /// <summary>
+        /// Shown before GClean changes Chrome's settings or data, while the user wants to be
+        /// reminded of a backup; true when the user went to make one, so the change is not made.
+        /// </summary>
+        public static bool RemindOfBackup()
+        {
+            if (!App.Settings.ShowBackupDialogWarning)
+            {
+                return false;
+            }
+
+            var backupDialog = new BackupDialog { Owner = Application.Current.MainWindow };
+            backupDialog.ShowDialog();
+            return backupDialog.Result == true;
+        }
+
         private void ShowBackupSectionClicked(object sender, RoutedEventArgs e)
         {
             App.GCleanBaseViewModel.BackupViewModel.CreateCommand.Execute(null);

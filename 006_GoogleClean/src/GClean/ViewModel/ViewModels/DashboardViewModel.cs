@@ -113,6 +113,11 @@ namespace GClean.ViewModel.ViewModels
         {
             AbstractApplication.Log?.Info("[CMD] Start clean all");
 
+            if (BackupDialog.RemindOfBackup())
+            {
+                return;
+            }
+
             _gCleanBaseViewModel.MainWindowViewModel.ShowProgressOverlay = true;
 
             // Works only on browsers and entities that are not active. Running ones are skipped,
@@ -186,6 +191,11 @@ namespace GClean.ViewModel.ViewModels
         {
             AbstractApplication.Log?.Info("[CMD] Start optimize all");
            
+            if (BackupDialog.RemindOfBackup())
+            {
+                return;
+            }
+
             var googleChromeBrowserViewModel = _gCleanBaseViewModel.BrowserEntityViewModels.FirstOrDefault(x => x.BrowserType == BrowserType.GoogleChrome);
 
             // The name says "installed", but only inactivity is checked here.

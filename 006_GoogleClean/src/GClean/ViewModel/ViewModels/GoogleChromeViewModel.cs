@@ -151,6 +151,11 @@ namespace GClean.ViewModel.ViewModels
 
         private void OptimizeBrowserSettings(object obj)
         {
+            if (BackupDialog.RemindOfBackup())
+            {
+                return;
+            }
+
             var googleChromeBrowserViewModel =
                 _gCleanBaseViewModel.BrowserEntityViewModels.FirstOrDefault(x =>
                     x.BrowserType == BrowserType.GOOGLE_CHROME);
@@ -231,6 +236,11 @@ namespace GClean.ViewModel.ViewModels
 
         private void PerformCleaning(object obj)
         {
+            if (BackupDialog.RemindOfBackup())
+            {
+                return;
+            }
+
             _gCleanBaseViewModel.MainWindowViewModel.ShowProgressOverlay = true;
 
             // Exceptions are logged before the overlay continuation runs, so a failed cleaning
