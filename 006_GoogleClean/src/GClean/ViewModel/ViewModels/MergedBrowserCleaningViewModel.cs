@@ -25,18 +25,6 @@ namespace GClean.ViewModel.ViewModels
         private const string _languagePrefix = "GClean.Cleaning.";
         private bool _showWarning;
 
-        /// <summary>
-        /// True when the model's default is to clean but the user has chosen a different preferred
-        /// value; such items get no recommendation tag.
-        /// </summary>
-        private bool _isNotRecommended
-        {
-            get
-            {
-                return !IsUserPreferredValue && _mergedBrowserCleaning.DefaultValue == CleaningResult.Clean;
-            }
-        }
-
         #endregion Private fields
 
         #region Public properties
@@ -72,23 +60,22 @@ namespace GClean.ViewModel.ViewModels
         public string RecommendationTag => GetRecommendationTag();
 
         /// <summary>
-        /// Only offered while the current value still calls for cleaning and the item is not
-        /// already at its preferred value.
+        /// Offered while traces are found; where the preferred value is not Clean, the warning asks
+        /// first.
         /// </summary>
-        public bool CanBeCleaned => Value == CleaningResult.Clean && !IsSetToPreferredValue;
+        public bool CanBeCleaned => Value == CleaningResult.Clean;
 
         private string GetRecommendationTag()
         {
-            // No tag for items the user steered away from a default clean, nor for items whose
-            // preferred value is Clean.
-            if (_isNotRecommended || PreferredValue == CleaningResult.Clean)
+            // Only the items whose preferred value is Clean are tagged.
+            if (PreferredValue != CleaningResult.Clean)
             {
                 return string.Empty;
             }
 
-            // A ForceNotToClean preference set by the user gets its own tag, so the user can tell
-            // their own choice from the built-in one.
-            if (IsUserPreferredValue && PreferredValue == CleaningResult.ForceNotToClean)
+            // A Clean preference set by the user gets its own tag, so the user can tell their own
+            // choice from the built-in one.
+            if (IsUserPreferredValue)
             {
                 return AbstractApplication.Language.GetTranslation("GClean.Cleaning.Tag.RecommendedByUser");
             }
