@@ -2,10 +2,13 @@ using AntiBrowserSpyLibrary.Manager;
 using AntiBrowserSpyLibrary.Manager.Static;
 using AntiBrowserSpyLibrary.Models.Cookies;
 using AntiBrowserSpyLibrary.Utils;
+using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Text.Json;
+using System.Threading;
 using Xunit;
 
 namespace AntiBrowserSpyLibrary.Tests
@@ -69,6 +72,35 @@ namespace AntiBrowserSpyLibrary.Tests
 
                 Assert.Equal(0, chrome.OpenCleaningCount);
                 Assert.False(File.Exists(cacheFile));
+            }
+            finally
+            {
+                _chrome.WriteCookies();
+            }
+        }
+
+        [Fact]
+        public void The_chrome_pages_clean_leaves_google_and_youtube_cookies_alone()
+        {
+            var chrome = LibraryManager.Instance.EntityManager.GetBrowserByType(BrowserType.GoogleChrome);
+            var profile = Assert.Single(chrome.Profiles);
+            var closed = new ManualResetEventSlim();
+            chrome.ActiveStatusChanged += _ => { if (!chrome.IsActive) closed.Set(); };
+            var chromeProcess = Path.Combine(_chrome.Root, "chrome");
+            File.Copy("/bin/sleep", chromeProcess, true);
+            try
+            {
+                _chrome.WriteCookies();
+                // Chrome runs and closes, and the engine reads the profile again.
+                using (Process.Start(chromeProcess, "6"))
+                {
+                    Assert.True(closed.Wait(TimeSpan.FromSeconds(30)));
+                }
+
+                chrome.PerformCleaning();
+
+                Assert.Equal(2, profile.GoogleCookieCount);
+                Assert.Equal(1, profile.YouTubeCookieCount);
             }
             finally
             {

@@ -86,7 +86,8 @@ namespace AntiBrowserSpyLibrary.Models
         }
 
         /// <summary>
-        /// Performs the open cleanings of every profile.
+        /// Performs the open cleanings of the browser's page in every profile (not the Google and
+        /// YouTube cookies, which have their own pages).
         /// </summary>
         public void PerformCleaning()
         {
@@ -103,7 +104,7 @@ namespace AntiBrowserSpyLibrary.Models
 
         internal override int CountOpenCleanings()
         {
-            return Profiles.SelectMany(p => p.Cleanings).Where(c => !c.IsSetToPreferredValue).Select(c => c.BaseCleaning).Distinct().Count();
+            return MergedBrowserCleanings.Count(c => !c.IsSetToPreferredValue);
         }
 
         /// <summary>

@@ -140,11 +140,12 @@ namespace AntiBrowserSpyLibrary.Models
         }
 
         /// <summary>
-        /// Per open cleaning, whether no traces remain.
+        /// Per open cleaning of the browser's page (not the Google and YouTube cookies, which have
+        /// their own pages), whether no traces remain.
         /// </summary>
         public Dictionary<BrowserCleaningType, bool> PerformCleaning()
         {
-            var results = Cleanings.Where(c => !c.IsSetToPreferredValue).ToList()
+            var results = Cleanings.Where(c => !c.IsSetToPreferredValue && CleaningManager.GetCleaningTypesForBrowserType(BrowserType).Contains(c.BaseCleaning.BrowserCleaningType)).ToList()
                 .ToDictionary(c => c.BaseCleaning.BrowserCleaningType, c => c.PerformCleaning());
             RefreshCookies();
             return results;
