@@ -178,7 +178,7 @@ namespace AntiBrowserSpyLibrary.Manager
                 case BrowserCleaningType.Cookies_Google:
                 case BrowserCleaningType.AllGoogleCookies:
                 case BrowserCleaningType.RemoveBrowserCookiesFromGoogleAndAdProviderServers:
-                    return host => host.ToLowerInvariant().Contains("google");
+                    return host => host.ToLowerInvariant().Contains("google") || host.ToLowerInvariant().Contains("doubleclick.net");
                 case BrowserCleaningType.Cookies_Youtube:
                 case BrowserCleaningType.AllYoutubeCookies:
                 case BrowserCleaningType.YouTube:

@@ -54,10 +54,10 @@ namespace GClean.ViewModel.ViewModels
         public List<CookieListItem> ProtectedCookies { get { return _browserProfile.CookieProvider.ProtectedCookies; } }
 
         /// <summary>
-        /// Matches "google" anywhere in the lowercased source, so any host containing that text
-        /// counts. A null Source would throw here.
+        /// Matches "google" or Google's ad server "doubleclick.net" anywhere in the lowercased
+        /// source, as the engine's Google cookies do. A null Source would throw here.
         /// </summary>
-        public List<CookieListItem> ProtectedGoogleCookies { get { return _browserProfile.CookieProvider.ProtectedCookies.Where(x => x.Source.ToLower().Contains("google")).ToList(); } }
+        public List<CookieListItem> ProtectedGoogleCookies { get { return _browserProfile.CookieProvider.ProtectedCookies.Where(x => x.Source.ToLower().Contains("google") || x.Source.ToLower().Contains("doubleclick.net")).ToList(); } }
 
         public List<CookieListItem> ProtectedYouTubeCookies
         {
