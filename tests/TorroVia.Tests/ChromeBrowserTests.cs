@@ -140,15 +140,16 @@ namespace TorroVia.Tests
         [Fact]
         public void Cookie_statistics_count_the_cookies_to_delete_by_domain_and_by_date()
         {
+            ChromeUserData.CreateCookies(Path.Combine(_data.UserData, "Profile 1", @"Network\Cookies"), ".google.com", "mail.google.com");
             var statistics = new CookieStatisticsService(_data.Log, new StorageEndpoint<CookieStatisticsStorage>(Path.Combine(_data.Root, "statistics.json")));
             statistics.AddCookieStatisticsProvider(_data.CreateBrowser());
 
             statistics.PullCookieDataFromDatabase(BrowserType.GoogleChrome);
 
             var byDomain = statistics.GetCookieDeletionCountByDomain(BrowserType.GoogleChrome, skipCache: true);
-            Assert.Equal(new Dictionary<string, int> { ["google.com"] = 3 }, byDomain);
+            Assert.Equal(new Dictionary<string, int> { ["google.com"] = 5 }, byDomain);
             var byDate = statistics.GetCookieDeletionCountByDate(BrowserType.GoogleChrome, skipCache: true);
-            Assert.Equal(3, byDate[CookieStatisticsService.ConvertDateTimeToString(DateTime.Now)]);
+            Assert.Equal(5, byDate[CookieStatisticsService.ConvertDateTimeToString(DateTime.Now)]);
         }
 
         [Fact]

@@ -78,8 +78,8 @@ namespace TorroVia.Core.Models.Cleaning
         }
 
         /// <summary>
-        /// Returns rows only from the first profile and table whose database exists, and skips the
-        /// rest. columnName is inserted into the SQL unescaped.
+        /// Returns the rows of every profile and table whose database exists. columnName is
+        /// inserted into the SQL unescaped.
         /// </summary>
         public override IEnumerable<string> GetToBeDeletedEntries(string columnName)
         {
@@ -97,7 +97,7 @@ namespace TorroVia.Core.Models.Cleaning
                     if (SqlHelper.DatabaseExists(databasePath, _log))
                     {
                         var selectCommand = $"SELECT {columnName} FROM {table.TableName}{GetWhereClause(table)};";
-                        return SqlHelper.EnumerateQueryResults<string>(databasePath, selectCommand, _log);
+                        toReturn.AddRange(SqlHelper.EnumerateQueryResults<string>(databasePath, selectCommand, _log));
                     }
 
                 }
