@@ -15,8 +15,9 @@ namespace AntiBrowserSpyLibrary.Manager
     /// <summary>
     /// Checks and performs one cleaning of a browser or a Google program. Browser data goes
     /// through the cleaning strategies of TorroVia; Google and YouTube cookies are the cookies
-    /// whose host names them, protected ones spared; Internet Explorer's browser cookies are its
-    /// Google cookies. A check gives NeedsTobeCleaned when traces are
+    /// whose host names them (Google's also those of its ad server doubleclick.net), protected
+    /// ones spared; Internet Explorer's browser cookies are its Google cookies. A check gives
+    /// NeedsTobeCleaned when traces are
     /// found, Cleaned when none are, NotInstalled when there is nothing to look in, and Undefined
     /// for a cleaning the engine does not offer; a cleaning gives Cleaned, or NeedsTobeCleaned
     /// when traces remain (for example while the browser runs). The overloads on a profile or a
@@ -179,7 +180,7 @@ namespace AntiBrowserSpyLibrary.Manager
                 case BrowserCleaningType.Cookies_Google:
                 case BrowserCleaningType.AllGoogleCookies:
                 case BrowserCleaningType.RemoveBrowserCookiesFromGoogleAndAdProviderServers:
-                    return host => host.ToLowerInvariant().Contains("google");
+                    return host => host.ToLowerInvariant().Contains("google") || host.ToLowerInvariant().Contains("doubleclick.net");
                 case BrowserCleaningType.Cookies_Youtube:
                 case BrowserCleaningType.AllYoutubeCookies:
                 case BrowserCleaningType.YouTube:
