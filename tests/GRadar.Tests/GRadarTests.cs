@@ -5,9 +5,12 @@ using AntiBrowserSpyLibrary.Manager.Static;
 using AntiBrowserSpyLibrary.Utils;
 using GClean.Commons.Model;
 using GClean.Commons.Model.Pipe;
+using GClean.Commons.Model.Settings;
 using GClean.Commons.Service;
+using GRadar.Model;
 using System;
 using System.Collections.Generic;
+using System.Data.SQLite;
 using System.IO;
 using System.Threading;
 using System.Threading.Tasks;
@@ -33,25 +36,57 @@ namespace GRadar.Tests
         }
 
         /// <summary>
-        /// The engine calls GRadar's GoogleTracesManager makes for Chrome; the manager itself logs
-        /// through AbstractApplication, a WPF type, and cannot run here.
+        /// GRadar's traces manager as GRadarBaseViewModel builds it from the options GClean's GRadar
+        /// page writes, and again once an option has changed.
         /// </summary>
         [Fact]
-        public void The_chrome_cache_GRadar_cleans_is_found_in_the_profile_and_cleaned()
+        public void The_traces_check_follows_the_options_of_the_GRadar_page_in_GClean()
         {
             var userData = Path.Combine(_root, "User Data");
-            Directory.CreateDirectory(Path.Combine(userData, "Default", "Cache"));
+            var cache = Path.Combine(userData, "Default", "Cache", "data_1");
+            Directory.CreateDirectory(Path.GetDirectoryName(cache));
             File.WriteAllText(Path.Combine(userData, "Local State"), @"{""profile"":{""last_used"":""Default"",""info_cache"":{""Default"":{}}}}");
             File.WriteAllText(Path.Combine(userData, "Default", "Preferences"), "{}");
-            File.WriteAllText(Path.Combine(userData, "Default", "Cache", "data_1"), "x");
+            File.WriteAllText(cache, "x");
+            void WriteHistory()
+            {
+                using var connection = new SQLiteConnection("Data Source = " + Path.Combine(userData, "Default", "History"));
+                connection.Open();
+                using var command = new SQLiteCommand("CREATE TABLE IF NOT EXISTS urls (url TEXT); INSERT INTO urls VALUES ('https://www.google.com/');", connection);
+                command.ExecuteNonQuery();
+            }
+            WriteHistory();
             new BrowserStorageService(new StorageEndpoint<BrowserStorage>(Path.Combine(_root, "config", "Obrotia", "AntiBrowserSpyLibrary", "Browsers.json")))
                 .SaveBrowserPathData(new BrowserPathData { BrowserType = TorroVia.Core.Enums.BrowserType.GoogleChrome, ProfilePath = userData });
 
             var profile = Assert.Single(StaticBrowserProperties.GetBrowserProfiles(BrowserType.Chrome, false));
-            Assert.Equal(CleaningResult.Clean, SuggestionManager.GetPreferredCleaningState(BrowserCleaningType.Cache));
+            var settings = new GRadarSettings(_root) { GoogleChromeCache = false, GoogleChromeHistory = true };
+            var tracesManager = new GoogleTracesManager(settings, null);
+            bool? tracesFound = null;
+            var cleanFinished = false;
+            tracesManager.CheckFinished += (sender, found) => tracesFound = found;
+            tracesManager.CleanFinished += (sender, found) => cleanFinished = true;
+
+            tracesManager.CheckGoogleTracesExist();
+            Assert.True(tracesFound);
+            tracesManager.CleanData();
+            tracesManager.CheckGoogleTracesExist();
+            Assert.True(cleanFinished);
+            Assert.Equal(CleaningResult.Cleaned, CleaningManager.CheckCleaningOption(profile, BrowserCleaningType.History));
             Assert.Equal(CleaningResult.TracesExist, CleaningManager.CheckCleaningOption(profile, BrowserCleaningType.Cache));
-            Assert.True(CleaningManager.CleanOption(profile, BrowserCleaningType.Cache, true));
+
+            settings.GoogleChromeCache = true;
+            settings.GoogleChromeHistory = false;
+            WriteHistory();
+            var changedTracesManager = new GoogleTracesManager(settings, null);
+            Assert.False(changedTracesManager.ChecksSameTraces(tracesManager));
+            changedTracesManager.CheckFinished += (sender, found) => tracesFound = found;
+
+            changedTracesManager.CheckGoogleTracesExist();
+            Assert.True(tracesFound);
+            changedTracesManager.CleanData();
             Assert.Equal(CleaningResult.Cleaned, CleaningManager.CheckCleaningOption(profile, BrowserCleaningType.Cache));
+            Assert.Equal(CleaningResult.TracesExist, CleaningManager.CheckCleaningOption(profile, BrowserCleaningType.History));
         }
 
         [Fact]

@@ -9,6 +9,7 @@ using AntiBrowserSpyLibrary.Utils;
 using AntiBrowserSpyLibrary.Utils.Delegates;
 using AntiBrowserSpyLibrary.Manager;
 using AntiBrowserSpyLibrary.Manager.Static;
+using GClean.Commons.Model.Settings;
 
 namespace GRadar.Model
 {
@@ -20,6 +21,7 @@ namespace GRadar.Model
         private static readonly List<Tuple<BrowserType, BrowserCleaningType>> _checkBrowserStatusList = new List<Tuple<BrowserType, BrowserCleaningType>>();
         private readonly Dictionary<GoogleType, List<GoogleCleaningType>> _supportedGoogleProducts;
         private readonly Dictionary<BrowserType, List<BrowserCleaningType>> _supportedBrowser;
+        private readonly IAbLog _log;
         private DateTime _checkStartTime;
         private static bool _deletingInProgress = false;
 
@@ -33,10 +35,56 @@ namespace GRadar.Model
 
         private readonly object _syncLock3 = new object();
 
-        public GoogleTracesManager(Dictionary<GoogleType, List<GoogleCleaningType>> supportedGoogleProducts, Dictionary<BrowserType, List<BrowserCleaningType>> supportedBrowser)
+        public GoogleTracesManager(Dictionary<GoogleType, List<GoogleCleaningType>> supportedGoogleProducts, Dictionary<BrowserType, List<BrowserCleaningType>> supportedBrowser, IAbLog log)
         {
             _supportedGoogleProducts = supportedGoogleProducts;
             _supportedBrowser = supportedBrowser;
+            _log = log;
+        }
+
+        /// <summary>
+        /// Checks the traces ticked in GRadar's settings, which GClean's GRadar page writes: Google
+        /// Earth's cache, Chrome's cookies, cache, DOM cookies, download list and history, and the
+        /// Google and YouTube cookies of every browser that is not running (GlobalCookies).
+        /// GoogleEarthHistory adds nothing, as the engine knows no history of Google Earth.
+        /// </summary>
+        public GoogleTracesManager(GRadarSettings settings, IAbLog log)
+            : this(new Dictionary<GoogleType, List<GoogleCleaningType>>
+                {
+                    { GoogleType.GoogleEarth, Ticked((settings.GoogleEarthCache, GoogleCleaningType.Cache)) }
+                },
+                new Dictionary<BrowserType, List<BrowserCleaningType>>
+                {
+                    {
+                        BrowserType.Chrome, Ticked(
+                            (settings.GoogleChromeCookies, BrowserCleaningType.Cookies),
+                            (settings.GoogleChromeCache, BrowserCleaningType.Cache),
+                            (settings.GoogleChromeDomCookies, BrowserCleaningType.DOMCookies),
+                            (settings.GoogleChromeDownloadList, BrowserCleaningType.DownloadList),
+                            (settings.GoogleChromeHistory, BrowserCleaningType.History))
+                    },
+                    {
+                        BrowserType.GlobalCookies, Ticked(
+                            (settings.GoogleCookies, BrowserCleaningType.RemoveBrowserCookiesFromGoogleAndAdProviderServers),
+                            (settings.YouTubeCookies, BrowserCleaningType.RemoveBrowserCookiesFromYouTubeServers))
+                    }
+                }, log)
+        {
+        }
+
+        /// <summary>
+        /// Whether other checks the same traces, so that the settings tick builds a new manager
+        /// only when a traces option has changed.
+        /// </summary>
+        public bool ChecksSameTraces(GoogleTracesManager other)
+        {
+            return _supportedGoogleProducts.All(x => other._supportedGoogleProducts.TryGetValue(x.Key, out var types) && types.SequenceEqual(x.Value))
+                && _supportedBrowser.All(x => other._supportedBrowser.TryGetValue(x.Key, out var types) && types.SequenceEqual(x.Value));
+        }
+
+        private static List<T> Ticked<T>(params (bool Ticked, T CleaningType)[] options)
+        {
+            return options.Where(x => x.Ticked).Select(x => x.CleaningType).ToList();
         }
 
         public void PerformCheck()
@@ -67,7 +115,7 @@ namespace GRadar.Model
                     }
                     catch (Exception ex)
                     {
-                        AbDefault.AbstractApplication.Log?.Error($"Error while checking {googleProduct.Key}", ex);
+                        _log?.Error($"Error while checking {googleProduct.Key}", ex);
                     }
                 });
             }
@@ -100,7 +148,7 @@ namespace GRadar.Model
                     }
                     catch (Exception ex)
                     {
-                        AbDefault.AbstractApplication.Log?.Error($"Error while checking {browser.Key}", ex);
+                        _log?.Error($"Error while checking {browser.Key}", ex);
                     }
                 });
             }
@@ -141,7 +189,7 @@ namespace GRadar.Model
                 if (_checkingForTraces) return;
                 _checkingForTraces = true;
             }
-            AbDefault.AbstractApplication.Log?.Info("CheckForTraces");
+            _log?.Info("CheckForTraces");
             PerformCheck();
             bool tracesExist;
             lock (_syncLock)
@@ -162,13 +210,13 @@ namespace GRadar.Model
             }
         }
 
-        private static void CheckGoogleFeature(GoogleType googleType, IEnumerable<GoogleCleaningType> types)
+        private void CheckGoogleFeature(GoogleType googleType, IEnumerable<GoogleCleaningType> types)
         {
             if (!InstallManager.IsGoogleProductInstalled(googleType, false)) return;
-            AbDefault.AbstractApplication.Log?.Info("Is installed: " + googleType);
+            _log?.Info("Is installed: " + googleType);
             foreach (var googleCleaningType in types)
             {
-                AbDefault.AbstractApplication.Log?.Info("Start checking GoogeCleaningType: " + googleCleaningType);
+                _log?.Info("Start checking GoogeCleaningType: " + googleCleaningType);
                 var valueTuple = new Tuple<GoogleType, GoogleCleaningType>(googleType, googleCleaningType);
                 if (CleaningManager.CheckCleaningOption(googleType, googleCleaningType) == CleaningResult.TracesExist)
                 {
@@ -176,23 +224,23 @@ namespace GRadar.Model
                     // pair is listed once even across repeated checks.
                     if (!_checkGoogleStatusList.Contains(valueTuple))
                     {
-                        AbDefault.AbstractApplication.Log?.Info("Found traces for " + googleType + " " + googleCleaningType);
+                        _log?.Info("Found traces for " + googleType + " " + googleCleaningType);
                         _checkGoogleStatusList.Add(valueTuple);
                     }
                 }
             }
         }
 
-        private static void CheckBrowserFeature(BrowserType browserType, IEnumerable<BrowserCleaningType> types)
+        private void CheckBrowserFeature(BrowserType browserType, IEnumerable<BrowserCleaningType> types)
         {
             // A running browser is skipped so that its profiles are not read while in use. Its
             // traces are then not reported in this pass.
             if (InstallManager.IsBrowserActive(browserType, true)) return;
-            AbDefault.AbstractApplication.Log?.Info("Is installed and not active: " + browserType);
+            _log?.Info("Is installed and not active: " + browserType);
             List<BrowserProfile> browserProfiles = StaticBrowserProperties.GetBrowserProfiles(browserType, false);
             foreach (BrowserCleaningType browserCleaningType in types)
             {
-                AbDefault.AbstractApplication.Log?.Info("Start checking BrowserCleaningType: " + browserCleaningType);
+                _log?.Info("Start checking BrowserCleaningType: " + browserCleaningType);
                 // NotInstalled is the starting value and stays so unless some profile reports
                 // TracesExist. The first such profile is enough, and the rest are not checked.
                 CleaningResult cleaningResult = CleaningResult.NotInstalled;
@@ -211,25 +259,25 @@ namespace GRadar.Model
                     var valueTuple = new Tuple<BrowserType, BrowserCleaningType>(browserType, browserCleaningType);
                     if (!_checkBrowserStatusList.Contains(valueTuple))
                     {
-                        AbDefault.AbstractApplication.Log?.Info("Found traces for " + browserType + " " + browserCleaningType);
+                        _log?.Info("Found traces for " + browserType + " " + browserCleaningType);
                         _checkBrowserStatusList.Add(valueTuple);
                     }
                 }
             }
         }
 
-        private static void CheckGlobalCookies(IEnumerable<BrowserCleaningType> types)
+        private void CheckGlobalCookies(IEnumerable<BrowserCleaningType> types)
         {
             var browserProfiles = new List<BrowserProfile>();
             // Collects the profiles of every installed browser that is not running, so one cookie
             // check covers all of them.
-            foreach (var browserEntity in App.LibraryManager.EntityManager.Browser.Where(x => x.IsInstalled && !x.IsActive))
+            foreach (var browserEntity in LibraryManager.Instance.EntityManager.Browser.Where(x => x.IsInstalled && !x.IsActive))
             {
                 browserProfiles.AddRange(browserEntity.Profiles);
             }
             foreach (var browserCleaningType in types)
             {
-                AbDefault.AbstractApplication.Log?.Info("Start checking cookies: " + browserCleaningType);
+                _log?.Info("Start checking cookies: " + browserCleaningType);
                 var cleaningResult = CleaningResult.NotInstalled;
                 foreach (var browserProfile in browserProfiles)
                 {
@@ -254,7 +302,7 @@ namespace GRadar.Model
                     }
                     catch (Exception ex)
                     {
-                        AbDefault.AbstractApplication.Log?.Warn($"Error while checking {browserCleaningType} for Browser '{browserProfile.BrowserType}'", ex);
+                        _log?.Warn($"Error while checking {browserCleaningType} for Browser '{browserProfile.BrowserType}'", ex);
 
                     }
                 }
@@ -266,7 +314,7 @@ namespace GRadar.Model
                     var valueTuple = new Tuple<BrowserType, BrowserCleaningType>(BrowserType.GlobalCookies, browserCleaningType);
                     if (!_checkBrowserStatusList.Contains(valueTuple))
                     {
-                        AbDefault.AbstractApplication.Log?.Info("Found traces for " + browserCleaningType);
+                        _log?.Info("Found traces for " + browserCleaningType);
                         _checkBrowserStatusList.Add(valueTuple);
                     }
                 }
@@ -303,7 +351,7 @@ namespace GRadar.Model
                                 List<BrowserProfile> browserProfiles = new List<BrowserProfile>();
                                 if (browserTraceTypes.Item1 == BrowserType.GlobalCookies)
                                 {
-                                    foreach (var browserEntity in App.LibraryManager.EntityManager.Browser.Where(x => x.IsInstalled && !x.IsActive))
+                                    foreach (var browserEntity in LibraryManager.Instance.EntityManager.Browser.Where(x => x.IsInstalled && !x.IsActive))
                                     {
                                         browserProfiles.AddRange(browserEntity.Profiles);
                                     }
@@ -323,7 +371,7 @@ namespace GRadar.Model
                                     }
                                     else
                                     {
-                                        AbDefault.AbstractApplication.Log?.Info("Could not delete traces for " + browserTraceTypes.Item1 + " " + browserTraceTypes.Item2);
+                                        _log?.Info("Could not delete traces for " + browserTraceTypes.Item1 + " " + browserTraceTypes.Item2);
                                     }
                                 }
                             }
@@ -336,7 +384,7 @@ namespace GRadar.Model
                                 }
                                 else
                                 {
-                                    AbDefault.AbstractApplication.Log?.Info("Could not delete traces for " + googleTraceTypes.Item1 + " " + googleTraceTypes.Item2);
+                                    _log?.Info("Could not delete traces for " + googleTraceTypes.Item1 + " " + googleTraceTypes.Item2);
                                 }
                             }
 
@@ -354,7 +402,7 @@ namespace GRadar.Model
                         }
                         catch (Exception ex)
                         {
-                            AbDefault.AbstractApplication.Log?.Error("#1", ex);
+                            _log?.Error("#1", ex);
                         }
                     });
                     // Keeps the caller blocked for four seconds so the background clean has a head
@@ -363,7 +411,7 @@ namespace GRadar.Model
                 }
                 catch (Exception ex)
                 {
-                    AbDefault.AbstractApplication.Log?.Error("#2", ex);
+                    _log?.Error("#2", ex);
                 }
             }
         }

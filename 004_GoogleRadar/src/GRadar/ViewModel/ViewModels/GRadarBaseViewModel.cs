@@ -201,42 +201,7 @@ namespace GRadar.ViewModel.ViewModels
         
         private void InitGoogleTraces()
         {
-            Dictionary<GoogleType, List<GoogleCleaningType>> googleCleaningTypesByGoogleType =
-                new Dictionary<GoogleType, List<GoogleCleaningType>>
-                {
-                    {
-                        GoogleType.Chrome, new List<GoogleCleaningType>
-                        {
-                            GoogleCleaningType.Cookies,
-                            GoogleCleaningType.Cache
-                        }
-                    },
-                };
-
-            Dictionary<BrowserType, List<BrowserCleaningType>> browserCleaningTypesByGoogleType =
-                new Dictionary<BrowserType, List<BrowserCleaningType>>
-                {
-                    {
-                        BrowserType.Chrome, new List<BrowserCleaningType>
-                        {
-                            BrowserCleaningType.Cookies,
-                            BrowserCleaningType.Cache,
-                            BrowserCleaningType.Settings,
-                            BrowserCleaningType.History,
-                            BrowserCleaningType.Javascript
-                        }
-                    },
-
-                    {
-                        BrowserType.Opera, new List<BrowserCleaningType>
-                        {
-                            BrowserCleaningType.LocalStorage,
-                            BrowserCleaningType.Sessions
-                        }
-                    }
-                };
-
-            _tracesManager = new GoogleTracesManager(googleCleaningTypesByGoogleType, browserCleaningTypesByGoogleType);
+            _tracesManager = new GoogleTracesManager(App.GRadarSettings, _log);
 
             // The setting is in seconds, e.g. 300 gives 300000 ms. A Windows Forms timer rejects
             // an Interval below 1, so the setting must be at least 1.
@@ -344,10 +309,20 @@ namespace GRadar.ViewModel.ViewModels
 
         /// <summary>
         /// Runs every 3 s, and only while IsGoogleCleanActive is true, so that settings changed
-        /// there apply: interval, traces timer, stealth browser and browser check.
+        /// there apply: traces options, interval, traces timer, stealth browser and browser check.
         /// </summary>
         private void OnGRadarDatabaseTick(object sender, EventArgs e)
         {
+            // A changed traces option gets a new traces manager. The old one is left hooked, so a
+            // check it is still running reports as before.
+            var tracesManager = new GoogleTracesManager(App.GRadarSettings, _log);
+            if (!tracesManager.ChecksSameTraces(_tracesManager))
+            {
+                _tracesManager = tracesManager;
+                _tracesManager.CheckFinished += OnCheckFinished;
+                _tracesManager.CleanFinished += OnCleanFinished;
+            }
+
             // Compared first, so an unchanged setting never reassigns the running timer.
             if (_timerCheckForTraces.Interval != App.GRadarSettings.GoogleTracesInterval * 1000)
             {
