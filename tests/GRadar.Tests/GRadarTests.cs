@@ -1,19 +1,16 @@
 extern alias service;
 
-using AntiBrowserSpyLibrary.Manager;
-using AntiBrowserSpyLibrary.Manager.Static;
 using AntiBrowserSpyLibrary.Utils;
 using GClean.Commons.Model;
 using GClean.Commons.Model.Pipe;
+using GClean.Commons.Model.Settings;
 using GClean.Commons.Service;
+using GRadar.Model;
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Threading;
 using System.Threading.Tasks;
-using TorroVia.Core.Endpoint;
-using TorroVia.Core.Models.Storage;
-using TorroVia.Core.Service;
 using Xunit;
 
 namespace GRadar.Tests
@@ -33,25 +30,27 @@ namespace GRadar.Tests
         }
 
         /// <summary>
-        /// The engine calls GRadar's GoogleTracesManager makes for Chrome; the manager itself logs
-        /// through AbstractApplication, a WPF type, and cannot run here.
+        /// GRadar's traces manager as GRadarBaseViewModel builds it from the options GClean's GRadar
+        /// page writes, and again once an option has changed; its check and clean log through
+        /// AbstractApplication, a WPF type, and cannot run here.
         /// </summary>
         [Fact]
-        public void The_chrome_cache_GRadar_cleans_is_found_in_the_profile_and_cleaned()
+        public void The_traces_check_is_built_from_the_options_of_the_GRadar_page_in_GClean()
         {
-            var userData = Path.Combine(_root, "User Data");
-            Directory.CreateDirectory(Path.Combine(userData, "Default", "Cache"));
-            File.WriteAllText(Path.Combine(userData, "Local State"), @"{""profile"":{""last_used"":""Default"",""info_cache"":{""Default"":{}}}}");
-            File.WriteAllText(Path.Combine(userData, "Default", "Preferences"), "{}");
-            File.WriteAllText(Path.Combine(userData, "Default", "Cache", "data_1"), "x");
-            new BrowserStorageService(new StorageEndpoint<BrowserStorage>(Path.Combine(_root, "config", "Obrotia", "AntiBrowserSpyLibrary", "Browsers.json")))
-                .SaveBrowserPathData(new BrowserPathData { BrowserType = TorroVia.Core.Enums.BrowserType.GoogleChrome, ProfilePath = userData });
+            var settings = new GRadarSettings(_root) { GoogleChromeCache = false, GoogleChromeHistory = true, GoogleEarthCache = false };
+            var tracesManager = new GoogleTracesManager(settings);
 
-            var profile = Assert.Single(StaticBrowserProperties.GetBrowserProfiles(BrowserType.Chrome, false));
-            Assert.Equal(CleaningResult.Clean, SuggestionManager.GetPreferredCleaningState(BrowserCleaningType.Cache));
-            Assert.Equal(CleaningResult.TracesExist, CleaningManager.CheckCleaningOption(profile, BrowserCleaningType.Cache));
-            Assert.True(CleaningManager.CleanOption(profile, BrowserCleaningType.Cache, true));
-            Assert.Equal(CleaningResult.Cleaned, CleaningManager.CheckCleaningOption(profile, BrowserCleaningType.Cache));
+            Assert.True(tracesManager.ChecksSameTraces(new GoogleTracesManager(
+                new Dictionary<GoogleType, List<GoogleCleaningType>> { [GoogleType.GoogleEarth] = new() { GoogleCleaningType.History } },
+                new Dictionary<BrowserType, List<BrowserCleaningType>>
+                {
+                    [BrowserType.Chrome] = new() { BrowserCleaningType.Cookies, BrowserCleaningType.DOMCookies, BrowserCleaningType.DownloadList, BrowserCleaningType.History },
+                    [BrowserType.GlobalCookies] = new() { BrowserCleaningType.RemoveBrowserCookiesFromGoogleAndAdProviderServers, BrowserCleaningType.RemoveBrowserCookiesFromYouTubeServers }
+                })));
+
+            settings.GoogleChromeCache = true;
+            settings.GoogleChromeHistory = false;
+            Assert.False(new GoogleTracesManager(settings).ChecksSameTraces(tracesManager));
         }
 
         [Fact]

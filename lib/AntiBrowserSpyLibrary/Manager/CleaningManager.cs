@@ -164,12 +164,12 @@ namespace AntiBrowserSpyLibrary.Manager
         }
 
         /// <summary>
-        /// The trace cleaning behind a Google cleaning: the cache folder. The table of Google
-        /// programs lists no cookie files.
+        /// The trace cleaning behind a Google cleaning: the cache folder or the search history. The
+        /// table of Google programs lists no cookie files.
         /// </summary>
         internal static Actions? ToAction(GoogleCleaningType cleaningType)
         {
-            return cleaningType == GoogleCleaningType.Cache ? Actions.ClearCacheFolder : null;
+            return cleaningType == GoogleCleaningType.Cache ? Actions.ClearCacheFolder : cleaningType == GoogleCleaningType.History ? Actions.ClearHistory : null;
         }
 
         internal static Func<string, bool> GetCookieFilter(BrowserCleaningType cleaningType)

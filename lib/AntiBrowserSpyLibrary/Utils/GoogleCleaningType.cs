@@ -6,6 +6,7 @@ namespace AntiBrowserSpyLibrary.Utils
     public enum GoogleCleaningType
     {
         Cookies,
-        Cache
+        Cache,
+        History
     }
 }

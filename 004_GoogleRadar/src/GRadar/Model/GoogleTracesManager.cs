@@ -9,6 +9,7 @@ using AntiBrowserSpyLibrary.Utils;
 using AntiBrowserSpyLibrary.Utils.Delegates;
 using AntiBrowserSpyLibrary.Manager;
 using AntiBrowserSpyLibrary.Manager.Static;
+using GClean.Commons.Model.Settings;
 
 namespace GRadar.Model
 {
@@ -37,6 +38,55 @@ namespace GRadar.Model
         {
             _supportedGoogleProducts = supportedGoogleProducts;
             _supportedBrowser = supportedBrowser;
+        }
+
+        /// <summary>
+        /// Checks the traces ticked in GRadar's settings, which GClean's GRadar page writes: Google
+        /// Earth's cache and search history, Chrome's cookies, cache, DOM cookies, download list and
+        /// history, and the Google and YouTube cookies of every browser that is not running
+        /// (GlobalCookies).
+        /// </summary>
+        public GoogleTracesManager(GRadarSettings settings)
+            : this(new Dictionary<GoogleType, List<GoogleCleaningType>>
+                {
+                    {
+                        GoogleType.GoogleEarth, Ticked(
+                            (settings.GoogleEarthCache, GoogleCleaningType.Cache),
+                            (settings.GoogleEarthHistory, GoogleCleaningType.History))
+                    }
+                },
+                new Dictionary<BrowserType, List<BrowserCleaningType>>
+                {
+                    {
+                        BrowserType.Chrome, Ticked(
+                            (settings.GoogleChromeCookies, BrowserCleaningType.Cookies),
+                            (settings.GoogleChromeCache, BrowserCleaningType.Cache),
+                            (settings.GoogleChromeDomCookies, BrowserCleaningType.DOMCookies),
+                            (settings.GoogleChromeDownloadList, BrowserCleaningType.DownloadList),
+                            (settings.GoogleChromeHistory, BrowserCleaningType.History))
+                    },
+                    {
+                        BrowserType.GlobalCookies, Ticked(
+                            (settings.GoogleCookies, BrowserCleaningType.RemoveBrowserCookiesFromGoogleAndAdProviderServers),
+                            (settings.YouTubeCookies, BrowserCleaningType.RemoveBrowserCookiesFromYouTubeServers))
+                    }
+                })
+        {
+        }
+
+        /// <summary>
+        /// Whether other checks the same traces, so that the settings tick builds a new manager
+        /// only when a traces option has changed.
+        /// </summary>
+        public bool ChecksSameTraces(GoogleTracesManager other)
+        {
+            return _supportedGoogleProducts.All(x => other._supportedGoogleProducts.TryGetValue(x.Key, out var types) && types.SequenceEqual(x.Value))
+                && _supportedBrowser.All(x => other._supportedBrowser.TryGetValue(x.Key, out var types) && types.SequenceEqual(x.Value));
+        }
+
+        private static List<T> Ticked<T>(params (bool Ticked, T CleaningType)[] options)
+        {
+            return options.Where(x => x.Ticked).Select(x => x.CleaningType).ToList();
         }
 
         public void PerformCheck()
