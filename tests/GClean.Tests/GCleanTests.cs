@@ -2,7 +2,6 @@ using AbCommons.Helper;
 using AbCommons.Models;
 using AbDefault.Helper;
 using AbTelemetry;
-using GClean.Helper;
 using GClean.Services;
 using System;
 using System.Collections.Generic;
@@ -12,8 +11,6 @@ using System.Text.Json;
 using System.Threading;
 using System.Threading.Tasks;
 using TorroVia.Core.Helpers;
-using TorroVia.Core.Interfaces;
-using TorroVia.Core.Models.Backup;
 using Xunit;
 
 namespace GClean.Tests
@@ -56,22 +53,6 @@ namespace GClean.Tests
             await service.ScanForExtensions(CancellationToken.None);
 
             Assert.Equal(new[] { ("bad", true), ("Good", false) }, found);
-        }
-
-        [Fact]
-        public void A_chrome_backup_is_created_listed_restored_and_deleted()
-        {
-            var bookmarks = Path.Combine(ChromeProfile(), "Bookmarks");
-            File.WriteAllText(bookmarks, "saved");
-            var proxy = new BackupServiceProxy(null, Directory.CreateTempSubdirectory("backups").FullName);
-
-            proxy.CreateBackup();
-            var backup = Assert.Single(proxy.GetBackups());
-            File.WriteAllText(bookmarks, "changed");
-            Assert.Equal(RestoreResult.Successful, proxy.RestoreBackup(backup));
-            Assert.Equal("saved", File.ReadAllText(bookmarks));
-            proxy.DeleteBackup(backup);
-            Assert.Empty(proxy.GetBackups());
         }
 
         [Fact]

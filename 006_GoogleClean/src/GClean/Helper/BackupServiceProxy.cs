@@ -20,19 +20,11 @@ namespace GClean.Helper
 
         private readonly IBrowser _browser;
 
-        private readonly IAbLog _log;
-
         public BackupServiceProxy()
-            : this(AbDefault.AbstractApplication.Log, Path.Combine(ApplicationPathHelper.GetApplicationLocalAppDataPath(AbDefault.AbstractApplication.AppInformation), "Backups"))
         {
-        }
-
-        public BackupServiceProxy(IAbLog log, string backupFolder)
-        {
-            _log = log;
             // The 5 is passed to BackupService alongside the Backups folder and the log.
-            _backupService = new BackupService(new BackupEndpoint(log, backupFolder), 5, log);
-            _browser = new ChromeBrowser(log, null, null, null);
+            _backupService = new BackupService(new BackupEndpoint(AbDefault.AbstractApplication.Log, Path.Combine(ApplicationPathHelper.GetApplicationLocalAppDataPath(AbDefault.AbstractApplication.AppInformation), "Backups")), 5, AbDefault.AbstractApplication.Log);
+            _browser = new ChromeBrowser(AbDefault.AbstractApplication.Log, null, null, null);
         }
 
         public void CreateBackup()
@@ -40,11 +32,11 @@ namespace GClean.Helper
             // Failure is only logged at info level; callers get no result back.
             if (_backupService.CreateBackup(new List<IBrowser> {_browser}, string.Empty, false))
             {
-                _log?.Info($"Created backup for {_browser.BrowserType}");
+                AbDefault.AbstractApplication.Log?.Info($"Created backup for {_browser.BrowserType}");
             }
             else
             {
-                _log?.Info($"Backup for {_browser.BrowserType} could not be created");
+                AbDefault.AbstractApplication.Log?.Info($"Backup for {_browser.BrowserType} could not be created");
             }
         }
 
@@ -59,11 +51,6 @@ namespace GClean.Helper
             var restoreRequest = new RestoreDataRequest(_browser, backup.GetBackupDataTypes(_browser.BrowserType).ToList());
 
             return _backupService.RestoreBackup(backup, new List<RestoreDataRequest>() {restoreRequest}, "");
-        }
-
-        public void DeleteBackup(BackupMetaData backup)
-        {
-            _backupService.DeleteBackup(backup);
         }
 
     }

@@ -13,7 +13,7 @@ namespace GClean.ViewModel.ViewModels
 {
     /// <summary>
     /// The backups of Chrome's profiles, kept by TorroVia's backup service: the Backup page lists
-    /// them and creates, restores and deletes them.
+    /// them and creates and restores them.
     /// </summary>
     public class BackupViewModel : BaseViewModel
     {
@@ -23,8 +23,6 @@ namespace GClean.ViewModel.ViewModels
         public ICommand CreateCommand { get; set; }
 
         public ICommand RestoreCommand { get; set; }
-
-        public ICommand DeleteCommand { get; set; }
 
         public List<BackupMetaData> Backups
         {
@@ -45,7 +43,6 @@ namespace GClean.ViewModel.ViewModels
         {
             CreateCommand = new RelayCommand(Create);
             RestoreCommand = new RelayCommand(Restore);
-            DeleteCommand = new RelayCommand(Delete);
             Run(proxy => { });
         }
 
@@ -57,11 +54,6 @@ namespace GClean.ViewModel.ViewModels
         private void Restore(object obj)
         {
             Run(proxy => RestoreResult = proxy.RestoreBackup((BackupMetaData)obj));
-        }
-
-        private void Delete(object obj)
-        {
-            Run(proxy => proxy.DeleteBackup((BackupMetaData)obj));
         }
 
         /// <summary>

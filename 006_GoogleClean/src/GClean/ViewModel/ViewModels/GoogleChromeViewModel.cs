@@ -42,8 +42,8 @@ namespace GClean.ViewModel.ViewModels
         private const string SettingsView = "Settings";
 
         /// <summary>
-        /// Set when a scan starts and cleared when it ends; while true, the refresh command reports
-        /// that it cannot execute.
+        /// Set when a scan starts and cleared in the finish callback; while true, the refresh
+        /// command reports that it cannot execute.
         /// </summary>
         private bool _isReloadingBrowserExtensions;
 
@@ -126,7 +126,7 @@ namespace GClean.ViewModel.ViewModels
             PerformCleaningCommand = new RelayCommand(PerformCleaning, CanPerformCleaning);
 
             RefreshBrowserExtensionsCommand =
-                new RelayCommand(_ => RefreshBrowserExtensions().LogExceptions(AbstractApplication.Log), _ => !_isReloadingBrowserExtensions);
+                new RelayCommand(async _ => await RefreshBrowserExtensions(), _ => !_isReloadingBrowserExtensions);
 
             OpenExtensionInBrowserCommand = new RelayCommandGeneric<string>(OpenExtensionInBrowser);
         }
@@ -266,17 +266,11 @@ namespace GClean.ViewModel.ViewModels
         private async Task RefreshBrowserExtensions()
         {
             AbstractApplication.Log?.Info("[CMD] Reload browser extensions");
-            // Flag is set before awaiting and reset when the scan ends, even when it fails.
+            // Flag is set before awaiting. It is reset only by the FinishScan handler, so if the
+            // scan never raises it, refresh stays disabled.
             _isReloadingBrowserExtensions = true;
 
-            try
-            {
-                await _browserExtensionService.ScanForExtensions(CancellationToken.None);
-            }
-            finally
-            {
-                _isReloadingBrowserExtensions = false;
-            }
+            await _browserExtensionService.ScanForExtensions(CancellationToken.None);
 
             CommandManager.InvalidateRequerySuggested();
         }
