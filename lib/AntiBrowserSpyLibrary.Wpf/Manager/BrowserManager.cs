@@ -5,8 +5,9 @@ using System.Collections.Generic;
 namespace AntiBrowserSpyLibrary.Manager
 {
     /// <summary>
-    /// The setting definitions of the legacy programs' choices about cleanings and of the Google
-    /// programs' options, whose long descriptions the settings pages show.
+    /// The setting definitions of the legacy programs' choices about cleanings, of the browser
+    /// settings and of the Google programs' options, whose long descriptions the settings pages
+    /// show.
     /// </summary>
     public static class BrowserManager
     {
@@ -17,14 +18,14 @@ namespace AntiBrowserSpyLibrary.Manager
         };
 
         /// <summary>
-        /// Null for a type without a definition. An option of a Google program gets its own, named
-        /// after it, when first asked for.
+        /// A browser setting or an option of a Google program gets its own definition, named after
+        /// it, when first asked for.
         /// </summary>
         public static SettingBase GetSettingBaseByType(SettingType settingType)
         {
             lock (_settingBases)
             {
-                if (!_settingBases.TryGetValue(settingType, out var settingBase) && SettingManager.IsGoogleSetting(settingType))
+                if (!_settingBases.TryGetValue(settingType, out var settingBase))
                 {
                     settingBase = _settingBases[settingType] = new SettingBase(settingType, settingType.ToString(), default);
                 }

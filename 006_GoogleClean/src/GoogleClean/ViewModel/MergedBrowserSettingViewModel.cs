@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Input;
+using AntiBrowserSpyLibrary.Manager;
 using AntiBrowserSpyLibrary.Setting;
 using AntiBrowserSpyLibrary.Utils;
 
@@ -40,6 +41,12 @@ namespace GoogleClean.ViewModel
         /// switches the row.
         /// </summary>
         public BrowserSetting BrowserSetting => _browserSettings.FirstOrDefault(s => s.Value == Value);
+
+        /// <summary>
+        /// "?": shows the setting's long description on the Chrome settings page, as on the pages of
+        /// the Google programs.
+        /// </summary>
+        public ICommand ShowLongDescriptionCommand => BrowserManager.GetSettingBaseByType(SettingType).ShowLongDescriptionCommand;
 
         public void AddBrowserSetting(BrowserSetting browserSetting)
         {
