@@ -72,7 +72,7 @@ namespace GDesktopFilesEncrypter
             AppDomain.CurrentDomain.UnhandledException += CurrentDomain_UnhandledException;
             this.Dispatcher.UnhandledException += Dispatcher_UnhandledException;
             System.Windows.Forms.Application.ThreadException += Application_ThreadException;
-            string startupTimeDiff = "Static initialization took: " + (DateTime.Now - _startupTime).Milliseconds + "ms";
+            string startupTimeDiff = "Static initialization took: " + (DateTime.Now - _startupTime).TotalMilliseconds + "ms";
             G.log(startupTimeDiff);
 
             //only allow one instance of our application   

@@ -1,6 +1,7 @@
 using AbSettings;
 using GDesktopFilesEncrypter;
 using GDesktopFilesEncrypter.Helper;
+using GDesktopFilesEncrypter.ViewModel;
 using System.Collections.Generic;
 using System.IO;
 using Xunit;
@@ -43,6 +44,27 @@ namespace GDesktopFilesEncrypter.Tests
             G.Language = french;
             Assert.Equal("Chiffrement", LanguageStrings.Instance.ProgramTitle_Encrypt);
             Assert.Equal("Files encrypted:", LanguageStrings.Instance.Encrypted);
+        }
+
+        [Fact]
+        public void A_new_model_tells_the_view_which_of_its_values_changed()
+        {
+            var viewModel = new FolderViewModel(new DirectoryInfo("/a"));
+            var changed = new List<string>();
+            viewModel.PropertyChanged += (sender, e) => changed.Add(e.PropertyName);
+
+            viewModel.Model = new DirectoryInfo("/b");
+
+            Assert.Contains(nameof(FolderViewModel.Name), changed);
+        }
+
+        private class FolderViewModel : ViewModelBase<DirectoryInfo>
+        {
+            public FolderViewModel(DirectoryInfo model) : base(model)
+            {
+            }
+
+            public string Name => Model.Name;
         }
     }
 }

@@ -30,7 +30,7 @@ namespace GDesktopFilesEncrypter.ViewModel
                 {
                     //is there any property changed?
                     var properties = GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance);
-                    var enumerator = properties.Select(p => p.GetValue(this, null)).GetEnumerator();
+                    var enumerator = properties.Select(p => p.GetValue(this, null)).ToList().GetEnumerator();
 
                     this.model = value;
 
