@@ -101,7 +101,7 @@ namespace NativeHost
                 // The first four bytes are the message length, read as a little-endian Int32 on
                 // the usual x86/x64 hosts, followed by that many bytes of UTF-8 JSON.
                 byte[] bytes = new byte[4];
-                _stdin.Read(bytes, 0, 4);
+                _stdin.ReadAtLeast(bytes, 4, false);
                 int result = BitConverter.ToInt32(bytes, 0);
                 // A zero length marks the end of input; the empty array returned below is skipped
                 // by the loop's length check.
@@ -109,7 +109,7 @@ namespace NativeHost
                     _listen = false;
 
                 bytes = new byte[result];
-                _stdin.Read(bytes, 0, result);
+                _stdin.ReadExactly(bytes, 0, result);
                 return bytes;
             }
             catch (Exception ex)
