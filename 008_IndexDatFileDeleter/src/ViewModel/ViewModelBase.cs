@@ -25,7 +25,7 @@ namespace IndexDatFileDeleter.ViewModel
                 //Determine changed Properties by comparing them here...
                 //so we can fire onPropertyChanged nicely
                 System.Reflection.PropertyInfo[] props = GetType().GetProperties(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance);
-                var properties = props.Select(p => p.GetValue(this, null));
+                var properties = props.Select(p => p.GetValue(this, null)).ToList();
 
                 IEnumerator<object> _enumerator = properties.GetEnumerator();
 
@@ -38,7 +38,7 @@ namespace IndexDatFileDeleter.ViewModel
                     //at this point, GetValue returns the new value. In the if statement here,
                     //Schroedingers cat is about to leave the box
                     var afterValue = prop.GetValue(this, null);
-                    if ((beforeValue == null && afterValue != null) || (beforeValue != null && afterValue == null) || !beforeValue.Equals(afterValue))
+                    if ((beforeValue == null && afterValue != null) || (beforeValue != null && afterValue == null) || (beforeValue != null && !beforeValue.Equals(afterValue)))
                     {
                         OnPropertyChanged(prop.Name);
                     }
