@@ -140,7 +140,7 @@ namespace GoogleClean.Controls
         public static readonly DependencyProperty TitleProperty = DependencyProperty.Register(nameof(Title), typeof(string), typeof(Container), new PropertyMetadata(TitleCallback));
         private static void TitleCallback(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            ((Container)d).TitleTextBlock.Text = e.NewValue.ToString();
+            ((Container)d).TitleTextBlock.Text = e.NewValue?.ToString();
         }
 
         [System.ComponentModel.Browsable(true)]

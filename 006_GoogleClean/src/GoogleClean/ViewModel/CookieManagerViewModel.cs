@@ -103,9 +103,12 @@ namespace GoogleClean.ViewModel
                 mCookieChanges = true;
 
             // Both lists are replaced by empty ones at once and filled later, so the dialog shows
-            // empty lists until loading is done.
+            // empty lists until loading is done. Each load fills only the lists it created, so a
+            // load still running from an earlier refresh adds nothing to the current ones.
             CookieList = new ObservableCollection<CookieListItem>();
             ProtectedCookieList = new ObservableCollection<CookieListItem>();
+            ObservableCollection<CookieListItem> cookieList = CookieList;
+            ObservableCollection<CookieListItem> protectedCookieList = ProtectedCookieList;
 
             ThreadPool.QueueUserWorkItem(d =>
             {
@@ -120,13 +123,13 @@ namespace GoogleClean.ViewModel
                     {
                         // Only the source is lowered, so the filter strings must stay lowercase.
                         if (string.IsNullOrWhiteSpace(mCookieSearchString) || cookie.Source.ToLower().Contains(mCookieSearchString))
-                            CookieList.Add(cookie);
+                            cookieList.Add(cookie);
                     }
 
                     foreach (CookieListItem protectedCookie in allProtectedCookieList)
                     {
                         if (string.IsNullOrWhiteSpace(mCookieSearchString) || protectedCookie.Source.ToLower().Contains(mCookieSearchString))
-                            ProtectedCookieList.Add(protectedCookie);
+                            protectedCookieList.Add(protectedCookie);
                     }
                 }));
             });

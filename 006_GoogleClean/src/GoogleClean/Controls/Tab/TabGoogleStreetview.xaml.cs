@@ -105,14 +105,16 @@ namespace GoogleClean.Controls.Tab
         {
             AnswerPopup2.Visibility = Visibility.Visible;
             // Hides the browser overlay while the help popup shows. WebBrowserOverlay is null off
-            // the map step, so this handler then throws.
-            WebBrowserOverlay.Visibility = Visibility.Collapsed;
+            // the map step, and there is then nothing to hide.
+            if (WebBrowserOverlay != null)
+                WebBrowserOverlay.Visibility = Visibility.Collapsed;
         }
 
         private void QuestionPopup2_OnMouseLeave(object sender, MouseEventArgs e)
         {
             AnswerPopup2.Visibility = Visibility.Collapsed;
-            WebBrowserOverlay.Visibility = Visibility.Visible;
+            if (WebBrowserOverlay != null)
+                WebBrowserOverlay.Visibility = Visibility.Visible;
         }
 
         private void QuestionPopup3_OnMouseEnter(object sender, MouseEventArgs e)
