@@ -234,7 +234,8 @@ namespace GClean.ViewModel.ViewModels
             _gCleanBaseViewModel.MainWindowViewModel.ShowProgressOverlay = true;
             
             // Sync is turned off in the first task. Optimization is chained after it, so settings
-            // are changed only once sync can no longer spread them. The optimizing continuation
+            // are changed only once sync can no longer spread them; if turning it off fails, the
+            // fault is logged and Chrome's settings are left alone. The optimizing continuation
             // runs on the default scheduler, not the UI thread.
             Task.Factory.StartNew(() =>
             {
@@ -245,11 +246,11 @@ namespace GClean.ViewModel.ViewModels
                         browserProfile.DisablePreferencesSync();
                     }
                 }
-            }).ContinueWith(e =>
+            }).LogExceptions(AbstractApplication.Log).ContinueWith(e =>
             {
-                // Chrome settings are left alone while it runs. Other Google entities are
-                // optimized in every case.
-                if (chromeInstalledAndNotActive)
+                // Chrome settings are left alone while it runs or while its sync may still be on.
+                // Other Google entities are optimized in every case.
+                if (chromeInstalledAndNotActive && !e.IsFaulted)
                 {
                     googleChromeBrowserViewModel.OptimizeBrowserSettings();
                 }

@@ -213,11 +213,11 @@ namespace GClean.ViewModel.ViewModels
                         browserProfileViewModel.DisablePreferencesSync();
                     }
                 }
-            }).ContinueWith(e =>
+            }).LogExceptions(AbstractApplication.Log).ContinueWith(e =>
             {
                 // The running check is taken once, before the dialog, and is not re-checked after
-                // the user answers.
-                if (chromeInstalledAndNotActive)
+                // the user answers. If turning sync off failed, the settings are not written.
+                if (chromeInstalledAndNotActive && !e.IsFaulted)
                 {
                     googleChromeBrowserViewModel.OptimizeBrowserSettings();
                 }

@@ -134,7 +134,7 @@ namespace GClean.ViewModel.ViewModels
             _gCleanBaseViewModel = gCleanBaseViewModel;
 
             // Runs before the commands are built, so the database file is in the list from the
-            // start. SetAdditionalFiles later clears it when information is collected.
+            // start. SetAdditionalFiles adds it again after clearing the list.
             SetAdditionalLogfiles();
             InitCommands();
 
@@ -199,9 +199,10 @@ namespace GClean.ViewModel.ViewModels
 
         private void SetAdditionalFiles()
         {
-            // Clearing drops the database file added in the constructor, so from here on only the
-            // exported event log goes along.
+            // Clearing drops the database file added in the constructor and an earlier export, so
+            // the database file is added again beside the exported event log.
             AdditionalLogFiles.Clear();
+            SetAdditionalLogfiles();
 
             AdditionalLogFiles.Add(WriteServiceEventLogToFile());
         }
