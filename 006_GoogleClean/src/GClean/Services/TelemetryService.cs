@@ -59,8 +59,8 @@ namespace GClean.Services
         {
             var previousValue = _telemetryInformation.GRadarAutoStart;
 
-            // The event is raised only after the file write succeeds; if the write fails, the same
-            // change is retried on the next call.
+            // The event is raised only after the file write succeeds; if the write fails, the
+            // previous value is restored, so the same change is retried on the next call.
             if (currentValue != previousValue || (_initialTelemetryInformation && !_initialGRadarEventSent))
             {
                 _telemetryInformation.GRadarAutoStart = currentValue;
@@ -76,6 +76,10 @@ namespace GClean.Services
                         false);
 
                     _initialGRadarEventSent = true;
+                }
+                else
+                {
+                    _telemetryInformation.GRadarAutoStart = previousValue;
                 }
             }
         }
@@ -100,6 +104,10 @@ namespace GClean.Services
 
                     _initialGoogleEarthEventSent = true;
                 }
+                else
+                {
+                    _telemetryInformation.GoogleEarthInstalled = previousValue;
+                }
             }
         }
 
@@ -123,6 +131,10 @@ namespace GClean.Services
 
                     _initialGoogleToolbarEventSent = true;
                 }
+                else
+                {
+                    _telemetryInformation.GoogleToolbarInstalled = previousValue;
+                }
             }
         }
 
@@ -145,6 +157,10 @@ namespace GClean.Services
                         true);
 
                     _initialBrowserProfileEventSent = true;
+                }
+                else
+                {
+                    _telemetryInformation.ChromeBrowserProfiles = previousValue;
                 }
             }
         }

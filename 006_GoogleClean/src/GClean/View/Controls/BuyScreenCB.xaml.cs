@@ -348,8 +348,9 @@ namespace GClean.View.Controls
                     maxTextWidth = (maxWidth - ComputerImage.ActualWidth - ComputerImage.Margin.Left - ComputerImage.Margin.Right);
                 }
 
-                double titleTextWidth = Title.DesiredSize.Width + Title.Margin.Left + Title.Margin.Right;
-                double subtitleTextWidth = selectedSubtitle.DesiredSize.Width + selectedSubtitle.Margin.Left + selectedSubtitle.Margin.Right;
+                // DesiredSize already holds each text's margins.
+                double titleTextWidth = Title.DesiredSize.Width;
+                double subtitleTextWidth = selectedSubtitle.DesiredSize.Width;
 
 
                 //Set text wrapping to original state
@@ -360,17 +361,15 @@ namespace GClean.View.Controls
                 if (double.IsNaN(maxTextWidth) || (!double.IsNaN(maxTextWidth) && titleTextWidth < maxTextWidth && subtitleTextWidth < maxTextWidth))
                 {
                     double textWidth = titleTextWidth;
-                    Thickness textMargin = Title.Margin;
 
                     if (textWidth < subtitleTextWidth)
                     {
                         textWidth = subtitleTextWidth;
-                        textMargin = selectedSubtitle.Margin;
                     }
 
-                    // The widest text, the image, and the border, header and header-content
-                    // margins are added together to get the control's total width.
-                    var gridWidth = textWidth + textMargin.Left + textMargin.Right + ComputerImage.ActualWidth + ComputerImage.Margin.Left + ComputerImage.Margin.Right;
+                    // The widest text with its margins, the image, and the border, header and
+                    // header-content margins are added together to get the control's total width.
+                    var gridWidth = textWidth + ComputerImage.ActualWidth + ComputerImage.Margin.Left + ComputerImage.Margin.Right;
                     double borderWidth = TrialScreenBorder.BorderThickness.Left + TrialScreenBorder.BorderThickness.Right + TrialScreenBorder.Margin.Left + TrialScreenBorder.Margin.Right;
                     double headerWidth = Header.Margin.Right + Header.Margin.Left;
                     double headerContentWidth = HeaderContent.Margin.Right + HeaderContent.Margin.Left;

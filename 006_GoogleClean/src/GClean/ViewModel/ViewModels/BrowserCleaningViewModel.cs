@@ -8,6 +8,8 @@ using AntiBrowserSpyLibrary.Models.Cleaning;
 using AntiBrowserSpyLibrary.Utils;
 using System.Threading.Tasks;
 using AntiBrowserSpyLibrary.Manager;
+using AbCommons.Extensions.System.Threading.Tasks;
+using AbDefault;
 
 namespace GClean.ViewModel.ViewModels {
     /// <summary>
@@ -110,8 +112,8 @@ namespace GClean.ViewModel.ViewModels {
 
             IsCleaningNow = true;
 
-            // The cleaning runs on a worker thread. The continuation runs on the UI context, so
-            // IsCleaningNow is set back on the thread the binding reads.
+            // The cleaning runs on a worker thread; a fault there is logged. The continuation runs
+            // on the UI context, so IsCleaningNow is set back on the thread the binding reads.
             Task.Factory.StartNew(() => {
                     // These four types refresh the profile's cookies both before and after the
                     // cleaning.
@@ -122,7 +124,7 @@ namespace GClean.ViewModel.ViewModels {
                         BrowserProfile.RefreshCookies();
 
                     return PerformCleaning();
-                })
+                }).LogExceptions(AbstractApplication.Log)
                 .ContinueWith(result => {
                     if (CleaningType == BrowserCleaningType.Cache
                         || CleaningType == BrowserCleaningType.Cookies

@@ -5,6 +5,8 @@ using AntiBrowserSpyLibrary.Manager.Static;
 using AntiBrowserSpyLibrary.Models.Setting;
 using AntiBrowserSpyLibrary.Utils;
 using System.Threading.Tasks;
+using AbCommons.Extensions.System.Threading.Tasks;
+using AbDefault;
 
 namespace GClean.ViewModel.ViewModels {
     /// <summary>
@@ -88,8 +90,8 @@ namespace GClean.ViewModel.ViewModels {
             IsChangingSettingNow = true;
 
             // The toggle writes !Value as read when the command fires. The busy flag is reset on
-            // the UI context even if the task faults.
-            Task.Factory.StartNew(() => Toggle(!Value)).ContinueWith(result => {
+            // the UI context even if the task faults, and the fault is logged.
+            Task.Factory.StartNew(() => Toggle(!Value)).LogExceptions(AbstractApplication.Log).ContinueWith(result => {
                 IsChangingSettingNow = false;
             }, TaskScheduler.FromCurrentSynchronizationContext());
         }

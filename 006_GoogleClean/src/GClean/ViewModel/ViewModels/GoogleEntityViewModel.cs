@@ -137,10 +137,11 @@ namespace GClean.ViewModel.ViewModels
                 ActiveStatusChanged?.Invoke(this);
             };
 
-            // OpenCleaningCount reads straight from the entity, so only the sum needs a new
-            // notification here. Example: 2 open cleanings plus 3 wrong settings gives 5.
+            // Each count is raised together with the sum derived from it. Example: 2 open
+            // cleanings plus 3 wrong settings gives 5.
             _googleEntity.OpenCleaningCountChanged += (sender, oldValue, newValue) =>
             {
+                InvokePropertyChanged(nameof(OpenCleaningCount));
                 InvokePropertyChanged(nameof(OverallOpenCount));
 
                 OpenCleaningCountChanged?.Invoke(this, oldValue, newValue);
@@ -148,6 +149,7 @@ namespace GClean.ViewModel.ViewModels
 
             _googleEntity.WrongSettingsCountChanged += (sender, oldValue, newValue) =>
             {
+                InvokePropertyChanged(nameof(WrongSettingsCount));
                 InvokePropertyChanged(nameof(OverallOpenCount));
 
                 WrongSettingsCountChanged?.Invoke(this, oldValue, newValue);

@@ -1,6 +1,7 @@
 using System.Threading.Tasks;
 using System.Windows.Input;
 using AbCommons.Commands;
+using AbCommons.Extensions.System.Threading.Tasks;
 using AbCommons.ViewModels;
 using AbDefault;
 using AntiBrowserSpyLibrary.Manager.Static;
@@ -107,8 +108,8 @@ namespace GClean.ViewModel.ViewModels {
         private void Toggle(object obj) {
             IsChangingSettingNow = true;
             // Value is read when the command fires and negated. The busy flag is cleared on the UI
-            // context whether or not the toggle succeeds.
-            Task.Factory.StartNew(() => _googleSetting.Toggle(!Value))
+            // context whether or not the toggle succeeds, and a fault is logged.
+            Task.Factory.StartNew(() => _googleSetting.Toggle(!Value)).LogExceptions(AbstractApplication.Log)
                 .ContinueWith(result => {
                     IsChangingSettingNow = false;
                 }, TaskScheduler.FromCurrentSynchronizationContext());
