@@ -133,6 +133,7 @@ namespace TorroVia.Chromium.Models
                 }
             }
 
+            keys.ForEach(x => x?.Dispose());
             return browserVersion;
         }
 

@@ -86,9 +86,9 @@ namespace TorroVia.Chromium.Models
 
         public bool IsExtensionActive(string extensionId)
         {
-            // If the state is missing, the default of 1 counts as active. Only a negative state
-            // counts as inactive.
-            return _prefs.ReadIntSetting($"extensions.{(_operaSettings ? "opsettings" : "settings")}.{extensionId}.state", 1) >= 0;
+            // If the state is missing, the default of 1 counts as active. A state of 0 (disabled by
+            // the user) or below counts as inactive.
+            return _prefs.ReadIntSetting($"extensions.{(_operaSettings ? "opsettings" : "settings")}.{extensionId}.state", 1) > 0;
         }
 
         public bool IsExtensionInstalled(string extensionId)

@@ -105,6 +105,17 @@ namespace TorroVia.Tests
             Assert.False(((IBrowserExtensionInfoProvider)browser).IsExtensionInstalled("abc"));
         }
 
+        [Fact]
+        public void An_extension_the_user_disabled_is_not_active()
+        {
+            var preferences = Path.Combine(_data.DefaultProfile, "Preferences");
+            File.WriteAllText(preferences, File.ReadAllText(preferences).Replace("\"state\":1", "\"state\":0"));
+
+            var provider = _data.CreateBrowser().GetProfiles().Single(p => p.IsDefault).ExtensionInfoProvider;
+
+            Assert.False(provider.IsExtensionActive("abc"));
+        }
+
         [Theory]
         [InlineData("")]
         [InlineData("secret")]
