@@ -8,6 +8,7 @@ using TorroVia.Core.Endpoint;
 using TorroVia.Core.Enums;
 using TorroVia.Core.Interfaces;
 using TorroVia.Core.Models.Backup;
+using TorroVia.Core.Models.Cleaning;
 using TorroVia.Core.Models.Storage;
 using TorroVia.Core.Service;
 using Xunit;
@@ -49,6 +50,15 @@ namespace TorroVia.Tests
             Assert.Equal(new[] { ".example.com" }, ChromeUserData.ReadHosts(Path.Combine(_data.DefaultProfile, @"Network\Cookies")));
             cookies.Refresh();
             Assert.True(cookies.IsCleaned);
+        }
+
+        [Fact]
+        public void A_where_clause_given_with_its_keyword_selects_its_rows()
+        {
+            var table = new CleaningTable(@"Network\Cookies", "cookies", () => "WHERE host_key = '.example.com'");
+            var strategy = new TableCleaningStrategy(_data.CreateBrowser(), CleaningDataType.Cookies, new[] { table }, _data.Log);
+
+            Assert.Equal(new[] { ".example.com" }, strategy.GetToBeDeletedEntries("host_key"));
         }
 
         [Fact]
@@ -149,6 +159,15 @@ namespace TorroVia.Tests
         }
 
         [Fact]
+        public void A_backup_service_without_a_log_loads_nothing_from_a_browser_without_profiles()
+        {
+            File.Delete(Path.Combine(_data.UserData, "Local State"));
+            var service = new BackupService(new BackupEndpoint(_data.Log, Path.Combine(_data.Root, "Backups")), 5, null);
+
+            Assert.Empty(service.LoadBackupData(_data.CreateBrowser()));
+        }
+
+        [Fact]
         public void Cookie_statistics_count_the_cookies_to_delete_by_domain_and_by_date()
         {
             ChromeUserData.CreateCookies(Path.Combine(_data.UserData, "Profile 1", @"Network\Cookies"), ".google.com", "mail.google.com");
@@ -161,6 +180,18 @@ namespace TorroVia.Tests
             Assert.Equal(new Dictionary<string, int> { ["google.com"] = 5 }, byDomain);
             var byDate = statistics.GetCookieDeletionCountByDate(BrowserType.GoogleChrome, skipCache: true);
             Assert.Equal(5, byDate[CookieStatisticsService.ConvertDateTimeToString(DateTime.Now)]);
+        }
+
+        [Fact]
+        public void Cookie_statistics_without_a_log_skip_a_provider_that_fails()
+        {
+            var statistics = new CookieStatisticsService(null, new StorageEndpoint<CookieStatisticsStorage>(Path.Combine(_data.Root, "statistics.json")));
+            statistics.AddCookieStatisticsProvider(new FailingCookieProvider());
+
+            statistics.PullCookieDataFromDatabase(BrowserType.GoogleChrome);
+
+            Assert.Null(statistics.GetCookieDeletionCountByDomain(BrowserType.GoogleChrome));
+            Assert.Empty(statistics.FetchCookieDataFromDatabase(BrowserType.GoogleChrome));
         }
 
         [Fact]
@@ -182,5 +213,12 @@ namespace TorroVia.Tests
 
         private static ICleaningStrategy Strategy(IBrowser browser, CleaningDataType type) =>
             browser.GetCleaningStrategies().Single(s => s.CleaningDataType == type);
+
+        private sealed class FailingCookieProvider : ICookieStatisticsProvider
+        {
+            public BrowserType BrowserType => BrowserType.GoogleChrome;
+
+            public IEnumerable<string> GetToBeDeletedCookies() => throw new IOException("locked");
+        }
     }
 }

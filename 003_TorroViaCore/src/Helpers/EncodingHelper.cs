@@ -40,10 +40,10 @@ namespace TorroVia.Core.Helpers
                 {
                     return Encoding.BigEndianUnicode;
                 }
-                // Only big-endian UTF-32 is recognised, despite the return of Encoding.UTF32.
+                // Only big-endian UTF-32 is recognised, as little-endian is taken for UTF-16 above.
                 if (bom[0] == 0 && bom[1] == 0 && bom[2] == 0xfe && bom[3] == 0xff)
                 {
-                    return Encoding.UTF32;
+                    return new UTF32Encoding(true, true);
                 }
             }
             catch (Exception)

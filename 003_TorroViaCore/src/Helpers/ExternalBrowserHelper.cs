@@ -210,8 +210,9 @@ namespace TorroVia.Core.Helpers
                 log?.Info("Checking MS Edge Legacy installation");
             }
 
-            // Below Windows 11 the result is always false, without checking the file.
-            if (WindowsVersionHelper.Version < WindowsVersion.Windows11)
+            // Below Windows 10, which brought the legacy Edge, the result is always false, without
+            // checking the file.
+            if (WindowsVersionHelper.Version < WindowsVersion.Windows10)
             {
                 if (enableLogging)
                 {

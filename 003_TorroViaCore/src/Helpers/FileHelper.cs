@@ -85,8 +85,7 @@ namespace TorroVia.Core.Helpers
                     }
                     else
                     {
-                        // Unlike the other paths, this one uses log without a null check.
-                        log.Error(e);
+                        log?.Error(e);
                         return null;
                     }
                 }

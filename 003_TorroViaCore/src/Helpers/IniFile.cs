@@ -36,7 +36,9 @@ namespace TorroVia.Core.Helpers
 
         public IniFile(string filePath)
             : this(File.ReadAllLines(filePath, Encoding.UTF8))
-        { }
+        {
+            FilePath = filePath;
+        }
 
         private IniFile(IEnumerable<string> iniLines) : this()
         {

@@ -241,6 +241,7 @@ namespace TorroVia.Core.Helpers
 								
 								if (item.ValueKind == JsonValueKind.Object &&
 								    item.TryGetProperty(searchField, out var field) &&
+								    field.ValueKind == JsonValueKind.String &&
 								    field.GetString() == searchValue)
 								{
 									current = item;
@@ -282,6 +283,7 @@ namespace TorroVia.Core.Helpers
 							else
 							{
 								if (arrayProp.TryGetProperty(searchField, out var field) &&
+									field.ValueKind == JsonValueKind.String &&
 									field.GetString() == searchValue)
 								{
 									current = arrayProp;

@@ -103,9 +103,9 @@ namespace TorroVia.Core.Helpers
 
         public static RegistryKey Get64BitRegistryKey(string keyString, RegistryHive hive, bool writeable = false)
         {
-            // Unlike GetKeyFrom64BitRegistry, this also returns null in a 32-bit process on a
-            // 64-bit system.
-            if (!Environment.Is64BitProcess || !Environment.Is64BitOperatingSystem)
+            // A 32-bit operating system has no 64-bit view; a 32-bit process on a 64-bit system
+            // still reads it.
+            if (!Environment.Is64BitOperatingSystem)
             {
                 return null;
             }
@@ -118,7 +118,7 @@ namespace TorroVia.Core.Helpers
 
         public static RegistryKey Get64BitRegistryKey(string keyString, string startsWith, RegistryHive hive, bool writeable = false)
         {
-            if (!Environment.Is64BitProcess || !Environment.Is64BitOperatingSystem)
+            if (!Environment.Is64BitOperatingSystem)
             {
                 return null;
             }
@@ -141,9 +141,8 @@ namespace TorroVia.Core.Helpers
                         var subKeyName = mainKey.GetSubKeyNames().FirstOrDefault(x => x.StartsWith(startsWith));
                         if (subKeyName != null)
                         {
-                            // The child key is always opened read-only, even when writeable is
-                            // true; only mainKey honours the flag.
-                            return mainKey.OpenSubKey(subKeyName);
+                            // The child key is opened with the same writeable flag as mainKey.
+                            return mainKey.OpenSubKey(subKeyName, writeable);
                         }
                     }
                 }

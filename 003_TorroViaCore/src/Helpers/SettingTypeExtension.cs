@@ -8,7 +8,7 @@ namespace TorroVia.Core.Helpers
     public static class SettingTypeExtension
     {
         /// <summary>
-        /// The four listed types take enum-like values; every other setting, including ones added
+        /// The six listed types take enum-like values; every other setting, including ones added
         /// later, counts as boolean unless added here.
         /// </summary>
         public static bool IsBoolSetting(this SettingType settingType)
@@ -19,6 +19,8 @@ namespace TorroVia.Core.Helpers
                 case SettingType.TrackingProtection:
                 case SettingType.Cookies:
                 case SettingType.TrackingContent:
+                case SettingType.TrackingPrevention:
+                case SettingType.WebRtcIpHandling:
                     return false;
                 default:
                     return true;

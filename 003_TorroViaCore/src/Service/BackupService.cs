@@ -29,7 +29,7 @@ public sealed class BackupService {
   /// </summary>
   public bool ChangeBackupEndpoint(BackupEndpoint backupEndpoint) {
     if(backupEndpoint == null) {
-      _log.Info("Backup endpoint is null");
+      _log?.Info("Backup endpoint is null");
       return false;
     }
     _backupEndpoint = backupEndpoint;
@@ -43,7 +43,7 @@ public sealed class BackupService {
     // Returns an empty list when there are no profiles or no strategies, so a browser without
     // strategies adds nothing to a backup.
     if(profiles == null || profiles.Count == 0 || backupStrategies == null || backupStrategies.Count == 0) {
-      _log.Info($"No profiles or strategies found. Profiles: {profiles?.Count}, Strategies: {backupStrategies?.Count}");
+      _log?.Info($"No profiles or strategies found. Profiles: {profiles?.Count}, Strategies: {backupStrategies?.Count}");
       return backupDatas;
     }
 

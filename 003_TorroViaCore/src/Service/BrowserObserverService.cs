@@ -50,8 +50,10 @@ public class BrowserObserverService {
 
   public void UpdateBrowserList(IEnumerable<IBrowser> browsers) {
     Stop();
-    _browsers.Clear();
-    _browsers.AddRange(browsers);
+    lock(_lock) {
+      _browsers.Clear();
+      _browsers.AddRange(browsers);
+    }
     Start();
   }
 
@@ -65,12 +67,16 @@ public class BrowserObserverService {
 
 
   /// <summary>
-  /// Runs on a thread pool thread; the browser list is read here without the lock, so
-  /// UpdateBrowserList stops the timer before changing it.
+  /// Runs on a thread pool thread; the browser list is copied under the lock, as a tick may still
+  /// run while UpdateBrowserList changes it.
   /// </summary>
   private void TimerTick(object? sender, ElapsedEventArgs e) {
     HashSet<BrowserType> browserTypes = new();
-    foreach(var browser in _browsers) {
+    List<IBrowser> browsers;
+    lock(_lock) {
+      browsers = _browsers.ToList();
+    }
+    foreach(var browser in browsers) {
       if(browser.IsActive()) {
         browserTypes.Add(browser.BrowserType);
       }

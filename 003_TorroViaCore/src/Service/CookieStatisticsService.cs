@@ -50,7 +50,7 @@ public sealed class CookieStatisticsService {
           UpdateCookieDeletionCountByDomain(provider.BrowserType, dictDomains);
           UpdateCookieDeletionCountByDate(provider.BrowserType, dictDates);
         } catch(Exception e) {
-          _log.Warn($"Error while pulling cookie data from db for {browserType}", e);
+          _log?.Warn($"Error while pulling cookie data from db for {browserType}", e);
         }
       }
     }
@@ -73,7 +73,7 @@ public sealed class CookieStatisticsService {
           break;
         }
       } catch(Exception e) {
-        _log.Warn($"Error while fetching cookie data from db for {browserType}", e);
+        _log?.Warn($"Error while fetching cookie data from db for {browserType}", e);
       }
       // fetching from if only a specific browser is requested
       // by providing null, all the browsers will be fetched

@@ -33,7 +33,7 @@ namespace TorroVia.Core.Models.Cleaning
 
             foreach (var folderStrategy in _folderStrategies)
             {
-                FolderCleaningStrategy.ClearFolder(Path.Combine(_browserPath, folderStrategy.FolderName),
+                dataIntegral &= FolderCleaningStrategy.ClearFolder(Path.Combine(_browserPath, folderStrategy.FolderName),
                     folderStrategy.FolderStrategyType, _log);
             }
 

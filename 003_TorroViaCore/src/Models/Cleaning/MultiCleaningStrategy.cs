@@ -38,8 +38,8 @@ namespace TorroVia.Core.Models.Cleaning
 
         protected override bool DoCleanUp()
         {
-            // All stops at the first child that fails, so later children are not cleaned.
-            return _cleaningStrategies.All((s) => s.CleanUp());
+            // Every child is cleaned, even after one fails; the result is false if any failed.
+            return _cleaningStrategies.Aggregate(true, (result, s) => s.CleanUp() && result);
         }
 
         protected override bool IsAllCleaned()

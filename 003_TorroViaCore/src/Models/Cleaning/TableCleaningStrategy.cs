@@ -144,8 +144,8 @@ namespace TorroVia.Core.Models.Cleaning
 
         /// <summary>
         /// Adds " WHERE " unless the clause already starts with it, ignoring case and leading
-        /// spaces. For example, "id &gt; 5" becomes " WHERE id &gt; 5". A blank clause yields an
-        /// empty string.
+        /// spaces, and then adds only a space. For example, "id &gt; 5" becomes " WHERE id &gt; 5".
+        /// A blank clause yields an empty string.
         /// </summary>
         private string GetWhereClause(CleaningTable table)
         {
@@ -155,6 +155,8 @@ namespace TorroVia.Core.Models.Cleaning
                 var trimmed = whereClause.TrimStart().ToUpper();
                 if (!trimmed.StartsWith("WHERE "))
                     whereClause = " WHERE " + whereClause;
+                else
+                    whereClause = " " + whereClause;
             }
 
             return whereClause;
