@@ -92,9 +92,17 @@ namespace GRadar.Model
         public void PerformCheck()
         {
             // Both status lists are static, so they are shared by every instance; clearing them
-            // here drops the results of every earlier check.
-            _checkGoogleStatusList.Clear();
-            _checkBrowserStatusList.Clear();
+            // here drops the results of every earlier check. Each list is locked on itself, as
+            // pool threads fill it while a clean may copy it.
+            lock (_checkGoogleStatusList)
+            {
+                _checkGoogleStatusList.Clear();
+            }
+            lock (_checkBrowserStatusList)
+            {
+                _checkBrowserStatusList.Clear();
+            }
+            using var pendingChecks = new CountdownEvent(_supportedGoogleProducts.Count + _supportedBrowser.Count);
 
             foreach (KeyValuePair<GoogleType, List<GoogleCleaningType>> googleProduct in _supportedGoogleProducts)
             {
@@ -118,6 +126,10 @@ namespace GRadar.Model
                     catch (Exception ex)
                     {
                         AbDefault.AbstractApplication.Log?.Error($"Error while checking {googleProduct.Key}", ex);
+                    }
+                    finally
+                    {
+                        pendingChecks.Signal();
                     }
                 });
             }
@@ -152,15 +164,18 @@ namespace GRadar.Model
                     {
                         AbDefault.AbstractApplication.Log?.Error($"Error while checking {browser.Key}", ex);
                     }
+                    finally
+                    {
+                        pendingChecks.Signal();
+                    }
                 });
             }
-            // Fixed pause that gives the queued per-product and per-browser checks time to fill
-            // the status lists before they are read; nothing waits on the work items themselves,
-            // so a check still running after three seconds is not counted in this pass.
-            Thread.Sleep(3000);
+            // Waits until every queued per-product and per-browser check has filled the status
+            // lists, however long it takes, so the lists are read complete.
+            pendingChecks.Wait();
             CheckIfCleanIsSuccessful();
             // The extra two-second wait happens only on the first call. After that, each check
-            // returns right after the three-second pause.
+            // returns as soon as its work items are done.
             if (_checkPerformedOnceOrMore) return;
             Thread.Sleep(2000);
             _checkPerformedOnceOrMore = true;
@@ -174,12 +189,13 @@ namespace GRadar.Model
             var diff = DateTime.Now - _checkStartTime;
             // While cleaning runs, leftover entries keep the clean counted as unfinished for up to
             // 60 seconds after CleanData started. After that, CleanFinished is raised even if
-            // entries remain. For example, a check at 45 seconds with one entry left returns
-            // early, and a check at 61 seconds raises the event.
+            // entries remain, and then tells that a clean is still needed. For example, a check at
+            // 45 seconds with one entry left returns early, and a check at 61 seconds raises the
+            // event.
             if (_checkGoogleStatusList.Count > 0 && diff.TotalSeconds <= 60) return;
             if (_checkBrowserStatusList.Count > 0 && diff.TotalSeconds <= 60) return;
             _deletingInProgress = false;
-            CleanFinished?.Invoke(this, false);
+            CleanFinished?.Invoke(this, _checkGoogleStatusList.Count > 0 || _checkBrowserStatusList.Count > 0);
         }
 
         public void CheckGoogleTracesExist()
@@ -224,10 +240,13 @@ namespace GRadar.Model
                 {
                     // Contains on Tuple compares by value, so the same product and cleaning type
                     // pair is listed once even across repeated checks.
-                    if (!_checkGoogleStatusList.Contains(valueTuple))
+                    lock (_checkGoogleStatusList)
                     {
-                        AbDefault.AbstractApplication.Log?.Info("Found traces for " + googleType + " " + googleCleaningType);
-                        _checkGoogleStatusList.Add(valueTuple);
+                        if (!_checkGoogleStatusList.Contains(valueTuple))
+                        {
+                            AbDefault.AbstractApplication.Log?.Info("Found traces for " + googleType + " " + googleCleaningType);
+                            _checkGoogleStatusList.Add(valueTuple);
+                        }
                     }
                 }
             }
@@ -259,10 +278,13 @@ namespace GRadar.Model
                 if (cleaningResult == CleaningResult.TracesExist)
                 {
                     var valueTuple = new Tuple<BrowserType, BrowserCleaningType>(browserType, browserCleaningType);
-                    if (!_checkBrowserStatusList.Contains(valueTuple))
+                    lock (_checkBrowserStatusList)
                     {
-                        AbDefault.AbstractApplication.Log?.Info("Found traces for " + browserType + " " + browserCleaningType);
-                        _checkBrowserStatusList.Add(valueTuple);
+                        if (!_checkBrowserStatusList.Contains(valueTuple))
+                        {
+                            AbDefault.AbstractApplication.Log?.Info("Found traces for " + browserType + " " + browserCleaningType);
+                            _checkBrowserStatusList.Add(valueTuple);
+                        }
                     }
                 }
             }
@@ -314,10 +336,13 @@ namespace GRadar.Model
                 if (cleaningResult != CleaningResult.NotInstalled)
                 {
                     var valueTuple = new Tuple<BrowserType, BrowserCleaningType>(BrowserType.GlobalCookies, browserCleaningType);
-                    if (!_checkBrowserStatusList.Contains(valueTuple))
+                    lock (_checkBrowserStatusList)
                     {
-                        AbDefault.AbstractApplication.Log?.Info("Found traces for " + browserCleaningType);
-                        _checkBrowserStatusList.Add(valueTuple);
+                        if (!_checkBrowserStatusList.Contains(valueTuple))
+                        {
+                            AbDefault.AbstractApplication.Log?.Info("Found traces for " + browserCleaningType);
+                            _checkBrowserStatusList.Add(valueTuple);
+                        }
                     }
                 }
             }
@@ -345,10 +370,22 @@ namespace GRadar.Model
                     {
                         try
                         {
+                            // The clean goes over copies of the lists, as a check may clear or fill
+                            // them meanwhile.
+                            List<Tuple<BrowserType, BrowserCleaningType>> checkBrowserStatusList;
+                            List<Tuple<GoogleType, GoogleCleaningType>> checkGoogleStatusList;
+                            lock (_checkBrowserStatusList)
+                            {
+                                checkBrowserStatusList = _checkBrowserStatusList.ToList();
+                            }
+                            lock (_checkGoogleStatusList)
+                            {
+                                checkGoogleStatusList = _checkGoogleStatusList.ToList();
+                            }
                             // GlobalCookies profiles are gathered again at clean time, so the
                             // browsers cleaned are the ones installed and not running now, not at
                             // check time.
-                            foreach (var browserTraceTypes in _checkBrowserStatusList)
+                            foreach (var browserTraceTypes in checkBrowserStatusList)
                             {
                                 List<BrowserProfile> browserProfiles = new List<BrowserProfile>();
                                 if (browserTraceTypes.Item1 == BrowserType.GlobalCookies)
@@ -378,7 +415,7 @@ namespace GRadar.Model
                                 }
                             }
 
-                            foreach (var googleTraceTypes in _checkGoogleStatusList)
+                            foreach (var googleTraceTypes in checkGoogleStatusList)
                             {
                                 if (CleaningManager.CleanOption(googleTraceTypes.Item1, googleTraceTypes.Item2, true))
                                 {
@@ -395,11 +432,17 @@ namespace GRadar.Model
                             // stay listed and hold the clean open for up to 60 seconds.
                             foreach (var finshedItem in finishedBrowserList)
                             {
-                                _checkBrowserStatusList.Remove(finshedItem);
+                                lock (_checkBrowserStatusList)
+                                {
+                                    _checkBrowserStatusList.Remove(finshedItem);
+                                }
                             }
                             foreach (var finshedItem in finishedGoogleList)
                             {
-                                _checkGoogleStatusList.Remove(finshedItem);
+                                lock (_checkGoogleStatusList)
+                                {
+                                    _checkGoogleStatusList.Remove(finshedItem);
+                                }
                             }
                         }
                         catch (Exception ex)

@@ -8,6 +8,7 @@ using GRadar.Interfaces;
 using GRadar.Model;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using TorroVia.Chromium.Models;
@@ -85,8 +86,9 @@ namespace GRadar.Service
         {
             if (!IsActive) return;
 
-            // The restore is requested before the pipe service is stopped below.
-            TriggerAnonymizationForGoogleChrome(false);
+            // The restore is sent before the pipe service is stopped below; WaitAny waits without
+            // throwing, as a failed send is logged.
+            Task.WaitAny(TriggerAnonymizationForGoogleChrome(false));
             if (_browserObserverService.IsActive())
             {
                 _browserObserverService.BrowserClosed -= OnBrowserClose;
@@ -135,7 +137,7 @@ namespace GRadar.Service
                     //Deanonymize browsers which are not running anymore
                     Task.Run(async () =>
                         {
-                            foreach (var browserType in AnonymizedBrowserTypes)
+                            foreach (var browserType in AnonymizedBrowserTypes.ToList())
                             {
                                 await TriggerAnonymizationAsync(browserType, false);
                             }
@@ -192,16 +194,17 @@ namespace GRadar.Service
             _gRadarNotificationService.ShowNotification(notification);
         }
 
-        private void TriggerAnonymizationForGoogleChrome(bool anonymize)
+        private Task TriggerAnonymizationForGoogleChrome(bool anonymize)
         {
             // Acts only when the state differs from the requested one. Anonymize true needs an
             // undisguised user agent, and false needs a disguised one.
             if (_chromeBrowser.IsInstalled() && !_chromeBrowser.IsActive() && _chromeBrowser.IsUserAgentAnonymized() == !anonymize)
             {
-                // Not awaited, so the caller returns before the service has been asked.
-                Task.Run(() => { TriggerAnonymizationAsync(_chromeBrowser.BrowserType, anonymize); })
+                // The task ends when the service has been asked; Start does not wait for it.
+                return Task.Run(() => TriggerAnonymizationAsync(_chromeBrowser.BrowserType, anonymize))
                     .LogExceptions(_log);
             }
+            return Task.CompletedTask;
         }
 
         private void ContinueToClose(bool closeAppAfter)

@@ -249,9 +249,14 @@ namespace GRadar.ViewModel.ViewModels
                     }
 
                     // The list is built before SetSettingsToPreferred runs, so the notice names
-                    // what was changed. ContinueWith runs even if the reset task faulted.
+                    // what was changed. A failed reset is logged and shows no notice.
                     Task.Factory.StartNew(browser.SetSettingsToPreferred).ContinueWith(e =>
                     {
+                        if (e.IsFaulted)
+                        {
+                            _log?.Error("Browser settings could not be optimized", e.Exception);
+                            return;
+                        }
                         if (App.GRadarSettings.BrowserCheckShowOptimizedNotification)
                         {
                             // The continuation runs on a pool thread; WPF notices must be built on
@@ -373,6 +378,13 @@ namespace GRadar.ViewModel.ViewModels
             // While this flag is set, neither the icon reset nor the deleted notice happens.
             if (GoogleTracesFinishedDialogShown)
             {
+                return;
+            }
+
+            // Traces the clean could not remove keep the warning icon and get no deleted notice.
+            if (cleanNeeded)
+            {
+                IconStateChanged?.Invoke(this, IconState.Warning);
                 return;
             }
 

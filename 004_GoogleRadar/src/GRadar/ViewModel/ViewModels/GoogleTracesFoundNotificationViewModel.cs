@@ -71,7 +71,7 @@ namespace GRadar.ViewModel.ViewModels
 
             IconStateChanged?.Invoke(this, IconState.Working);
             // Cleaning runs on a pool thread so the notice closes at once; the icon leaves Working
-            // only when CleanFinished sets it back to Default.
+            // only when CleanFinished sets it back to Default, or to Warning when traces remain.
             Task.Factory.StartNew(() =>
             {
                 App.GRadarBaseViewModel.CleanTraces();
