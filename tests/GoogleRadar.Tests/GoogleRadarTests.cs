@@ -3,7 +3,9 @@ using AbSettingsKeeper;
 using AbSettingsKeeper.Managers;
 using GoogleRadar;
 using GoogleRadar.Helper;
+using GoogleRadar.ViewModel;
 using System;
+using System.Collections.Generic;
 using System.Data.SQLite;
 using System.IO;
 using System.Linq;
@@ -108,6 +110,37 @@ namespace GoogleRadar.Tests
 
             tracesManager.CleanData();
             Assert.Equal(new[] { "example.com.txt" }, Directory.GetFiles(cookies).Select(Path.GetFileName));
+        }
+
+        private class Place
+        {
+            public string Name { get; set; }
+        }
+
+        private class PlaceViewModel : ViewModelBase<Place>
+        {
+            public PlaceViewModel(Place place) : base(place)
+            {
+            }
+
+            public string Name => Model?.Name;
+        }
+
+        [Fact]
+        public void A_new_model_tells_the_view_which_of_its_values_changed()
+        {
+            var viewModel = new PlaceViewModel(new Place { Name = "Old" });
+            var changed = new List<string>();
+            viewModel.PropertyChanged += (sender, e) => changed.Add(e.PropertyName);
+
+            viewModel.Model = new Place { Name = "New" };
+            Assert.Contains("Name", changed);
+        }
+
+        [Fact]
+        public void View_models_without_a_model_are_equal_and_go_into_a_set()
+        {
+            Assert.Single(new HashSet<PlaceViewModel> { new PlaceViewModel(null), new PlaceViewModel(null) });
         }
     }
 }

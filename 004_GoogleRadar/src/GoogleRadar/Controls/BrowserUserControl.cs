@@ -46,7 +46,7 @@ namespace GoogleRadar.Controls
     /// </summary>
     private static void TitleCallback(DependencyObject d, DependencyPropertyChangedEventArgs e)
     {
-      ((BrowserUserControl)d).Label.Content = e.NewValue.ToString();
+      ((BrowserUserControl)d).Label.Content = e.NewValue?.ToString();
     }
     [Browsable(true)]
     [Category("Common")]
@@ -63,7 +63,7 @@ namespace GoogleRadar.Controls
 
     private static void StatusCallback(DependencyObject d, DependencyPropertyChangedEventArgs e)
     {
-      ((BrowserUserControl)d).StatusLabel.Content = e.NewValue.ToString();
+      ((BrowserUserControl)d).StatusLabel.Content = e.NewValue?.ToString();
     }
 
     [Browsable(true)]

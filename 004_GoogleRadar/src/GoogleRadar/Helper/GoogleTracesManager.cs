@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading;
 using AbSettings;
 using AntiBrowserSpyLibrary.Manager;
@@ -22,7 +23,7 @@ namespace GoogleRadar.Helper
 
 		/// <summary>
 		/// Static lists are shared by every instance; worker threads add to them while CleanData
-		/// may remove from them, and List is not thread-safe.
+		/// may remove from them, and List is not thread-safe, so each is locked on itself.
 		/// </summary>
 		private static readonly List<Tuple<GoogleType, Actions>> _checkActionStatusList = new List<Tuple<GoogleType, Actions>>();
 
@@ -43,9 +44,17 @@ namespace GoogleRadar.Helper
 		public void PerformCheck()
 		{
 			// Results from the previous run are dropped before new checks start, so any pending
-			// clean list is replaced.
-			_checkActionStatusList.Clear();
-			_checkBrowserStatusList.Clear();
+			// clean list is replaced. Each list is locked on itself, as pool threads fill it while a
+			// clean may copy it.
+			lock (_checkActionStatusList)
+			{
+				_checkActionStatusList.Clear();
+			}
+			lock (_checkBrowserStatusList)
+			{
+				_checkBrowserStatusList.Clear();
+			}
+			using var pendingChecks = new CountdownEvent(6);
 
 			// Each product group is checked on its own pool thread; an empty option list returns
 			// early so nothing is checked for that group.
@@ -70,6 +79,10 @@ namespace GoogleRadar.Helper
 				{
 					G.log("Error while checking for state");
 					G.log(ex);
+				}
+				finally
+				{
+					pendingChecks.Signal();
 				}
 			});
 
@@ -97,6 +110,10 @@ namespace GoogleRadar.Helper
 					G.log("Error while checking for state");
 					G.log(ex);
 				}
+				finally
+				{
+					pendingChecks.Signal();
+				}
 			});
 
 			ThreadPool.QueueUserWorkItem(d =>
@@ -120,6 +137,10 @@ namespace GoogleRadar.Helper
 				{
 					G.log("Error while checking for state");
 					G.log(ex);
+				}
+				finally
+				{
+					pendingChecks.Signal();
 				}
 			});
 
@@ -145,6 +166,10 @@ namespace GoogleRadar.Helper
 					G.log("Error while checking for state");
 					G.log(ex);
 				}
+				finally
+				{
+					pendingChecks.Signal();
+				}
 			});
 
 			ThreadPool.QueueUserWorkItem(d =>
@@ -160,6 +185,10 @@ namespace GoogleRadar.Helper
 				{
 					G.log("Error while checking for state");
 					G.log(ex);
+				}
+				finally
+				{
+					pendingChecks.Signal();
 				}
 			});
 
@@ -177,12 +206,15 @@ namespace GoogleRadar.Helper
 					G.log("Error while checking for state");
 					G.log(ex);
 				}
+				finally
+				{
+					pendingChecks.Signal();
+				}
 			});
 
-			// PerformCheck does not wait for the workers; the 3-second sleep is the only allowance
-			// for them, so a slow check can add entries after the caller has already read the
-			// lists.
-			Thread.Sleep(3000);
+			// PerformCheck waits until all six workers are done, so the caller reads the lists
+			// complete, however long a check takes.
+			pendingChecks.Wait();
 			CheckIfCleanIsSuccessful();
 			// The extra 2-second wait happens only on the first run.
 			if (_checkPerformedOnceOrMore) return;
@@ -193,8 +225,8 @@ namespace GoogleRadar.Helper
 		private void CheckIfCleanIsSuccessful()
 		{
 			// Reports a clean result only while a clean is in progress; it invokes
-			// CleanFinishedEvent with false once both lists are empty or 60 seconds have passed
-			// since CleanData began.
+			// CleanFinishedEvent once both lists are empty or 60 seconds have passed since CleanData
+			// began, with true when traces remain.
 			if (!_deletingInProgress) return;
 
 			var time = DateTime.Now - _checkStartTime;
@@ -204,7 +236,7 @@ namespace GoogleRadar.Helper
 			_deletingInProgress = false;
 			if (CleanFinishedEvent != null)
 			{
-				CleanFinishedEvent.Invoke(false);
+				CleanFinishedEvent.Invoke(_checkActionStatusList.Count > 0 || _checkBrowserStatusList.Count > 0);
 			}
 		}
 
@@ -257,10 +289,13 @@ namespace GoogleRadar.Helper
 					var entry = new Tuple<GoogleType, Actions>(googleType, action);
 					// Tuple compares by value, so the same product and action is recorded once
 					// even if two workers find it.
-					if (!_checkActionStatusList.Contains(entry))
+					lock (_checkActionStatusList)
 					{
-						G.log("Found traces for " + googleType + " " + action);
-						_checkActionStatusList.Add(entry);
+						if (!_checkActionStatusList.Contains(entry))
+						{
+							G.log("Found traces for " + googleType + " " + action);
+							_checkActionStatusList.Add(entry);
+						}
 					}
 				}
 			}
@@ -286,10 +321,13 @@ namespace GoogleRadar.Helper
 				if (CleaningManager.CheckCleaningOption(browserType, action) == CleaningResult.NeedsTobeCleaned)
 				{
 					var entry = new Tuple<BrowserType, BrowserCleaningType>(browserType, action);
-					if (!_checkBrowserStatusList.Contains(entry))
+					lock (_checkBrowserStatusList)
 					{
-						G.log("Found traces for " + browserType + " " + action);
-						_checkBrowserStatusList.Add(entry);
+						if (!_checkBrowserStatusList.Contains(entry))
+						{
+							G.log("Found traces for " + browserType + " " + action);
+							_checkBrowserStatusList.Add(entry);
+						}
 					}
 				}
 			}
@@ -313,7 +351,19 @@ namespace GoogleRadar.Helper
 					{
 						try
 						{
-							foreach (var entry in _checkBrowserStatusList)
+							// The clean goes over copies of the lists, as a check may clear or fill them
+							// meanwhile.
+							List<Tuple<BrowserType, BrowserCleaningType>> checkBrowserStatusList;
+							List<Tuple<GoogleType, Actions>> checkActionStatusList;
+							lock (_checkBrowserStatusList)
+							{
+								checkBrowserStatusList = _checkBrowserStatusList.ToList();
+							}
+							lock (_checkActionStatusList)
+							{
+								checkActionStatusList = _checkActionStatusList.ToList();
+							}
+							foreach (var entry in checkBrowserStatusList)
 							{
 								if (CleaningManager.CleanOption(entry.Item1, entry.Item2, true) == CleaningResult.Cleaned)
 								{
@@ -325,7 +375,7 @@ namespace GoogleRadar.Helper
 								}
 							}
 
-							foreach (var entry in _checkActionStatusList)
+							foreach (var entry in checkActionStatusList)
 							{
 								if (CleaningManager.CleanOption(entry.Item1, entry.Item2, true) == CleaningResult.Cleaned)
 								{
@@ -342,12 +392,18 @@ namespace GoogleRadar.Helper
 							// stay for the next attempt.
 							foreach (var entry in finishedBrowserList)
 							{
-								_checkBrowserStatusList.Remove(entry);
+								lock (_checkBrowserStatusList)
+								{
+									_checkBrowserStatusList.Remove(entry);
+								}
 							}
 
 							foreach (var entry in finishedGoogleList)
 							{
-								_checkActionStatusList.Remove(entry);
+								lock (_checkActionStatusList)
+								{
+									_checkActionStatusList.Remove(entry);
+								}
 							}
 						}
 						catch (Exception ex)

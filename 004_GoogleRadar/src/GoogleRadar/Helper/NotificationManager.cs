@@ -201,12 +201,17 @@ namespace GoogleRadar.Helper
         /// <param name="viewModel"></param>
         public void AddNotification(NotificationViewModel viewModel)
         {
-            _queue.Enqueue(viewModel);
+            // Under the tick's lock, so a tick cannot find the queue empty and stop polling between
+            // the enqueue and the timer check.
+            lock (_notificationLock)
+            {
+                _queue.Enqueue(viewModel);
             
-            // Polling starts only while notifications are enabled. Items added while disabled stay
-            // queued until EnableNotifications clears the queue.
-            if (!_timer.Enabled && _notificationsEnabled)
-                _timer.Enabled = true;
+                // Polling starts only while notifications are enabled. Items added while disabled stay
+                // queued until EnableNotifications clears the queue.
+                if (!_timer.Enabled && _notificationsEnabled)
+                    _timer.Enabled = true;
+            }
         }
 
         /// <summary>

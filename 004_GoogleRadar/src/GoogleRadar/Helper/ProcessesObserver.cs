@@ -67,8 +67,8 @@ namespace GoogleRadar.Helper
 					if (!newProcessesList.Contains(process))
 					{
 						// Raised once per closed name, so several programs closing between polls
-						// give several events, each after its own 2-second pause.
-						GoogleProcessClosed();
+						// give several events, each after its own 2-second pause on a pool thread.
+						ThreadPool.QueueUserWorkItem(d => GoogleProcessClosed());
 					}
 				}
 
@@ -88,8 +88,8 @@ namespace GoogleRadar.Helper
 
 		private void GoogleProcessClosed()
 		{
-			// The sleep runs on the timer thread and gives the exiting program time to release its
-			// files before listeners check them.
+			// The sleep runs on a pool thread, not on the UI thread of the timer, and gives the
+			// exiting program time to release its files before listeners check them.
 			Thread.Sleep(2000);
 			if (ProcessClosedEvent != null)
 			{

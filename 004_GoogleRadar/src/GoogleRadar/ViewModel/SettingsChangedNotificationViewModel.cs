@@ -138,6 +138,12 @@ namespace GoogleRadar.ViewModel
                 System.Threading.Tasks.Task.Factory.StartNew(browserEntity.SetSettingsToPreferred)
                     .ContinueWith(v =>
                             {
+                                // A failed change is logged and shows no notice.
+                                if (v.IsFaulted)
+                                {
+                                    AbSettings.G.log(v.Exception);
+                                    return;
+                                }
                                 if (GoogleRadarSettings.BrowserCheckShowOptimizedNotification)
                                     GRadarViewModel.Instance.NotificationManager.ShowNotification(BrowserSettings);
                             });

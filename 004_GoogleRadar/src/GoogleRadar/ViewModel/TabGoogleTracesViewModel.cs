@@ -32,11 +32,13 @@ namespace GoogleRadar.ViewModel {
           return;
         }
         GoogleRadarSettings.GoogleTracesEnabled = value;
-        // Enabling or disabling here only starts or stops the timer; the process-closed handler is
-        // attached only in the constructor.
+        // Enabling or disabling starts or stops the timer and attaches or detaches the
+        // process-closed handler.
         if (value) {
+          _gRadarViewModel.MainWindowViewModel.ProcessesObserver.ProcessClosedEvent += GoogleProcessClosed;
           _timerCheckForTraces.Start();
         } else {
+          _gRadarViewModel.MainWindowViewModel.ProcessesObserver.ProcessClosedEvent -= GoogleProcessClosed;
           _timerCheckForTraces.Stop();
         }
         OnPropertyChanged("GoogleTracesEnabled");
@@ -81,8 +83,10 @@ namespace GoogleRadar.ViewModel {
         // The interval is stored in seconds, but the Windows Forms timer expects milliseconds, so
         // 30 becomes 30000.
         _timerCheckForTraces.Interval = value * 1000;
-        // Restarting the timer here also starts it when GoogleTracesEnabled is off.
-        _timerCheckForTraces.Start();
+        // The timer is started again only while GoogleTracesEnabled is on.
+        if (GoogleTracesEnabled) {
+          _timerCheckForTraces.Start();
+        }
         OnPropertyChanged("Interval");
       }
     }
@@ -170,6 +174,11 @@ namespace GoogleRadar.ViewModel {
       if (FinishedDialogShown) {
         return;
       }
+      // Traces the clean could not remove keep the warning icon and get no deleted notice.
+      if (cleanNeeded) {
+        _gRadarViewModel.MainWindowViewModel.SetIconToWarning();
+        return;
+      }
       _gRadarViewModel.MainWindowViewModel.SetIconToOk();
       if (ShowTracesDeleted) {
         _gRadarViewModel.NotificationManager.AddNotification(new GoogleTracesDeletedNotificationViewModel(3));
@@ -183,8 +192,8 @@ namespace GoogleRadar.ViewModel {
       ShowTracesExist(false);
     }
     /// <summary>
-    /// This is subscribed only if traces were enabled when the constructor ran, and the check runs
-    /// on whatever thread raises the event.
+    /// This is subscribed while traces are enabled, and the check runs on whatever thread raises
+    /// the event.
     /// </summary>
     private static void GoogleProcessClosed(object sender, System.EventArgs e) {
       _tracesManager.CheckGoogleTracesExist();

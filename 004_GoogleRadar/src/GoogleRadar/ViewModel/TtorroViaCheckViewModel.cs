@@ -20,6 +20,7 @@ namespace GoogleRadar.ViewModel {
     private readonly GRadarViewModel			_gRadarViewModel;
     private BrowserCheck									_browserCheck;
     private bool													_browserCheckRunning;
+    private readonly object								_browserCheckLock = new object();
 
     private readonly List<BrowserSetting> _actualBrowserSettings = new List<BrowserSetting>();
 
@@ -41,12 +42,16 @@ namespace GoogleRadar.ViewModel {
             InitBrowserCheck();
           }
         } else {
-          // Assumes a check was created; if this is turned off before the background task in
-          // InitBrowserCheck has set _browserCheck, _browserCheck is null here.
-          _browserCheck.Stop();
-          _browserCheck.ActionRequired  -= BrowserCheckOnActionRequired;
-          _browserCheck                 = null;
-          _browserCheckRunning          = false;
+          // Turned off before the background task in InitBrowserCheck has run, there is no check
+          // yet, and the task then creates none.
+          lock (_browserCheckLock) {
+            if (_browserCheck != null) {
+              _browserCheck.Stop();
+              _browserCheck.ActionRequired  -= BrowserCheckOnActionRequired;
+              _browserCheck                 = null;
+            }
+            _browserCheckRunning          = false;
+          }
         }
         OnPropertyChanged("BrowserCheckEnabled");
       }
@@ -90,12 +95,18 @@ namespace GoogleRadar.ViewModel {
       // does not create a second check.
       _browserCheckRunning = true;
       Task.Factory.StartNew(() => {
-        _browserCheck = new BrowserCheck(new List<BrowserType> {
-            BrowserType.GoogleChrome
+        lock (_browserCheckLock) {
+          // The check was turned off meanwhile, or an earlier task has already created it.
+          if (!_browserCheckRunning || _browserCheck != null) {
+            return;
           }
-        );
-        _browserCheck.ActionRequired += BrowserCheckOnActionRequired;
-        _browserCheck.Start();
+          _browserCheck = new BrowserCheck(new List<BrowserType> {
+              BrowserType.GoogleChrome
+            }
+          );
+          _browserCheck.ActionRequired += BrowserCheckOnActionRequired;
+          _browserCheck.Start();
+        }
       });
     }
 
@@ -113,7 +124,12 @@ namespace GoogleRadar.ViewModel {
           }
           // The notice is shown only after the settings have been applied on a worker task, and it
           // lists every setting collected so far.
+          // A failed change is logged and shows no notice.
           Task.Factory.StartNew(browser.SetSettingsToPreferred).ContinueWith(d => {
+            if (d.IsFaulted) {
+              AbSettings.G.log(d.Exception);
+              return;
+            }
             if (ShowOptimizedNotification) {
               _gRadarViewModel.NotificationManager.ShowNotification(_actualBrowserSettings);
             }

@@ -35,7 +35,7 @@ namespace GoogleRadar.ViewModel
                     // pairwise afterwards, in the same order as the properties array.
                     PropertyInfo[] properties = GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance);
 
-                    IEnumerator<object> oldModelProperties = properties.Select(p => p.GetValue(this, null)).GetEnumerator();
+                    IEnumerator<object> oldModelProperties = properties.Select(p => p.GetValue(this, null)).ToList().GetEnumerator();
 
                     this.model = value;
 
@@ -68,7 +68,7 @@ namespace GoogleRadar.ViewModel
         public override int GetHashCode()
         {
             // Has to agree with Equals, which compares only the Model.
-            return this.Model.GetHashCode();
+            return this.Model == null ? 0 : this.Model.GetHashCode();
         }
 
         public override bool Equals(object obj)
