@@ -75,7 +75,7 @@ namespace GoogleRadar
             AppDomain.CurrentDomain.UnhandledException += CurrentDomain_UnhandledException;
             Dispatcher.UnhandledException += Dispatcher_UnhandledException;
             System.Windows.Forms.Application.ThreadException += Application_ThreadException;
-            G.log("Static initialization took: " + (DateTime.Now - _startupTime).Milliseconds + "ms");
+            G.log("Static initialization took: " + (DateTime.Now - _startupTime).TotalMilliseconds + "ms");
 
             // On expiry, autostart is turned off both in the setting and through
             // StartAtLogonHelper before shutting down, so the program is not relaunched at the
