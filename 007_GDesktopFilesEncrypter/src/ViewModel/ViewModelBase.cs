@@ -74,9 +74,8 @@ namespace GDesktopFilesEncrypter.ViewModel
         /// </returns>
         public override int GetHashCode()
         {
-            // Throws NullReferenceException while Model is null, so a view model with a null model
-            // must not be used as a hash key.
-            return Model.GetHashCode();
+            // A null model hashes to 0, as Equals lets two null models be equal.
+            return Model == null ? 0 : Model.GetHashCode();
         }
 
         /// <summary>

@@ -56,7 +56,7 @@ namespace IndexDatFileDeleter.ViewModel
 
         public override int GetHashCode()
         {
-            return Model.GetHashCode();
+            return Model == null ? 0 : Model.GetHashCode();
         }
 
         public override bool Equals(object obj)
