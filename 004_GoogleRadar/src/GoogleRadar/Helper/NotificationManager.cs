@@ -207,8 +207,8 @@ namespace GoogleRadar.Helper
             {
                 _queue.Enqueue(viewModel);
             
-                // Polling starts only while notifications are enabled. Items added while disabled stay
-                // queued until EnableNotifications clears the queue.
+                // Polling starts only while notifications are enabled. Items added while disabled
+                // stay queued until EnableNotifications clears the queue.
                 if (!_timer.Enabled && _notificationsEnabled)
                     _timer.Enabled = true;
             }
