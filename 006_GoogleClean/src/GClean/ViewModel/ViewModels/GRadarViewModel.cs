@@ -305,10 +305,12 @@ namespace GClean.ViewModel.ViewModels
                 }
 
                 // This continuation has no scheduler and may run off the UI thread, so the button
-                // reset is marshalled back explicitly.
+                // reset and the failure notice are marshalled back explicitly.
                 Application.Current.Dispatcher.InvokeIfRequired(() =>
                 {
                     button.Processing = false;
+                    if (task.IsFaulted || !task.Result)
+                        GRadar.ShowToggleFailed();
                 }, DispatcherPriority.Send);
             });
         }

@@ -7,6 +7,8 @@ using AntiBrowserSpyLibrary.Utils;
 using System.Threading.Tasks;
 using AbCommons.Extensions.System.Threading.Tasks;
 using AbDefault;
+using System.Windows;
+using GClean.View.Dialogs;
 
 namespace GClean.ViewModel.ViewModels {
     /// <summary>
@@ -90,10 +92,25 @@ namespace GClean.ViewModel.ViewModels {
             IsChangingSettingNow = true;
 
             // The toggle writes !Value as read when the command fires. The busy flag is reset on
-            // the UI context even if the task faults, and the fault is logged.
+            // the UI context even if the task faults, the fault is logged, and a fault or a false
+            // result is shown to the user.
             Task.Factory.StartNew(() => Toggle(!Value)).LogExceptions(AbstractApplication.Log).ContinueWith(result => {
                 IsChangingSettingNow = false;
+                if (result.IsFaulted || !result.Result)
+                    ShowToggleFailed();
             }, TaskScheduler.FromCurrentSynchronizationContext());
+        }
+
+        /// <summary>
+        /// Tells the user that the switch was not changed, so a switch that stays as it was is
+        /// not taken for a change. Runs on the UI thread.
+        /// </summary>
+        public void ShowToggleFailed() {
+            new GeneralMessageDialog {
+                MessageTitle = AbstractApplication.Language.GetTranslation("GClean.Dialog.GlobalSettingFailed.Title"),
+                Description = AbstractApplication.Language.GetTranslation("GClean.Dialog.GlobalSettingFailed.Description"),
+                Owner = Application.Current.MainWindow
+            }.ShowDialog();
         }
 
         public bool Toggle(bool trigger) {
