@@ -57,9 +57,9 @@ namespace IndexDatFileDeleter.ViewModel
             // WindowStyle None, so dragging the header is the only way to move it.
             if (App.AppDesign == App.Design.GoogleClean)
 
-                ((View.MainWindowGC)Model).Header.MouseLeftButtonDown += (param0, param1) => { Model.DragMove(); };
+                ((View.MainWindowGC)Model).Header.MouseLeftButtonDown += (sender, e) => { Model.DragMove(); };
             else
-                ((View.MainWindow)Model).Header.MouseLeftButtonDown += (param0, param1) => { Model.DragMove(); };
+                ((View.MainWindow)Model).Header.MouseLeftButtonDown += (sender, e) => { Model.DragMove(); };
         }
 
         private void InitCommands()

@@ -79,10 +79,10 @@ namespace IndexDatFileDeleter.ViewModel
         {
             if (App.AppDesign == App.Design.GoogleClean)
 
-                ((View.NotifyWindowGC)Model).Header.MouseLeftButtonDown += (param0, param1) => { Model.DragMove(); };
+                ((View.NotifyWindowGC)Model).Header.MouseLeftButtonDown += (sender, e) => { Model.DragMove(); };
             else
 
-                ((View.NotifyWindow)Model).Header.MouseLeftButtonDown += (param0, param1) => { Model.DragMove(); };
+                ((View.NotifyWindow)Model).Header.MouseLeftButtonDown += (sender, e) => { Model.DragMove(); };
         }
 
         private void InitCommands()
