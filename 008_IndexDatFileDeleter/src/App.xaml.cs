@@ -54,8 +54,7 @@ namespace IndexDatFileDeleter
                     Type t = typeof(AbSettings.Properties.Settings);
                     if (t.GetProperty(p.Name) != null)
                     {
-                        var id = typeof(AbSettings.Properties.Settings).GetProperty(p.Name);
-                        id.SetValue(AbSettings.Properties.Settings.Default, p.DefaultValue, null);
+                        t.GetProperty(p.Name).SetValue(AbSettings.Properties.Settings.Default, p.DefaultValue, null);
                     }
                     else
                     {
@@ -102,29 +101,25 @@ namespace IndexDatFileDeleter
                 case Design.GoogleClean:
                     if (startWithGui)
                     {
-                        MainWindowGC clean = new MainWindowGC();
-                        clean.Show();
+                        new MainWindowGC().Show();
                     }
                     else
                     {
                         // Silent mode cleans the index files on the UI thread before the notice
                         // appears.
                         FileCleaner.CleanIndexFiles(Settings.SkIndexDatFileDeleter);
-                        NotifyWindowGC win = new NotifyWindowGC();
-                        win.Show();
+                        new NotifyWindowGC().Show();
                     }
                     break;
                 case Design.AntiBrowserSpy:
                     if (startWithGui)
                     {
-                        MainWindow clean = new MainWindow();
-                        clean.Show();
+                        new MainWindow().Show();
                     }
                     else
                     {
                         FileCleaner.CleanIndexFiles(Settings.SkIndexDatFileDeleter);
-                        NotifyWindow win = new NotifyWindow();
-                        win.Show();
+                        new NotifyWindow().Show();
                     }
                     break;
                 default:
