@@ -104,8 +104,7 @@ namespace GDesktopFilesEncrypter
             // its constructor.
             Helper.EncryptionHelper.Path = args[1];
 
-            View.MainWindow window1 = new View.MainWindow();
-            window1.Show();
+            new View.MainWindow().Show();
         }
 
         private void Dispatcher_UnhandledException(object sender, System.Windows.Threading.DispatcherUnhandledExceptionEventArgs e)

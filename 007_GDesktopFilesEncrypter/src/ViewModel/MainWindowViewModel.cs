@@ -28,10 +28,8 @@ namespace GDesktopFilesEncrypter.ViewModel
 
         private static void InitTranslations()
         {
-            string title = EncryptionHelper.Encrypt ? LanguageStrings.Instance.ProgramTitle_Encrypt : LanguageStrings.Instance.ProgramTitle_Decrypt;
-            MainWindow.Handle.container.Title = title;
-            string proccesText = EncryptionHelper.Encrypt ? LanguageStrings.Instance.Encrypted : LanguageStrings.Instance.Decrypted;
-            MainWindow.Handle.processFilesTitle.Text = proccesText;
+            MainWindow.Handle.container.Title = EncryptionHelper.Encrypt ? LanguageStrings.Instance.ProgramTitle_Encrypt : LanguageStrings.Instance.ProgramTitle_Decrypt;
+            MainWindow.Handle.processFilesTitle.Text = EncryptionHelper.Encrypt ? LanguageStrings.Instance.Encrypted : LanguageStrings.Instance.Decrypted;
         }
 
         private static void InitWindowDragging()
