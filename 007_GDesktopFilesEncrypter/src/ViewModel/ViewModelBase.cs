@@ -94,12 +94,12 @@ namespace GDesktopFilesEncrypter.ViewModel
             }
             // Any IViewModel over the same TModel qualifies, so different view model types
             // wrapping an equal model compare equal.
-            var mother = obj as IViewModel<TModel>;
-            if (mother == null)
+            var other = obj as IViewModel<TModel>;
+            if (other == null)
             {
                 return false;
             }
-            return Equals(mother);
+            return Equals(other);
         }
 
         /// <summary>
