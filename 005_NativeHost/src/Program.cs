@@ -31,7 +31,7 @@ namespace NativeHost
                 byte[] dataIn;
                 // Only one real message is handled per run. After it is processed the loop breaks
                 // and the process exits with 0.
-                while ((dataIn = OpenStandardStreamIn()) != null && _listen)
+                while ((dataIn = ReadMessage()) != null && _listen)
                 {
                     if (dataIn.Length < 1)
                         continue;
@@ -79,7 +79,7 @@ namespace NativeHost
         private static void TryToUnlock()
         {
             var daysLeft = CheckTestVersion();
-            OpenStandardStreamOut("{\"action\": \"setDays\", \"payload\": { \"errorCode\": 0, \"message\": " + daysLeft + " }}");
+            WriteMessage("{\"action\": \"setDays\", \"payload\": { \"errorCode\": 0, \"message\": " + daysLeft + " }}");
         }
 
         private static string GetConnectionStringByName(string name, string defaultValue)
@@ -94,7 +94,7 @@ namespace NativeHost
             return returnValue ?? defaultValue;
         }
 
-        private static byte[] OpenStandardStreamIn()
+        private static byte[] ReadMessage()
         {
             try
             {
@@ -102,19 +102,19 @@ namespace NativeHost
                 // the usual x86/x64 hosts, followed by that many bytes of UTF-8 JSON.
                 byte[] bytes = new byte[4];
                 _stdin.ReadAtLeast(bytes, 4, false);
-                int result = BitConverter.ToInt32(bytes, 0);
+                int length = BitConverter.ToInt32(bytes, 0);
                 // A zero length marks the end of input; the empty array returned below is skipped
                 // by the loop's length check.
-                if (result == 0)
+                if (length == 0)
                     _listen = false;
 
-                bytes = new byte[result];
-                _stdin.ReadExactly(bytes, 0, result);
+                bytes = new byte[length];
+                _stdin.ReadExactly(bytes, 0, length);
                 return bytes;
             }
             catch (Exception ex)
             {
-                Log("Exception in OpenStandardStreamIn()");
+                Log("Exception in ReadMessage()");
                 Log("-----------------------------------");
                 Log(ex.ToString());
                 Log("-----------------------------------");
@@ -122,7 +122,7 @@ namespace NativeHost
             }
         }
 
-        private static void OpenStandardStreamOut(string stringData)
+        private static void WriteMessage(string stringData)
         {
             int jsonLength = stringData.Length;
             // The length prefix is written lowest byte first, in the same little-endian order the
