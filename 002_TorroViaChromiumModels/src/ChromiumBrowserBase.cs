@@ -354,11 +354,11 @@ namespace TorroVia.Chromium.Models
 
                         // A bad entry is logged and skipped, so one broken profile does not drop
                         // the rest.
-                        foreach (var jsonPair in infoCacheJson.RootElement.EnumerateObject().Select(pe => pe.Name))
+                        foreach (var profileName in infoCacheJson.RootElement.EnumerateObject().Select(pe => pe.Name))
                         {
                             try
                             {
-                                var profile = GetChromiumProfileFromJson(jsonPair, lastUsedProfile, _log);
+                                var profile = GetChromiumProfileFromJson(profileName, lastUsedProfile, _log);
 
                                 if (IsValidProfile(profile.FullPath))
                                 {
@@ -367,7 +367,7 @@ namespace TorroVia.Chromium.Models
                             }
                             catch (Exception ex)
                             {
-                                _log?.Debug($"Suppressed exception reading profile '{jsonPair}'.", ex);
+                                _log?.Debug($"Suppressed exception reading profile '{profileName}'.", ex);
                             }
                         }
                     }
