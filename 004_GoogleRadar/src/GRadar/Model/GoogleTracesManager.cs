@@ -30,9 +30,9 @@ namespace GRadar.Model
 
         private readonly object _syncLock = new object();
 
-        private readonly object _syncLock2 = new object();
+        private readonly object _cleanDataLock = new object();
 
-        private readonly object _syncLock3 = new object();
+        private readonly object _checkingForTracesLock = new object();
 
         public GoogleTracesManager(Dictionary<GoogleType, List<GoogleCleaningType>> supportedGoogleProducts, Dictionary<BrowserType, List<BrowserCleaningType>> supportedBrowser)
         {
@@ -202,7 +202,7 @@ namespace GRadar.Model
         {
             // A static flag under an instance lock: a call that arrives while a check is running
             // returns at once without raising CheckFinished.
-            lock (_syncLock3)
+            lock (_checkingForTracesLock)
             {
                 if (_checkingForTraces) return;
                 _checkingForTraces = true;
@@ -222,7 +222,7 @@ namespace GRadar.Model
                 CheckFinished(this, tracesExist);
             }
 
-            lock (_syncLock3)
+            lock (_checkingForTracesLock)
             {
                 _checkingForTraces = false;
             }
@@ -355,7 +355,7 @@ namespace GRadar.Model
         /// </summary>
         public void CleanData()
         {
-            lock (_syncLock2)
+            lock (_cleanDataLock)
             {
                 _deletingInProgress = true;
                 _checkStartTime = DateTime.Now;
