@@ -267,10 +267,10 @@ namespace GRadar.Model
                 CleaningResult cleaningResult = CleaningResult.NotInstalled;
                 foreach (BrowserProfile browserProfile in browserProfiles)
                 {
-                    CleaningResult cleaningResult2 = CleaningManager.CheckCleaningOption(browserProfile, browserCleaningType);
-                    if (cleaningResult2 == CleaningResult.TracesExist)
+                    CleaningResult profileResult = CleaningManager.CheckCleaningOption(browserProfile, browserCleaningType);
+                    if (profileResult == CleaningResult.TracesExist)
                     {
-                        cleaningResult = cleaningResult2;
+                        cleaningResult = profileResult;
                         break;
                     }
                 }
@@ -317,10 +317,10 @@ namespace GRadar.Model
                                 continue;
                             }
                         }
-                        var cleaningResult2 = CleaningManager.CheckCleaningOption(browserProfile, browserCleaningType);
-                        if (cleaningResult2 == CleaningResult.TracesExist)
+                        var profileResult = CleaningManager.CheckCleaningOption(browserProfile, browserCleaningType);
+                        if (profileResult == CleaningResult.TracesExist)
                         {
-                            cleaningResult = cleaningResult2;
+                            cleaningResult = profileResult;
                             break;
                         }
                     }
