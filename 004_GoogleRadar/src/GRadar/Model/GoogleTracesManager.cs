@@ -430,18 +430,18 @@ namespace GRadar.Model
                             // Cleaned pairs are removed only after both loops finish, so the lists
                             // are not changed while they are being enumerated. Pairs that failed
                             // stay listed and hold the clean open for up to 60 seconds.
-                            foreach (var finshedItem in finishedBrowserList)
+                            foreach (var finishedItem in finishedBrowserList)
                             {
                                 lock (_checkBrowserStatusList)
                                 {
-                                    _checkBrowserStatusList.Remove(finshedItem);
+                                    _checkBrowserStatusList.Remove(finishedItem);
                                 }
                             }
-                            foreach (var finshedItem in finishedGoogleList)
+                            foreach (var finishedItem in finishedGoogleList)
                             {
                                 lock (_checkGoogleStatusList)
                                 {
-                                    _checkGoogleStatusList.Remove(finshedItem);
+                                    _checkGoogleStatusList.Remove(finishedItem);
                                 }
                             }
                         }
