@@ -36,17 +36,17 @@ namespace GRadar.Service
             MenuItem showGCleanMenuItem = new MenuItem { Header = _language.GetTranslation(_translationKeys["ShowMenuItemString"]) };
             showGCleanMenuItem.Click += (e, s) => { StartGClean(false); };
 
-            MenuItem config = new MenuItem { Header = string.Format(_language.GetTranslation(_translationKeys["ConfigureMenuItemString"]), _appName) };
-            config.Click += (e, s) => { StartGClean(true); };
+            MenuItem configureMenuItem = new MenuItem { Header = string.Format(_language.GetTranslation(_translationKeys["ConfigureMenuItemString"]), _appName) };
+            configureMenuItem.Click += (e, s) => { StartGClean(true); };
 
-            MenuItem exitGClean = new MenuItem { Header = string.Format(_language.GetTranslation(_translationKeys["ExitMenuItemString"]), _appName) };
+            MenuItem exitMenuItem = new MenuItem { Header = string.Format(_language.GetTranslation(_translationKeys["ExitMenuItemString"]), _appName) };
             // Exit is queued on the dispatcher rather than run inside the click handler, so the
             // menu finishes its click handling before the view model starts closing.
-            exitGClean.Click += (e, s) => { Application.Current.Dispatcher.BeginInvoke((ThreadStart)(() => { _gRadarBaseViewModel.Close(); })); };
+            exitMenuItem.Click += (e, s) => { Application.Current.Dispatcher.BeginInvoke((ThreadStart)(() => { _gRadarBaseViewModel.Close(); })); };
 
             trayMenu.Items.Add(showGCleanMenuItem);
-            trayMenu.Items.Add(config);
-            trayMenu.Items.Add(exitGClean);
+            trayMenu.Items.Add(configureMenuItem);
+            trayMenu.Items.Add(exitMenuItem);
 
             return trayMenu;
         }
