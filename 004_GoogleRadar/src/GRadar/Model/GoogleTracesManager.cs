@@ -30,9 +30,9 @@ namespace GRadar.Model
 
         private readonly object _syncLock = new object();
 
-        private readonly object _syncLock2 = new object();
+        private readonly object _cleanDataLock = new object();
 
-        private readonly object _syncLock3 = new object();
+        private readonly object _checkingForTracesLock = new object();
 
         public GoogleTracesManager(Dictionary<GoogleType, List<GoogleCleaningType>> supportedGoogleProducts, Dictionary<BrowserType, List<BrowserCleaningType>> supportedBrowser)
         {
@@ -202,7 +202,7 @@ namespace GRadar.Model
         {
             // A static flag under an instance lock: a call that arrives while a check is running
             // returns at once without raising CheckFinished.
-            lock (_syncLock3)
+            lock (_checkingForTracesLock)
             {
                 if (_checkingForTraces) return;
                 _checkingForTraces = true;
@@ -222,7 +222,7 @@ namespace GRadar.Model
                 CheckFinished(this, tracesExist);
             }
 
-            lock (_syncLock3)
+            lock (_checkingForTracesLock)
             {
                 _checkingForTraces = false;
             }
@@ -267,10 +267,10 @@ namespace GRadar.Model
                 CleaningResult cleaningResult = CleaningResult.NotInstalled;
                 foreach (BrowserProfile browserProfile in browserProfiles)
                 {
-                    CleaningResult cleaningResult2 = CleaningManager.CheckCleaningOption(browserProfile, browserCleaningType);
-                    if (cleaningResult2 == CleaningResult.TracesExist)
+                    CleaningResult profileResult = CleaningManager.CheckCleaningOption(browserProfile, browserCleaningType);
+                    if (profileResult == CleaningResult.TracesExist)
                     {
-                        cleaningResult = cleaningResult2;
+                        cleaningResult = profileResult;
                         break;
                     }
                 }
@@ -317,10 +317,10 @@ namespace GRadar.Model
                                 continue;
                             }
                         }
-                        var cleaningResult2 = CleaningManager.CheckCleaningOption(browserProfile, browserCleaningType);
-                        if (cleaningResult2 == CleaningResult.TracesExist)
+                        var profileResult = CleaningManager.CheckCleaningOption(browserProfile, browserCleaningType);
+                        if (profileResult == CleaningResult.TracesExist)
                         {
-                            cleaningResult = cleaningResult2;
+                            cleaningResult = profileResult;
                             break;
                         }
                     }
@@ -355,7 +355,7 @@ namespace GRadar.Model
         /// </summary>
         public void CleanData()
         {
-            lock (_syncLock2)
+            lock (_cleanDataLock)
             {
                 _deletingInProgress = true;
                 _checkStartTime = DateTime.Now;
@@ -430,18 +430,18 @@ namespace GRadar.Model
                             // Cleaned pairs are removed only after both loops finish, so the lists
                             // are not changed while they are being enumerated. Pairs that failed
                             // stay listed and hold the clean open for up to 60 seconds.
-                            foreach (var finshedItem in finishedBrowserList)
+                            foreach (var finishedItem in finishedBrowserList)
                             {
                                 lock (_checkBrowserStatusList)
                                 {
-                                    _checkBrowserStatusList.Remove(finshedItem);
+                                    _checkBrowserStatusList.Remove(finishedItem);
                                 }
                             }
-                            foreach (var finshedItem in finishedGoogleList)
+                            foreach (var finishedItem in finishedGoogleList)
                             {
                                 lock (_checkGoogleStatusList)
                                 {
-                                    _checkGoogleStatusList.Remove(finshedItem);
+                                    _checkGoogleStatusList.Remove(finishedItem);
                                 }
                             }
                         }
