@@ -90,9 +90,9 @@ namespace TorroVia.Core.Helpers
         /// </summary>
         public static RegistryKey Get32BitRegistryKey(string keyString, RegistryHive hive, bool writeable = false)
         {
-            using (var hK = RegistryKey.OpenBaseKey(hive, RegistryView.Registry32))
+            using (var baseKey = RegistryKey.OpenBaseKey(hive, RegistryView.Registry32))
             {
-                return hK.OpenSubKey(keyString, writeable);
+                return baseKey.OpenSubKey(keyString, writeable);
             }
         }
 
@@ -110,9 +110,9 @@ namespace TorroVia.Core.Helpers
                 return null;
             }
 
-            using (var hK = RegistryKey.OpenBaseKey(hive, RegistryView.Registry64))
+            using (var baseKey = RegistryKey.OpenBaseKey(hive, RegistryView.Registry64))
             {
-                return hK.OpenSubKey(keyString, writeable);
+                return baseKey.OpenSubKey(keyString, writeable);
             }
         }
 
@@ -130,11 +130,11 @@ namespace TorroVia.Core.Helpers
         /// Opens keyString, then returns the first child whose name starts with startsWith, using
         /// ordinal culture-sensitive StartsWith from the default overload.
         /// </summary>
-        private static RegistryKey GetSubKeyStartsWith(string keyString, string startsWith, RegistryHive hive, RegistryView registry, bool writeable)
+        private static RegistryKey GetSubKeyStartsWith(string keyString, string startsWith, RegistryHive hive, RegistryView view, bool writeable)
         {
-            using (var hK = RegistryKey.OpenBaseKey(hive, registry))
+            using (var baseKey = RegistryKey.OpenBaseKey(hive, view))
             {
-                using (var mainKey = hK.OpenSubKey(keyString, writeable))
+                using (var mainKey = baseKey.OpenSubKey(keyString, writeable))
                 {
                     if (mainKey != null)
                     {
