@@ -123,15 +123,15 @@ namespace TorroVia.Core.Helpers
             {
                 // With a SID, the logged-in user's hive under HKEY_USERS is read, so this works
                 // even when the process runs as another account. Without one, HKCU is read.
-                Microsoft.Win32.RegistryKey sw = LoggedInSid == null ? Microsoft.Win32.Registry.CurrentUser.OpenSubKey(_regShellFolders) : Microsoft.Win32.Registry.Users.OpenSubKey(LoggedInSid + "\\" + _regShellFolders);
-                if (sw == null)
+                Microsoft.Win32.RegistryKey shellFoldersKey = LoggedInSid == null ? Microsoft.Win32.Registry.CurrentUser.OpenSubKey(_regShellFolders) : Microsoft.Win32.Registry.Users.OpenSubKey(LoggedInSid + "\\" + _regShellFolders);
+                if (shellFoldersKey == null)
                 {
                     return null;
                 }
 
                 // A missing value causes a NullReferenceException here, which the catch below
                 // turns into null.
-                return sw.GetValue(subFolder).ToString();
+                return shellFoldersKey.GetValue(subFolder).ToString();
             }
             catch (Exception)
             {
