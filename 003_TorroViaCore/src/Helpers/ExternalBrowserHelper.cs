@@ -225,8 +225,8 @@ namespace TorroVia.Core.Helpers
             // Check the file in the package that can not be uninstalled without uninstalling the OS itself.
             // Legacy Edge can neither be uninstalled nor does Windows clean up all files.
             // We have to search for the file and not using a known version because updated versions are from the app store.
-            var windowsFolderPath = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Windows), @"SystemApps\Microsoft.MicrosoftEdge_8wekyb3d8bbwe\MicrosoftEdge.exe");
-            if (!System.IO.File.Exists(windowsFolderPath))
+            var edgeExecutablePath = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Windows), @"SystemApps\Microsoft.MicrosoftEdge_8wekyb3d8bbwe\MicrosoftEdge.exe");
+            if (!System.IO.File.Exists(edgeExecutablePath))
             {
                 if (enableLogging)
                 {
