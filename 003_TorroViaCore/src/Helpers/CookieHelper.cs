@@ -30,9 +30,9 @@ namespace TorroVia.Core.Helpers
                 // one more label is kept than for other hosts.
                 var childPartsCount = _knownCcSLDs.Contains(host.Right(3)) ? 2 : 1;
 
-                var hostNameId = host.LastIndexOfNth('.', level + childPartsCount);
+                var dotIndex = host.LastIndexOfNth('.', level + childPartsCount);
 
-                var name = hostNameId >= 0 ? host.Substring(hostNameId + 1) : host;
+                var name = dotIndex >= 0 ? host.Substring(dotIndex + 1) : host;
 
                 // Cookie hosts can begin with a dot, and the cut can leave one as well. Results
                 // that are empty after trimming are dropped.
