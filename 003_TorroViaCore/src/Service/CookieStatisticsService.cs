@@ -183,14 +183,14 @@ public sealed class CookieStatisticsService {
   }
 
   private void InitCookieStatisticsFromFile() {
-    var cDict = ReadCookieDeletionCountByDomainFromFile();
-    foreach(var lp in cDict) {
-      _cookieDeletionCountByDomainCache.Add(lp.Key, lp.Value);
+    var countsByDomain = ReadCookieDeletionCountByDomainFromFile();
+    foreach(var entry in countsByDomain) {
+      _cookieDeletionCountByDomainCache.Add(entry.Key, entry.Value);
     }
 
-    var dDict = ReadCookieDeletionCountByDateFromFile();
-    foreach(var lp in dDict) {
-      _cookieDeletionCountByDateCache.Add(lp.Key, lp.Value);
+    var countsByDate = ReadCookieDeletionCountByDateFromFile();
+    foreach(var entry in countsByDate) {
+      _cookieDeletionCountByDateCache.Add(entry.Key, entry.Value);
     }
     
     // Providers are always empty at this point in the constructor, so this loop adds no entries
