@@ -108,7 +108,7 @@ namespace TorroVia.Core.Helpers
 					return JsonSerializer.Deserialize<IEnumerable<string>>(arr.Value);
 				}
 				
-				var l = new List<string>();
+				var values = new List<string>();
 
 				foreach (var o in arr.Value.EnumerateArray())
 				{
@@ -116,11 +116,11 @@ namespace TorroVia.Core.Helpers
 
 					if (s != null)
 					{
-						l.Add(s);
+						values.Add(s);
 					}
 				}
 
-				return l;
+				return values;
 
 			}
 			catch
