@@ -48,7 +48,7 @@ namespace TorroVia.Core.Helpers
         /// <param name="sqlCommand">The SQL command.</param>
         /// <param name="log">The log.</param>
         /// <param name="rethrowException">if set to <c>true</c> [rethrow exception].</param>
-        public static int ExecuteNoQuerySqlCommand(string databasePath, string sqlCommand, IAbLog log, bool rethrowException = false)
+        public static int ExecuteNonQuerySqlCommand(string databasePath, string sqlCommand, IAbLog log, bool rethrowException = false)
         {
             // With rethrowException set, the skip check is bypassed so the caller always sees the
             // real outcome.

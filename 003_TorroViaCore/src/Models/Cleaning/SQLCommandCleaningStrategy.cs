@@ -68,7 +68,7 @@ namespace TorroVia.Core.Models.Cleaning
 
             // A negative result from SqlHelper is taken as failure, while zero rows affected is
             // still success.
-            return SqlHelper.ExecuteNoQuerySqlCommand(cmd.Database, cmd.DoCleaningCommand, _log) >= 0;
+            return SqlHelper.ExecuteNonQuerySqlCommand(cmd.Database, cmd.DoCleaningCommand, _log) >= 0;
         }
 
         private bool ExecuteIsCleanedCommand(CleaningCommand cmd)

@@ -125,7 +125,7 @@ namespace TorroVia.Core.Models.Cleaning
 
             var deleteCommand = $"DELETE FROM {table.TableName}{GetWhereClause(table)};";
 
-            return SqlHelper.ExecuteNoQuerySqlCommand(databasePath, deleteCommand, _log) >= 0;
+            return SqlHelper.ExecuteNonQuerySqlCommand(databasePath, deleteCommand, _log) >= 0;
         }
 
         protected void Vacuum(IEnumerable<string> databaseNames, string profileDirectory)
@@ -138,7 +138,7 @@ namespace TorroVia.Core.Models.Cleaning
 
                 var vacuumCommand = $"VACUUM;";
 
-                SqlHelper.ExecuteNoQuerySqlCommand(databasePath, vacuumCommand, _log);
+                SqlHelper.ExecuteNonQuerySqlCommand(databasePath, vacuumCommand, _log);
             }
         }
 
