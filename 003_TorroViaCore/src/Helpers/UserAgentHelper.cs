@@ -15,8 +15,7 @@ namespace TorroVia.Core.Helpers
         {
             string osVersion = "Windows NT ";
             OperatingSystem osInfo = Environment.OSVersion;
-            string id = osInfo.Version.Major + "." + osInfo.Version.Minor;
-            osVersion += id;
+            osVersion += osInfo.Version.Major + "." + osInfo.Version.Minor;
             string[] versionNumbers = version.Split('.');
             if (versionNumbers.Length > 2)
             {

@@ -151,7 +151,6 @@ public sealed class BackupService {
     // when nothing matches.
     var strategy = browser.GetBackupStrategies().FirstOrDefault(x => x.GetBackupDataType() == backupData.BackupDataType);
     var selectedProfile = browser.GetProfiles().FirstOrDefault(x => x.Name == backupData.ProfileId);
-    var result = strategy.RestoreFromBackup(backupData, selectedProfile, browser.BrowserType);
-    return result;
+    return strategy.RestoreFromBackup(backupData, selectedProfile, browser.BrowserType);
   }
 }

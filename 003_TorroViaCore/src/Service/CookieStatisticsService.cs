@@ -206,15 +206,13 @@ public sealed class CookieStatisticsService {
 
   private Dictionary<BrowserType, Dictionary<string, int>> ReadCookieDeletionCountByDomainFromFile() {
     lock(_storageLock) {
-      var data = _storageEndpoint.Read();
-      return data.CookieDeletionCountByDomain;
+      return _storageEndpoint.Read().CookieDeletionCountByDomain;
     }
   }
 
   private Dictionary<BrowserType, Dictionary<string, int>> ReadCookieDeletionCountByDateFromFile() {
     lock(_storageLock) {
-      var data = _storageEndpoint.Read();
-      return data.CookieDeletionCountByDate;
+      return _storageEndpoint.Read().CookieDeletionCountByDate;
     }
   }
 

@@ -136,9 +136,7 @@ namespace TorroVia.Core.Models.Cleaning
                 if (!SqlHelper.DatabaseExists(databasePath, _log))
                     continue;
 
-                var vacuumCommand = $"VACUUM;";
-
-                SqlHelper.ExecuteNonQuerySqlCommand(databasePath, vacuumCommand, _log);
+                SqlHelper.ExecuteNonQuerySqlCommand(databasePath, "VACUUM;", _log);
             }
         }
 
