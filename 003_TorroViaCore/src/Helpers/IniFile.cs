@@ -191,12 +191,12 @@ namespace TorroVia.Core.Helpers
             StringBuilder ini = new StringBuilder();
             foreach (var section in Sections)
             {
-                ini.Append(ParseSection(section.Value));
+                ini.Append(FormatSection(section.Value));
             }
             return ini.ToString();
         }
 
-        private static StringBuilder ParseSection(IniSection section)
+        private static StringBuilder FormatSection(IniSection section)
         {
             StringBuilder sb = new StringBuilder();
             //	Start with section Tag
@@ -205,12 +205,12 @@ namespace TorroVia.Core.Helpers
             sb.Append("]\r\n");
             foreach (var par in section.Parameters)
             {
-                sb.Append(ParseIniParameter(par.Value));
+                sb.Append(FormatIniParameter(par.Value));
             }
             return sb;
         }
 
-        private static StringBuilder ParseIniParameter(IniParameter iniParameter)
+        private static StringBuilder FormatIniParameter(IniParameter iniParameter)
         {
             StringBuilder sb = new StringBuilder();
             sb.Append(iniParameter.ParameterKey);
