@@ -27,12 +27,12 @@ namespace TorroVia.Core.Helpers
 		public static IEnumerable<int> GetValueList(Type type)
 		{
 			
-			var variables = Enum.GetValues(type);
+			var values = Enum.GetValues(type);
 			var list = new List<int>();
 
-			foreach (var variable in variables)
+			foreach (var value in values)
 			{
-				list.Add((int)variable);
+				list.Add((int)value);
 			}
 
 			return list;
