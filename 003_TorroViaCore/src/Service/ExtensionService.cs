@@ -7,8 +7,8 @@ public sealed class ExtensionService {
   private readonly List<IExtension> _extensions;
   private readonly List<IBrowser> _browsers;
 
-  public ExtensionService(List<IExtension> extension, List<IBrowser> browsers) {
-    _extensions = extension;
+  public ExtensionService(List<IExtension> extensions, List<IBrowser> browsers) {
+    _extensions = extensions;
     _browsers = browsers;
   }
 
