@@ -125,7 +125,7 @@ namespace TorroVia.Core.Models.Cleaning
 
             var deleteCommand = $"DELETE FROM {table.TableName}{GetWhereClause(table)};";
 
-            return SqlHelper.ExecuteNoQuerySqlCommand(databasePath, deleteCommand, _log) >= 0;
+            return SqlHelper.ExecuteNonQuerySqlCommand(databasePath, deleteCommand, _log) >= 0;
         }
 
         protected void Vacuum(IEnumerable<string> databaseNames, string profileDirectory)
@@ -136,9 +136,7 @@ namespace TorroVia.Core.Models.Cleaning
                 if (!SqlHelper.DatabaseExists(databasePath, _log))
                     continue;
 
-                var vacuumCommand = $"VACUUM;";
-
-                SqlHelper.ExecuteNoQuerySqlCommand(databasePath, vacuumCommand, _log);
+                SqlHelper.ExecuteNonQuerySqlCommand(databasePath, "VACUUM;", _log);
             }
         }
 
