@@ -28,8 +28,8 @@ namespace GoogleClean.Controls
         {
             BrowserActiveOverlay overlayControl = (BrowserActiveOverlay)d;
 
-            // Title here is the Container element named in XAML. A null value clears its title.
-            overlayControl.Title.Title = (string)e.NewValue;
+            // A null value clears the container's title.
+            overlayControl.Container.Title = (string)e.NewValue;
         }
 
         [Browsable(true)]

@@ -26,7 +26,7 @@ namespace GoogleClean.Controls
             var x = (string)e.NewValue;
             if (!string.IsNullOrWhiteSpace(x))
             {
-                ((ProgressOverlay)d).Title.Title = AbSettings.G.Language.GetEntry(x);
+                ((ProgressOverlay)d).Container.Title = AbSettings.G.Language.GetEntry(x);
             }
         }
 
