@@ -241,7 +241,7 @@ namespace GoogleClean
 
                         // Read back after the set, so the check below sees exactly what the
                         // language supplied, empty text included.
-                        string areWePropertySet = (string)typeof(Language).GetProperty(item).GetValue(this, null);
+                        string languageText = (string)typeof(Language).GetProperty(item).GetValue(this, null);
                         object[] defaultValueAttributes = typeof(Language).GetProperty(item).GetCustomAttributes(typeof(System.ComponentModel.DefaultValueAttribute), false);
                         object[] germanAttributes = typeof(Language).GetProperty(item).GetCustomAttributes(typeof(AbSettings.GermanAttribute), false);
                         // DefaultValueAttribute allows one instance per member, so the count is 0
@@ -255,7 +255,7 @@ namespace GoogleClean
                             // itself "" (Title_CleanIndex and the other empty entries) are logged
                             // on every run when the language has no text for them. They stay empty
                             // after the replacement.
-                            if (String.IsNullOrEmpty(areWePropertySet)) { 
+                            if (String.IsNullOrEmpty(languageText)) { 
                                 // Example log line: "PROPERTY MsgBox_OK NOT SET! Replacing with
                                 // DefaultValue OK".
                                 G.log(String.Format("PROPERTY {0} NOT SET! Replacing with DefaultValue {1}", item, defaultValue));

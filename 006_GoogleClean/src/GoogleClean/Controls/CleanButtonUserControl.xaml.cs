@@ -131,8 +131,8 @@ namespace GoogleClean.Controls
         private void StartCookieManager(object obj)
         {
             // ShowDialog blocks until the cookie manager closes. The dialog sets its own owner.
-            var cmd = new CookieManagerDialog(BrowserType, BrowserCleaningType.Cookies_Google);
-            cmd.ShowDialog();
+            var dialog = new CookieManagerDialog(BrowserType, BrowserCleaningType.Cookies_Google);
+            dialog.ShowDialog();
         }
 
         private void ShowLayer(object obj)

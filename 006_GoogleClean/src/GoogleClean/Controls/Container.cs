@@ -91,13 +91,13 @@ namespace GoogleClean.Controls
             TitleTextBlock.Margin = new Thickness(40, 7, 0, 0);
             rootGrid.Children.Add(TitleTextBlock);
 
-            ContentPresenter tempPresenter = new ContentPresenter();
+            ContentPresenter contentPresenter = new ContentPresenter();
             // Top 43 = 33 px header band + 10 px spacing, matching the 10 px side margins.
-            tempPresenter.Margin = new Thickness(10, 43, 10, 10);
+            contentPresenter.Margin = new Thickness(10, 43, 10, 10);
             // Content must be read into the presenter before Content is replaced by the grid.
             // Otherwise the XAML content is lost.
-            tempPresenter.Content = Content;
-            rootGrid.Children.Add(tempPresenter);
+            contentPresenter.Content = Content;
+            rootGrid.Children.Add(contentPresenter);
 
             Content = rootGrid;
         }

@@ -22,10 +22,10 @@ namespace GoogleClean.Controls
         /// </summary>
         private static void MessageCallback(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            var x = (string)e.NewValue;
-            if (!string.IsNullOrWhiteSpace(x))
+            var message = (string)e.NewValue;
+            if (!string.IsNullOrWhiteSpace(message))
             {
-                ((NotInstalledOverlay)d).MessageTextBlock.Text = x;
+                ((NotInstalledOverlay)d).MessageTextBlock.Text = message;
             }
         }
 

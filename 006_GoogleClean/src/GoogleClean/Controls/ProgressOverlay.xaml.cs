@@ -23,10 +23,10 @@ namespace GoogleClean.Controls
         /// </summary>
         private static void ContainerTitleCallback(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            var x = (string)e.NewValue;
-            if (!string.IsNullOrWhiteSpace(x))
+            var titleKey = (string)e.NewValue;
+            if (!string.IsNullOrWhiteSpace(titleKey))
             {
-                ((ProgressOverlay)d).Container.Title = AbSettings.G.Language.GetEntry(x);
+                ((ProgressOverlay)d).Container.Title = AbSettings.G.Language.GetEntry(titleKey);
             }
         }
 

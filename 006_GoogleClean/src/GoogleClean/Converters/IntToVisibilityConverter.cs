@@ -47,15 +47,15 @@ namespace GoogleClean.Converters
 			}
 
 			// The text form must parse as an integer; otherwise this throws.
-			var value2 = int.Parse(val);
+			var intValue = int.Parse(val);
 
 			// For scroll bar targets, positive counts give Auto and the rest Hidden.
 			if (targetType == typeof(ScrollBarVisibility))
 			{
-				return value2 > 0 ? ScrollBarVisibility.Auto : ScrollBarVisibility.Hidden;
+				return intValue > 0 ? ScrollBarVisibility.Auto : ScrollBarVisibility.Hidden;
 			}
 
-			return value2 > 0
+			return intValue > 0
 					   ? Visibility.Visible
 					   : Visibility.Collapsed;
 		}

@@ -61,7 +61,7 @@ namespace GoogleClean.Controls.Tab
         {
             // True only when going back from the third form step to the second, in which case the
             // map is reloaded with the last validated address.
-            bool next = (FormTabControl.SelectedIndex == 2) && (pos == 1);
+            bool goingBack = (FormTabControl.SelectedIndex == 2) && (pos == 1);
 
             FormTabControl.SelectedIndex = pos;
 
@@ -78,7 +78,7 @@ namespace GoogleClean.Controls.Tab
                     WebBrowserOverlay.OnSizeLocationChanged();
                 }));
 
-                if (next)
+                if (goingBack)
                 {
                     // UrlForMap is null when the last validation failed or never ran.
                     WebBrowserOverlay.WebBrowser.Navigate(UrlForMap);
