@@ -327,8 +327,7 @@ namespace GoogleClean
                 }
                 // Relative path, resolved against the current directory when the file is written.
                 // The target is two levels up, not the lang folder the text was read from.
-                var IsoManualEN = "../../default.lang";
-                AbFlexTrans.AbFlexTrans.WriteToFile(LivingEnglish, IsoManualEN);
+                AbFlexTrans.AbFlexTrans.WriteToFile(LivingEnglish, "../../default.lang");
             }
             // De Sprache
             var GermanFileName = Path.Combine(Directory.GetCurrentDirectory() + @"\lang\de.lang");
@@ -350,8 +349,7 @@ namespace GoogleClean
                     else LivingGerman.Entries[item.Key] = item.Value;
                 }
                 // Resolved against the current directory, like the English target.
-                var IsoManualDE = "../../de.lang";
-                AbFlexTrans.AbFlexTrans.WriteToFile(LivingGerman, IsoManualDE);
+                AbFlexTrans.AbFlexTrans.WriteToFile(LivingGerman, "../../de.lang");
             }
 
         }

@@ -21,8 +21,7 @@ namespace GoogleClean.Controls
         /// </summary>
         private static void TextChangedCallback(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            var value = (string)e.NewValue;
-            ((AnswerPopup)d).TextBlock.Text = value;
+            ((AnswerPopup)d).TextBlock.Text = (string)e.NewValue;
         }
 
         public static readonly DependencyProperty TextProperty =
@@ -43,8 +42,7 @@ namespace GoogleClean.Controls
         /// </summary>
         private static void TitleChangedCallback(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            var value = (string)e.NewValue;
-            ((AnswerPopup)d).Container.Title = value;
+            ((AnswerPopup)d).Container.Title = (string)e.NewValue;
         }
 
         public static readonly DependencyProperty TitleProperty =

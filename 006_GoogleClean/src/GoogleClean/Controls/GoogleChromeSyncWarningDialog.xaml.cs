@@ -39,8 +39,7 @@ namespace GoogleClean.Controls
 
         private void IgnoreCheckBox_OnClick(object sender, RoutedEventArgs e)
         {
-            var v = (CheckBox)sender;
-            var isChecked = v.IsChecked;
+            var isChecked = ((CheckBox)sender).IsChecked;
             // A null (indeterminate) state leaves IgnoreChecked as it was. Only user clicks reach
             // this handler, so programmatic changes to the box are not copied.
             if(isChecked != null)

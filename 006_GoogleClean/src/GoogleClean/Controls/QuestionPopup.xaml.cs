@@ -23,8 +23,7 @@ namespace GoogleClean.Controls
         /// </summary>
         private static void TextChangedCallback(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            var x = (string)e.NewValue;
-            ((QuestionPopup)d).TextBlock.Text = x;
+            ((QuestionPopup)d).TextBlock.Text = (string)e.NewValue;
         }
 
         [System.ComponentModel.Browsable(true)]
