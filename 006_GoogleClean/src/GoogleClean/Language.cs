@@ -241,7 +241,7 @@ namespace GoogleClean
 
                         // Read back after the set, so the check below sees exactly what the
                         // language supplied, empty text included.
-                        string areWePropertySet = (string)typeof(Language).GetProperty(item).GetValue(this, null);
+                        string languageText = (string)typeof(Language).GetProperty(item).GetValue(this, null);
                         object[] defaultValueAttributes = typeof(Language).GetProperty(item).GetCustomAttributes(typeof(System.ComponentModel.DefaultValueAttribute), false);
                         object[] germanAttributes = typeof(Language).GetProperty(item).GetCustomAttributes(typeof(AbSettings.GermanAttribute), false);
                         // DefaultValueAttribute allows one instance per member, so the count is 0
@@ -255,7 +255,7 @@ namespace GoogleClean
                             // itself "" (Title_CleanIndex and the other empty entries) are logged
                             // on every run when the language has no text for them. They stay empty
                             // after the replacement.
-                            if (String.IsNullOrEmpty(areWePropertySet)) { 
+                            if (String.IsNullOrEmpty(languageText)) { 
                                 // Example log line: "PROPERTY MsgBox_OK NOT SET! Replacing with
                                 // DefaultValue OK".
                                 G.log(String.Format("PROPERTY {0} NOT SET! Replacing with DefaultValue {1}", item, defaultValue));
@@ -327,8 +327,7 @@ namespace GoogleClean
                 }
                 // Relative path, resolved against the current directory when the file is written.
                 // The target is two levels up, not the lang folder the text was read from.
-                var IsoManualEN = "../../default.lang";
-                AbFlexTrans.AbFlexTrans.WriteToFile(LivingEnglish, IsoManualEN);
+                AbFlexTrans.AbFlexTrans.WriteToFile(LivingEnglish, "../../default.lang");
             }
             // De Sprache
             var GermanFileName = Path.Combine(Directory.GetCurrentDirectory() + @"\lang\de.lang");
@@ -350,8 +349,7 @@ namespace GoogleClean
                     else LivingGerman.Entries[item.Key] = item.Value;
                 }
                 // Resolved against the current directory, like the English target.
-                var IsoManualDE = "../../de.lang";
-                AbFlexTrans.AbFlexTrans.WriteToFile(LivingGerman, IsoManualDE);
+                AbFlexTrans.AbFlexTrans.WriteToFile(LivingGerman, "../../de.lang");
             }
 
         }
