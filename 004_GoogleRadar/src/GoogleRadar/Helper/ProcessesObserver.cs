@@ -51,10 +51,10 @@ namespace GoogleRadar.Helper
 
 			try
 			{
-				var oldProcesses = Process.GetProcesses();
+				var processes = Process.GetProcesses();
 
 				var newProcessesList = new HashSet<string>();
-				foreach (var process in oldProcesses)
+				foreach (var process in processes)
 				{
 					newProcessesList.Add(process.ProcessName.ToLower());
 				}
@@ -75,7 +75,7 @@ namespace GoogleRadar.Helper
 				// Snapshot is replaced from the same process array, so the next poll compares
 				// against exactly what was seen now.
 				_oldProcessesList.Clear();
-				foreach (var process in oldProcesses)
+				foreach (var process in processes)
 				{
 					_oldProcessesList.Add(process.ProcessName.ToLower());
 				}
