@@ -102,8 +102,8 @@ namespace GoogleRadar
                 // Reached only for exactly WebException, not derived types. Shows a 4-second
                 // slide-in balloon instead of the report window.
                 var popup = new NetworkIssuePopup();
-                var bm = new BalloonModel() { IsMainButtonVisible = false };
-                popup.DataContext = bm;
+                var balloonViewModel = new BalloonModel() { IsMainButtonVisible = false };
+                popup.DataContext = balloonViewModel;
 
                 N.Balloon(popup, timeOut: 4000, popupAnimation: PopupAnimation.Slide);
                 return true;
