@@ -104,9 +104,9 @@ namespace GoogleRadar
         void NotifyAllPropertyChanged()
         {
             // One event per text, so a language switch refreshes every bound text at once.
-            foreach (var propertie in mProperties)
+            foreach (var property in mProperties)
             {
-                NotifyPropertyChanged(propertie);
+                NotifyPropertyChanged(property);
             }
         }
 
