@@ -29,16 +29,16 @@ namespace GoogleRadar.View
         }
         
         /// <summary>
-        /// window is a tab index into MainTabControl. Showing the window also puts it back in the
+        /// tab is an index into MainTabControl. Showing the window also puts it back in the
         /// taskbar.
         /// </summary>
-        public void ShowWindow(int window)
+        public void ShowWindow(int tab)
         {
-            MainTabControl.SelectedIndex = window;
+            MainTabControl.SelectedIndex = tab;
             Visibility = System.Windows.Visibility.Visible;
             ShowInTaskbar = true;
         }
-        public int GetSelectedWindows()
+        public int GetSelectedTab()
         {
             return MainTabControl.SelectedIndex;
         }

@@ -229,8 +229,8 @@ namespace GoogleRadar.ViewModel
                 _configWindow = new ConfigWindow();
                 _configWindow.Loaded += mConfigWindow_Loaded;
             }
-            // A visible window whose GetSelectedWindows() returns 0 is left as it is.
-            if (_configWindow.IsVisible && _configWindow.GetSelectedWindows() == 0)
+            // A visible window whose GetSelectedTab() returns 0 is left as it is.
+            if (_configWindow.IsVisible && _configWindow.GetSelectedTab() == 0)
             {
                 return;
             }
