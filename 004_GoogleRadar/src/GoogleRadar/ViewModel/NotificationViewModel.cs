@@ -106,17 +106,17 @@ namespace GoogleRadar.ViewModel
             var scale = new ScaleTransform();
             grid.RenderTransform = scale;
 
-            var anim1 = new DoubleAnimation(0, 1, TimeSpan.FromMilliseconds(500));
-            scale.BeginAnimation(ScaleTransform.ScaleYProperty, anim1);
+            var growAnimation = new DoubleAnimation(0, 1, TimeSpan.FromMilliseconds(500));
+            scale.BeginAnimation(ScaleTransform.ScaleYProperty, growAnimation);
 
-            DoubleAnimationUsingKeyFrames anim2 = new DoubleAnimationUsingKeyFrames();
+            DoubleAnimationUsingKeyFrames fadeAnimation = new DoubleAnimationUsingKeyFrames();
             // duration is in whole seconds, since it is passed as the seconds field of the
             // TimeSpan.
-            SplineDoubleKeyFrame sp1 = new SplineDoubleKeyFrame(1, new TimeSpan(0, 0, 0, duration));
-            SplineDoubleKeyFrame sp2 = new SplineDoubleKeyFrame(0, new TimeSpan(0, 0, 0, duration + 2));
-            anim2.KeyFrames.Add(sp1);
-            anim2.KeyFrames.Add(sp2);
-            grid.BeginAnimation(UIElement.OpacityProperty, anim2);
+            SplineDoubleKeyFrame opaqueKeyFrame = new SplineDoubleKeyFrame(1, new TimeSpan(0, 0, 0, duration));
+            SplineDoubleKeyFrame transparentKeyFrame = new SplineDoubleKeyFrame(0, new TimeSpan(0, 0, 0, duration + 2));
+            fadeAnimation.KeyFrames.Add(opaqueKeyFrame);
+            fadeAnimation.KeyFrames.Add(transparentKeyFrame);
+            grid.BeginAnimation(UIElement.OpacityProperty, fadeAnimation);
         }
         #endregion
     }
