@@ -178,8 +178,7 @@ namespace GoogleRadar.ViewModel
                                        // The icon is loaded from the application's resources
                                        // through a pack URI. Because the change is dispatched, the
                                        // caller returns before the icon is replaced.
-                                       var logo = new BitmapImage(new Uri(@"pack://application:,,,/Resources/gc.ico"));
-                                       TaskbarIcon = logo;
+                                       TaskbarIcon = new BitmapImage(new Uri(@"pack://application:,,,/Resources/gc.ico"));
                                    }));
         }
         /// <summary>
@@ -194,8 +193,7 @@ namespace GoogleRadar.ViewModel
                     var tmp = LanguageStrings.Instance.GoogleRadarWarning;
                     TaskbarToolTipTextFallBack = tmp;
                     TaskbarToolTipText = tmp;
-                    var logo = new BitmapImage(new Uri(@"pack://application:,,,/Resources/gc_warning.ico"));
-                    TaskbarIcon = logo;
+                    TaskbarIcon = new BitmapImage(new Uri(@"pack://application:,,,/Resources/gc_warning.ico"));
                 }));
         }
         /// <summary>
@@ -210,8 +208,7 @@ namespace GoogleRadar.ViewModel
                     var tmp = LanguageStrings.Instance.GoogleRadarWorking;
                     TaskbarToolTipTextFallBack = tmp;
                     TaskbarToolTipText = tmp;
-                    var logo = new BitmapImage(new Uri(@"pack://application:,,,/Resources/gc_working.ico"));
-                    TaskbarIcon = logo;
+                    TaskbarIcon = new BitmapImage(new Uri(@"pack://application:,,,/Resources/gc_working.ico"));
                 }));
         }
 

@@ -154,8 +154,7 @@ namespace GoogleRadar.ViewModel {
       // With notices off, the traces are cleaned automatically only when the stored last action is
       // 1; any other value leaves the warning icon in place.
       if (!ShowTracesFound) {
-        int performAction = GoogleRadarSettings.GoogleTracesPerformLastAction;
-        if (performAction == 1) {
+        if (GoogleRadarSettings.GoogleTracesPerformLastAction == 1) {
           _gRadarViewModel.MainWindowViewModel.SetIconToWorking();
           CleanTraces();
         }

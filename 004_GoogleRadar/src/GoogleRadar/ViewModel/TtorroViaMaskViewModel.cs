@@ -360,10 +360,9 @@ namespace GoogleRadar.ViewModel
             }
 
             // "hh" is a 12-hour clock without an AM/PM marker, so 14:05:09 is shown as 02:05:09.
-            var a = new ActionItem(browserType, DateTime.Now.ToString("hh:mm:ss") + " " + text,
-                                   GetIconForBrowserType(browserType));
             // add item in downside down order
-            Items.Insert(0, a);
+            Items.Insert(0, new ActionItem(browserType, DateTime.Now.ToString("hh:mm:ss") + " " + text,
+                                           GetIconForBrowserType(browserType)));
         }
 
         /// <summary>
