@@ -162,7 +162,7 @@ namespace GoogleRadar.ViewModel {
         // DialogVisible is not cleared in this class, so after the first dialog ShowTracesExist
         // returns early.
         DialogVisible     = true;
-        _gRadarViewModel.NotificationManager.AddNotification(new GoogleTracesFoundNotificationViewModel(5));
+        _gRadarViewModel.NotificationManager.AddNotification(new GoogleTracesFoundNotificationViewModel(NotificationManager.DefaultDuration));
       }
     }
     public void CleanTraces() {
