@@ -103,7 +103,7 @@ namespace GoogleRadar.Helper
 
 					// Search-site and YouTube cookies are checked through the IE path, which skips
 					// the running-browser test.
-					CheckGoogleFeature(BrowserType.IE, actes);
+					CheckBrowserFeature(BrowserType.IE, actes);
 				}
 				catch (Exception ex)
 				{
@@ -131,7 +131,7 @@ namespace GoogleRadar.Helper
 					}
 					if (actes.Count == 0) return;
 
-					CheckGoogleFeature(BrowserType.GoogleChrome, actes);
+					CheckBrowserFeature(BrowserType.GoogleChrome, actes);
 				}
 				catch (Exception ex)
 				{
@@ -159,7 +159,7 @@ namespace GoogleRadar.Helper
 					}
 					if (actes.Count == 0) return;
 
-					CheckGoogleFeature(BrowserType.GoogleChrome, actes);
+					CheckBrowserFeature(BrowserType.GoogleChrome, actes);
 				}
 				catch (Exception ex)
 				{
@@ -178,7 +178,7 @@ namespace GoogleRadar.Helper
 				{
 					if (GoogleRadarSettings.GoogleTracesCleaningOptionsGoogleChromeCache)
 					{
-						CheckGoogleFeature(BrowserType.GoogleChrome, new List<BrowserCleaningType> { BrowserCleaningType.Cache });
+						CheckBrowserFeature(BrowserType.GoogleChrome, new List<BrowserCleaningType> { BrowserCleaningType.Cache });
 					}
 				}
 				catch (Exception ex)
@@ -301,7 +301,7 @@ namespace GoogleRadar.Helper
 			}
 		}
 
-		private static void CheckGoogleFeature(BrowserType browserType, IEnumerable<BrowserCleaningType> cleaningTypes)
+		private static void CheckBrowserFeature(BrowserType browserType, IEnumerable<BrowserCleaningType> cleaningTypes)
 		{
 			// Chromium-style browsers are skipped while running, since their files are presumably
 			// in use; IE is always checked.
