@@ -172,9 +172,9 @@ namespace GoogleRadar.ViewModel
             Application.Current.Dispatcher.BeginInvoke(
                 (ThreadStart) (() =>
                                    {
-                                       var tmp = LanguageStrings.Instance.GoogleRadarActive;
-                                       TaskbarToolTipTextFallBack = tmp;
-                                       TaskbarToolTipText = tmp;
+                                       var toolTipText = LanguageStrings.Instance.GoogleRadarActive;
+                                       TaskbarToolTipTextFallBack = toolTipText;
+                                       TaskbarToolTipText = toolTipText;
                                        // The icon is loaded from the application's resources
                                        // through a pack URI. Because the change is dispatched, the
                                        // caller returns before the icon is replaced.
@@ -190,9 +190,9 @@ namespace GoogleRadar.ViewModel
             Application.Current.Dispatcher.BeginInvoke(
                 (ThreadStart)(() =>
                 {
-                    var tmp = LanguageStrings.Instance.GoogleRadarWarning;
-                    TaskbarToolTipTextFallBack = tmp;
-                    TaskbarToolTipText = tmp;
+                    var toolTipText = LanguageStrings.Instance.GoogleRadarWarning;
+                    TaskbarToolTipTextFallBack = toolTipText;
+                    TaskbarToolTipText = toolTipText;
                     TaskbarIcon = new BitmapImage(new Uri(@"pack://application:,,,/Resources/gc_warning.ico"));
                 }));
         }
@@ -205,9 +205,9 @@ namespace GoogleRadar.ViewModel
             Application.Current.Dispatcher.BeginInvoke(
                 (ThreadStart)(() =>
                 {
-                    var tmp = LanguageStrings.Instance.GoogleRadarWorking;
-                    TaskbarToolTipTextFallBack = tmp;
-                    TaskbarToolTipText = tmp;
+                    var toolTipText = LanguageStrings.Instance.GoogleRadarWorking;
+                    TaskbarToolTipTextFallBack = toolTipText;
+                    TaskbarToolTipText = toolTipText;
                     TaskbarIcon = new BitmapImage(new Uri(@"pack://application:,,,/Resources/gc_working.ico"));
                 }));
         }
