@@ -172,14 +172,13 @@ namespace GoogleRadar.ViewModel
             Application.Current.Dispatcher.BeginInvoke(
                 (ThreadStart) (() =>
                                    {
-                                       var tmp = LanguageStrings.Instance.GoogleRadarActive;
-                                       TaskbarToolTipTextFallBack = tmp;
-                                       TaskbarToolTipText = tmp;
+                                       var toolTipText = LanguageStrings.Instance.GoogleRadarActive;
+                                       TaskbarToolTipTextFallBack = toolTipText;
+                                       TaskbarToolTipText = toolTipText;
                                        // The icon is loaded from the application's resources
                                        // through a pack URI. Because the change is dispatched, the
                                        // caller returns before the icon is replaced.
-                                       var logo = new BitmapImage(new Uri(@"pack://application:,,,/Resources/gc.ico"));
-                                       TaskbarIcon = logo;
+                                       TaskbarIcon = new BitmapImage(new Uri(@"pack://application:,,,/Resources/gc.ico"));
                                    }));
         }
         /// <summary>
@@ -191,11 +190,10 @@ namespace GoogleRadar.ViewModel
             Application.Current.Dispatcher.BeginInvoke(
                 (ThreadStart)(() =>
                 {
-                    var tmp = LanguageStrings.Instance.GoogleRadarWarning;
-                    TaskbarToolTipTextFallBack = tmp;
-                    TaskbarToolTipText = tmp;
-                    var logo = new BitmapImage(new Uri(@"pack://application:,,,/Resources/gc_warning.ico"));
-                    TaskbarIcon = logo;
+                    var toolTipText = LanguageStrings.Instance.GoogleRadarWarning;
+                    TaskbarToolTipTextFallBack = toolTipText;
+                    TaskbarToolTipText = toolTipText;
+                    TaskbarIcon = new BitmapImage(new Uri(@"pack://application:,,,/Resources/gc_warning.ico"));
                 }));
         }
         /// <summary>
@@ -207,11 +205,10 @@ namespace GoogleRadar.ViewModel
             Application.Current.Dispatcher.BeginInvoke(
                 (ThreadStart)(() =>
                 {
-                    var tmp = LanguageStrings.Instance.GoogleRadarWorking;
-                    TaskbarToolTipTextFallBack = tmp;
-                    TaskbarToolTipText = tmp;
-                    var logo = new BitmapImage(new Uri(@"pack://application:,,,/Resources/gc_working.ico"));
-                    TaskbarIcon = logo;
+                    var toolTipText = LanguageStrings.Instance.GoogleRadarWorking;
+                    TaskbarToolTipTextFallBack = toolTipText;
+                    TaskbarToolTipText = toolTipText;
+                    TaskbarIcon = new BitmapImage(new Uri(@"pack://application:,,,/Resources/gc_working.ico"));
                 }));
         }
 
@@ -229,8 +226,8 @@ namespace GoogleRadar.ViewModel
                 _configWindow = new ConfigWindow();
                 _configWindow.Loaded += mConfigWindow_Loaded;
             }
-            // A visible window whose GetSelectedWindows() returns 0 is left as it is.
-            if (_configWindow.IsVisible && _configWindow.GetSelectedWindows() == 0)
+            // A visible window whose GetSelectedTab() returns 0 is left as it is.
+            if (_configWindow.IsVisible && _configWindow.GetSelectedTab() == 0)
             {
                 return;
             }

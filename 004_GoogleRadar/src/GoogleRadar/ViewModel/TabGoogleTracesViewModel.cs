@@ -154,8 +154,7 @@ namespace GoogleRadar.ViewModel {
       // With notices off, the traces are cleaned automatically only when the stored last action is
       // 1; any other value leaves the warning icon in place.
       if (!ShowTracesFound) {
-        int performAction = GoogleRadarSettings.GoogleTracesPerformLastAction;
-        if (performAction == 1) {
+        if (GoogleRadarSettings.GoogleTracesPerformLastAction == 1) {
           _gRadarViewModel.MainWindowViewModel.SetIconToWorking();
           CleanTraces();
         }
@@ -163,7 +162,7 @@ namespace GoogleRadar.ViewModel {
         // DialogVisible is not cleared in this class, so after the first dialog ShowTracesExist
         // returns early.
         DialogVisible     = true;
-        _gRadarViewModel.NotificationManager.AddNotification(new GoogleTracesFoundNotificationViewModel(5));
+        _gRadarViewModel.NotificationManager.AddNotification(new GoogleTracesFoundNotificationViewModel(NotificationManager.DefaultDuration));
       }
     }
     public void CleanTraces() {
