@@ -17,9 +17,9 @@ namespace GoogleRadar.Helper
 
 		private readonly object _syncLock = new object();
 
-		private readonly object _syncLock2 = new object();
+		private readonly object _cleanDataLock = new object();
 
-		private readonly object _syncLock3 = new object();
+		private readonly object _checkingForTracesLock = new object();
 
 		/// <summary>
 		/// Static lists are shared by every instance; worker threads add to them while CleanData
@@ -244,7 +244,7 @@ namespace GoogleRadar.Helper
 		{
 			// Guard flag makes overlapping calls return at once instead of running a second check
 			// alongside the first.
-			lock (_syncLock3)
+			lock (_checkingForTracesLock)
 			{
 				if (_checkingForTraces) return;
 				_checkingForTraces = true;
@@ -266,7 +266,7 @@ namespace GoogleRadar.Helper
 				CheckFinishedEvent.Invoke(cleanNeeded);
 			}
 
-			lock (_syncLock3)
+			lock (_checkingForTracesLock)
 			{
 				_checkingForTraces = false;
 			}
@@ -339,7 +339,7 @@ namespace GoogleRadar.Helper
 		/// </summary>
 		public void CleanData()
 		{
-			lock (_syncLock2)
+			lock (_cleanDataLock)
 			{
 				_deletingInProgress = true;
 				_checkStartTime = DateTime.Now;
