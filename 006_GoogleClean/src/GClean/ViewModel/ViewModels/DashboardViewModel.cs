@@ -210,22 +210,22 @@ namespace GClean.ViewModel.ViewModels
 
             if (chromeInstalledAndNotActive && googleChromeHasSyncEnabled && App.Settings.ShowGoogleChromePreferencesSyncWarning)
             {
-                var googleChomePreferencesSyncWarningDialog = new GoogleChomePreferencesSyncWarningDialog
+                var googleChromePreferencesSyncWarningDialog = new GoogleChromePreferencesSyncWarningDialog
                 {
                     Owner = obj as Window,
                     DataContext = _gCleanBaseViewModel
                 };
 
-                googleChomePreferencesSyncWarningDialog.ShowDialog();
+                googleChromePreferencesSyncWarningDialog.ShowDialog();
 
                 // A null result means the dialog was dismissed, and the whole optimize run is
                 // cancelled. False goes on without disabling sync.
-                if (googleChomePreferencesSyncWarningDialog.Result == null)
+                if (googleChromePreferencesSyncWarningDialog.Result == null)
                 {
                     return;
                 }
 
-                if (googleChomePreferencesSyncWarningDialog.Result.Value)
+                if (googleChromePreferencesSyncWarningDialog.Result.Value)
                 {
                     runDisablePreferencesSync = true;
                 }

@@ -176,7 +176,7 @@ namespace GClean.ViewModel.ViewModels
             if (chromeInstalledAndNotActive && anyPreferencesSyncEnabled
                                             && App.Settings.ShowGoogleChromePreferencesSyncWarning)
             {
-                var googleChromeSyncWarningDialog = new GoogleChomePreferencesSyncWarningDialog
+                var googleChromeSyncWarningDialog = new GoogleChromePreferencesSyncWarningDialog
                 {
                     Owner = obj as Window,
                     DataContext = _gCleanBaseViewModel

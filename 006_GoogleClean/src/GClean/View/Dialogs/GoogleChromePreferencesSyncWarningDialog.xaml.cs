@@ -6,9 +6,9 @@ namespace GClean.View.Dialogs
     /// True: turn the sync off, then optimize. False: optimize with the sync left on. Null: optimize
     /// nothing.
     /// </summary>
-    public partial class GoogleChomePreferencesSyncWarningDialog
+    public partial class GoogleChromePreferencesSyncWarningDialog
     {
-        public GoogleChomePreferencesSyncWarningDialog()
+        public GoogleChromePreferencesSyncWarningDialog()
         {
             InitializeComponent();
         }
