@@ -198,8 +198,8 @@ namespace GClean.ViewModel.ViewModels
 
             var googleChromeBrowserViewModel = _gCleanBaseViewModel.BrowserEntityViewModels.FirstOrDefault(x => x.BrowserType == BrowserType.GoogleChrome);
 
-            // The name says "installed", but only inactivity is checked here.
-            var chromeInstalledAndNotActive = !App.LibraryManager.EntityManager.IsBrowserActive(BrowserType.GoogleChrome);
+            // Only inactivity is checked here, not whether Chrome is installed.
+            var chromeNotActive = !App.LibraryManager.EntityManager.IsBrowserActive(BrowserType.GoogleChrome);
 
             // Throws if no Chrome view model is in the list, since FirstOrDefault can return null
             // and Profiles is read without a check.
@@ -208,7 +208,7 @@ namespace GClean.ViewModel.ViewModels
 
             var runDisablePreferencesSync = false;
 
-            if (chromeInstalledAndNotActive && googleChromeHasSyncEnabled && App.Settings.ShowGoogleChromePreferencesSyncWarning)
+            if (chromeNotActive && googleChromeHasSyncEnabled && App.Settings.ShowGoogleChromePreferencesSyncWarning)
             {
                 var googleChromePreferencesSyncWarningDialog = new GoogleChromePreferencesSyncWarningDialog
                 {
@@ -250,7 +250,7 @@ namespace GClean.ViewModel.ViewModels
             {
                 // Chrome settings are left alone while it runs or while its sync may still be on.
                 // Other Google entities are optimized in every case.
-                if (chromeInstalledAndNotActive && !e.IsFaulted)
+                if (chromeNotActive && !e.IsFaulted)
                 {
                     googleChromeBrowserViewModel.OptimizeBrowserSettings();
                 }

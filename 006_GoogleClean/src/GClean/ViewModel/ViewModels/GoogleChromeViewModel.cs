@@ -160,9 +160,9 @@ namespace GClean.ViewModel.ViewModels
                 _gCleanBaseViewModel.BrowserEntityViewModels.FirstOrDefault(x =>
                     x.BrowserType == BrowserType.GOOGLE_CHROME);
 
-            // The name says installed, but the only test made is that Chrome is not running.
+            // The only test made is that Chrome is not running, not that it is installed.
             // Settings are only written in that case.
-            var chromeInstalledAndNotActive =
+            var chromeNotActive =
                 !App.LibraryManager.EntityManager.IsBrowserActive(BrowserType.GOOGLE_CHROME);
 
             var anyPreferencesSyncEnabled =
@@ -173,7 +173,7 @@ namespace GClean.ViewModel.ViewModels
             
             // The warning is only shown when Chrome is not running, at least one profile syncs
             // preferences, and the user has not turned the warning off.
-            if (chromeInstalledAndNotActive && anyPreferencesSyncEnabled
+            if (chromeNotActive && anyPreferencesSyncEnabled
                                             && App.Settings.ShowGoogleChromePreferencesSyncWarning)
             {
                 var googleChromeSyncWarningDialog = new GoogleChromePreferencesSyncWarningDialog
@@ -217,7 +217,7 @@ namespace GClean.ViewModel.ViewModels
             {
                 // The running check is taken once, before the dialog, and is not re-checked after
                 // the user answers. If turning sync off failed, the settings are not written.
-                if (chromeInstalledAndNotActive && !e.IsFaulted)
+                if (chromeNotActive && !e.IsFaulted)
                 {
                     googleChromeBrowserViewModel.OptimizeBrowserSettings();
                 }
