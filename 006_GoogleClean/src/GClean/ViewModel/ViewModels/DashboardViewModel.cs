@@ -124,7 +124,7 @@ namespace GClean.ViewModel.ViewModels
             // so their cookies remain until the next run.
             Task.Factory.StartNew(() =>
             {
-                var googleChromeCookieCleaning = _gCleanBaseViewModel.CleaningSuggestionViewModel.Cleanings.FirstOrDefault(
+                var googleCookieCleaning = _gCleanBaseViewModel.CleaningSuggestionViewModel.Cleanings.FirstOrDefault(
                     x =>
                         x.BrowserCleaningType ==
                         BrowserCleaningType.RemoveBrowserCookiesFromGoogleAndAdProviderServers);
@@ -136,7 +136,7 @@ namespace GClean.ViewModel.ViewModels
 
                 // Cookies are cleaned only when the matching suggestion exists and prefers Clean.
                 // A missing suggestion counts as do not clean.
-                var cleanGoogleCookies = googleChromeCookieCleaning != null && googleChromeCookieCleaning.PreferredValue == CleaningResult.Clean;
+                var cleanGoogleCookies = googleCookieCleaning != null && googleCookieCleaning.PreferredValue == CleaningResult.Clean;
                 var cleanYouTubeCookies = youTubeCookieCleaning != null && youTubeCookieCleaning.PreferredValue == CleaningResult.Clean;
 
                 if (cleanGoogleCookies || cleanYouTubeCookies)
