@@ -163,13 +163,13 @@ namespace GClean.ViewModel.ViewModels
 
             if (ShowWarning)
             {
-                var showHideSettingDialog = new NotPreferredCleaningWarningDialog
+                var dialogResult = new NotPreferredCleaningWarningDialog
                 {
                     Owner = Window.GetWindow(button)
                 }.ShowDialog();
                 // ShowDialog returns null or false when the dialog is closed or cancelled; only an
                 // explicit true continues.
-                if (showHideSettingDialog == null || !showHideSettingDialog.Value)
+                if (dialogResult == null || !dialogResult.Value)
                 {
                     return;
                 }
