@@ -20,13 +20,13 @@ namespace GClean.Helper
             var width = CalculateWidthBetween(widths, ref currentIndex, newIndex);
 
             var left = (double)target.GetValue(Canvas.LeftProperty);
-            var rightAnimation = new DoubleAnimation()
+            var animation = new DoubleAnimation()
             {
                 From = left,
                 To = currentIndex < newIndex ? left + width : left - width,
                 Duration = TimeSpan.FromSeconds(.3),
             };
-            target.BeginAnimation(Canvas.LeftProperty, rightAnimation);
+            target.BeginAnimation(Canvas.LeftProperty, animation);
         }
 
         internal static void AnimateWidth(
