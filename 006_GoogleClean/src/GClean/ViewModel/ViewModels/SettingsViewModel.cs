@@ -277,9 +277,9 @@ namespace GClean.ViewModel.ViewModels
             // does nothing.
             if (button == null) return;
 
-            // Sets the wizard's first page before opening, so each launch starts at the dashboard
+            // Sets the wizard's first page before opening, so each launch starts at the introduction
             // and not on the page last shown.
-            _gCleanBaseViewModel.WizardViewModel.SelectedView = WizardViewModel.DashboardView;
+            _gCleanBaseViewModel.WizardViewModel.SelectedView = WizardViewModel.IntroductionView;
 
             new WizardDialog
             {

@@ -18,7 +18,7 @@ namespace GClean.ViewModel.ViewModels
     public class WizardViewModel : BaseViewModel
     {
         #region Fields
-        public static readonly string DashboardView = "Introduction";
+        public static readonly string IntroductionView = "Introduction";
         private readonly GCleanBaseViewModel _gCleanBaseViewModel;
         private BaseSettingViewModel _passwordSetting;
         private BaseCleaningViewModel _passwordCleaning;
@@ -42,7 +42,7 @@ namespace GClean.ViewModel.ViewModels
         /// Start page of the wizard. ShowView also falls back to this page when the command
         /// parameter is not a string.
         /// </summary>
-        public string DefaultMainView { get; } = DashboardView;
+        public string DefaultMainView { get; } = IntroductionView;
         public string SelectedView
         {
             get => _selectedView;
