@@ -86,20 +86,17 @@ namespace GClean.Helper
         /// </summary>
         public static bool IsSouthAmerica()
         {
-            RegionInfo ri = RegionInfo.CurrentRegion;
-            return SouthAmericaStrings.Contains(ri.ThreeLetterISORegionName);
+            return SouthAmericaStrings.Contains(RegionInfo.CurrentRegion.ThreeLetterISORegionName);
         }
 
         public static bool IsCentralAmerica()
         {
-            RegionInfo ri = RegionInfo.CurrentRegion;
-            return CentralAmericaStrings.Contains(ri.ThreeLetterISORegionName);
+            return CentralAmericaStrings.Contains(RegionInfo.CurrentRegion.ThreeLetterISORegionName);
         }
 
         public static bool IsMemberofEuropeanUnion()
         {
-            RegionInfo ri = RegionInfo.CurrentRegion;
-            return EuropeanUnionStrings.Contains(ri.ThreeLetterISORegionName);
+            return EuropeanUnionStrings.Contains(RegionInfo.CurrentRegion.ThreeLetterISORegionName);
         }
 
         #endregion end of public static method

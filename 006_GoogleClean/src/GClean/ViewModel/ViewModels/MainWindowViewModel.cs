@@ -175,8 +175,7 @@ namespace GClean.ViewModel.ViewModels
         private void ShowView(object obj)
         {
             // A parameter that is not a string sets SelectedView to null, so no view is selected.
-            var view = obj as string;
-            SelectedView = view;
+            SelectedView = obj as string;
         }
 
         private void ToggleDescriptionToolTip(object obj)

@@ -197,23 +197,19 @@ namespace GClean.ViewModel.ViewModels
         {
             // The command parameter must be the text "True" or "False" (case-insensitive).
             // Anything else makes bool.Parse throw.
-            var value = bool.Parse(obj.ToString());
-            CleanYouTubeCookies = value;
+            CleanYouTubeCookies = bool.Parse(obj.ToString());
         }
         private void ToggleCleanTrackingCookies(object obj)
         {
-            var value = bool.Parse(obj.ToString());
-            CleanTrackingCookies = value;
+            CleanTrackingCookies = bool.Parse(obj.ToString());
         }
         private void ToggleCleanAutoComplete(object obj)
         {
-            var value = bool.Parse(obj.ToString());
-            CleanAutoComplete = value;
+            CleanAutoComplete = bool.Parse(obj.ToString());
         }
         private void ToggleCleanPasswords(object obj)
         {
-            var value = bool.Parse(obj.ToString());
-            CleanPasswords = value;
+            CleanPasswords = bool.Parse(obj.ToString());
         }
         #endregion
         /// <summary>
