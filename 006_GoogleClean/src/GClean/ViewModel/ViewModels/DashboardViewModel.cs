@@ -124,7 +124,7 @@ namespace GClean.ViewModel.ViewModels
             // so their cookies remain until the next run.
             Task.Factory.StartNew(() =>
             {
-                var googleChromeCookieCleaning = _gCleanBaseViewModel.CleaningSuggestionViewModel.Cleanings.FirstOrDefault(
+                var googleCookieCleaning = _gCleanBaseViewModel.CleaningSuggestionViewModel.Cleanings.FirstOrDefault(
                     x =>
                         x.BrowserCleaningType ==
                         BrowserCleaningType.RemoveBrowserCookiesFromGoogleAndAdProviderServers);
@@ -136,7 +136,7 @@ namespace GClean.ViewModel.ViewModels
 
                 // Cookies are cleaned only when the matching suggestion exists and prefers Clean.
                 // A missing suggestion counts as do not clean.
-                var cleanGoogleCookies = googleChromeCookieCleaning != null && googleChromeCookieCleaning.PreferredValue == CleaningResult.Clean;
+                var cleanGoogleCookies = googleCookieCleaning != null && googleCookieCleaning.PreferredValue == CleaningResult.Clean;
                 var cleanYouTubeCookies = youTubeCookieCleaning != null && youTubeCookieCleaning.PreferredValue == CleaningResult.Clean;
 
                 if (cleanGoogleCookies || cleanYouTubeCookies)
@@ -198,8 +198,8 @@ namespace GClean.ViewModel.ViewModels
 
             var googleChromeBrowserViewModel = _gCleanBaseViewModel.BrowserEntityViewModels.FirstOrDefault(x => x.BrowserType == BrowserType.GoogleChrome);
 
-            // The name says "installed", but only inactivity is checked here.
-            var chromeInstalledAndNotActive = !App.LibraryManager.EntityManager.IsBrowserActive(BrowserType.GoogleChrome);
+            // Only inactivity is checked here, not whether Chrome is installed.
+            var chromeNotActive = !App.LibraryManager.EntityManager.IsBrowserActive(BrowserType.GoogleChrome);
 
             // Throws if no Chrome view model is in the list, since FirstOrDefault can return null
             // and Profiles is read without a check.
@@ -208,24 +208,24 @@ namespace GClean.ViewModel.ViewModels
 
             var runDisablePreferencesSync = false;
 
-            if (chromeInstalledAndNotActive && googleChromeHasSyncEnabled && App.Settings.ShowGoogleChromePreferencesSyncWarning)
+            if (chromeNotActive && googleChromeHasSyncEnabled && App.Settings.ShowGoogleChromePreferencesSyncWarning)
             {
-                var googleChomePreferencesSyncWarningDialog = new GoogleChomePreferencesSyncWarningDialog
+                var googleChromePreferencesSyncWarningDialog = new GoogleChromePreferencesSyncWarningDialog
                 {
                     Owner = obj as Window,
                     DataContext = _gCleanBaseViewModel
                 };
 
-                googleChomePreferencesSyncWarningDialog.ShowDialog();
+                googleChromePreferencesSyncWarningDialog.ShowDialog();
 
                 // A null result means the dialog was dismissed, and the whole optimize run is
                 // cancelled. False goes on without disabling sync.
-                if (googleChomePreferencesSyncWarningDialog.Result == null)
+                if (googleChromePreferencesSyncWarningDialog.Result == null)
                 {
                     return;
                 }
 
-                if (googleChomePreferencesSyncWarningDialog.Result.Value)
+                if (googleChromePreferencesSyncWarningDialog.Result.Value)
                 {
                     runDisablePreferencesSync = true;
                 }
@@ -250,7 +250,7 @@ namespace GClean.ViewModel.ViewModels
             {
                 // Chrome settings are left alone while it runs or while its sync may still be on.
                 // Other Google entities are optimized in every case.
-                if (chromeInstalledAndNotActive && !e.IsFaulted)
+                if (chromeNotActive && !e.IsFaulted)
                 {
                     googleChromeBrowserViewModel.OptimizeBrowserSettings();
                 }

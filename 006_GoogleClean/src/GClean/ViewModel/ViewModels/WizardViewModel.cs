@@ -18,7 +18,7 @@ namespace GClean.ViewModel.ViewModels
     public class WizardViewModel : BaseViewModel
     {
         #region Fields
-        public static readonly string DashboardView = "Introduction";
+        public static readonly string IntroductionView = "Introduction";
         private readonly GCleanBaseViewModel _gCleanBaseViewModel;
         private BaseSettingViewModel _passwordSetting;
         private BaseCleaningViewModel _passwordCleaning;
@@ -42,7 +42,7 @@ namespace GClean.ViewModel.ViewModels
         /// Start page of the wizard. ShowView also falls back to this page when the command
         /// parameter is not a string.
         /// </summary>
-        public string DefaultMainView { get; } = DashboardView;
+        public string DefaultMainView { get; } = IntroductionView;
         public string SelectedView
         {
             get => _selectedView;
@@ -197,23 +197,19 @@ namespace GClean.ViewModel.ViewModels
         {
             // The command parameter must be the text "True" or "False" (case-insensitive).
             // Anything else makes bool.Parse throw.
-            var value = bool.Parse(obj.ToString());
-            CleanYouTubeCookies = value;
+            CleanYouTubeCookies = bool.Parse(obj.ToString());
         }
         private void ToggleCleanTrackingCookies(object obj)
         {
-            var value = bool.Parse(obj.ToString());
-            CleanTrackingCookies = value;
+            CleanTrackingCookies = bool.Parse(obj.ToString());
         }
         private void ToggleCleanAutoComplete(object obj)
         {
-            var value = bool.Parse(obj.ToString());
-            CleanAutoComplete = value;
+            CleanAutoComplete = bool.Parse(obj.ToString());
         }
         private void ToggleCleanPasswords(object obj)
         {
-            var value = bool.Parse(obj.ToString());
-            CleanPasswords = value;
+            CleanPasswords = bool.Parse(obj.ToString());
         }
         #endregion
         /// <summary>
